@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no members yet.
+/// </summary>
+public class CEventsFactory {
+	public CEventsFactory () 
+    {
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using LORROTEC;
+
+
+    public class CIGPluginManager : CIGGameManager
+    {
+    }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CProfilePageAchievementsStrip : CObjectBehaviour {
+
+    public UILabel m_AchievementsLabel;
+}
