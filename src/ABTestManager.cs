@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Prime31;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.abTest;
 

@@ -1,7 +1,5 @@
-using Gameplay;
 using System;
 using System.Collections.Generic;
-using UI.StorePage;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-using DebugCategory = CDebugSettings.DebugCategory;
 
 public partial class CBowlingControlPage : CUIPage {
 

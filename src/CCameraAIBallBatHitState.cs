@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Camera state after an AI hit: it tracks the ball, and switches once to a preset fielding camera

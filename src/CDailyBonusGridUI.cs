@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ModelShark;
 
 /// <summary>
 /// Board page: a weighted random highlight cycles over 24 cells until the player stops it, the hit

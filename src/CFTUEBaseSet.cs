@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using DataTableProcessor;
 
 /// <summary>
 /// One tutorial set: an ordered list of overlay steps that are shown one at a time.

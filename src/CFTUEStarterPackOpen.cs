@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DataTableProcessor;
 
 /// <summary>
 /// Starter pack page showing the first eleven cards, which are revealed all at once and then

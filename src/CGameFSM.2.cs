@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using App42PushNotificationSample;
 
 // Contains all the game's states and controls the state transition based on the game logic
 public partial class CGameFSM : CFSM

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Text;
-using IG.Data;
 
 public partial class CGameFSM : CFSM
 {

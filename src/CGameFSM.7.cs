@@ -4,12 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;
-using App42PushNotificationHelper;
-using Stores;
-using App42Analytics;
-using MyInputNamespace;
-using UnityEngine.Purchasing.Extension;
-using Clevertap;
 
 public partial class CGameFSM : CFSM {
 

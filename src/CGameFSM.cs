@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using App42.Client;
-using App42CustomCodeService;
 
-using XDay;
 using JsonFx.Json;
 using LitJson;
 

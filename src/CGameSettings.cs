@@ -8,7 +8,7 @@ using JsonFx.Json;
 
 #region Enums
 
-public class CGameSettings : MonoBehaviour {
+public partial class CGameSettings : MonoBehaviour {
 
 
     // INAPPVALIDATION

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.timer;
-using HordeCommon;
 
 /// <summary>
 /// This class contains the date and time of network. 

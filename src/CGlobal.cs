@@ -183,7 +183,7 @@ public class CMaidenOver
         ,USER_ENTITLEMENT_TYPE_PRESTIGE
     }
 // ANDROID CHANGED CODE ENDS
-public class CGameSettings
+public partial class CGameSettings
 {
 	public enum EGameResult
 	{
@@ -194,50 +194,6 @@ public class CGameSettings
 		NONE,
 	}
 	
-    /// <summary>
-    /// SMALLSIXTURN is pinned to 18, continuing after FULLTOSS (17). TOTAL marks the end of the
-    /// multi-bowling types, so NO_BALL sits beyond it.
-    /// </summary>
-    public enum EBallType
-    {
-        SKEW        = 0,	//skewed
-        SR,
-        BACKOFHAND,
-        GOINGSTRAIGHT,
-        INSWING,
-        OUTSWING,
-        
-        // for quick match
-        YORKER,
-        BEAMER,
-		SHORTROT,
-		SHORTOFHAND,
-		BACKHAND,
-        SIDEARMTHROW,
-		
-		// for multi bowling
-		// Version 1.0.3
-		TOPSPIN,
-		// Version 1.0.3
-        
-        LEGBREAK,
-        CARROM,
-        TOPBALL,
-        FULLTOSS,
-		
-		SMALLSIXTURN = 18,
-		SMALLSIXWIDE,
-		SMALLSIXGOOGLY,
-		BIGSIXTURN,	
-		BIGSIXWIDE,
-		BIGSIXGOOGLY,
-		
-		TOTAL,
-		
-		// not for multi bowling
-		NO_BALL,
-    }
-
     public enum EInningsType
     {
         /// <summary>
@@ -267,8 +223,6 @@ public class CGameSettings
     
     public static int g_InningsToPlay = 1;
 
-	public static EBallType m_EBallType;
-	public static bool m_bIsFreeHit = false;
 	
 	// Version 1.0.26 Released
 	public static bool UnityAdsIsRunning = false;
@@ -294,8 +248,6 @@ public class CGameSettings
 	// Version 1.0.15 End
 	
 	public static bool ComingFromMomentumScreenToWorldTourScreen = false;
-	public static bool ComingFromResultPageToRankTable = false;
-	public static bool ComingToResultPageFromRankTable = false;
 	
 	public static bool wonMatchSoWorldCup = false;
 
@@ -315,7 +267,6 @@ public class CGameSettings
 
 	public static int m_MomentumBarTransitionScore = 0;
 	
-	public static bool NextPressedAfterCompletingFTUE = false;
 	
 	public static bool pushNotificationReceived = false;
 	public static bool EarlyMorning = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using App42Plugins;
 using JsonFx.Json;
 using System.Linq;
 using System.Text.RegularExpressions;

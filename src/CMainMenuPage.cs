@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Collections;
 using com.shephertz.app42.paas.sdk.csharp;
-using com.shephertz.app42.paas.sdk.csharp.serviceAPI;
 
 
 

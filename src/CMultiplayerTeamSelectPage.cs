@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Text;
-using GotGameServices;
-using Storage;
-using App42Wrapper;
 
 public class CMultiplayerTeamSelectPage : CUIPage
 {

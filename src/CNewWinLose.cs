@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using CricketRuler;
 public class CNewWinLose : CUIPage
 {
 	private const string SHOW_RATE_MY_APP_POPUP="SHOW_RATE_MY_APP_POPUP";

@@ -1,4 +1,3 @@
-using NorleLix.Cricket;
 
 /// <summary>
 /// State for the batting-only tournament map; it shows the map page and clears the loading scene

@@ -1,9 +1,4 @@
 using UnityEngine;
-using Objectives;
-using Constants;
-using com.ootii.Helpers;
-using ObmeLio;
-using ObmeLio.UI;
 
 // Popup offering the player to remove ads
 public class CRemoveAdsPopUp : CUIPage

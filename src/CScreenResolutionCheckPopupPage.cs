@@ -1,9 +1,4 @@
 using UnityEngine;
-using Objectives;
-using Constants;
-using com.ootii.Helpers;
-using ObmeLio;
-using ObmeLio.UI;
 
 // Popup warning about devices below the recommended specification
 public class CScreenResolutionCheckPopupPage : CUIPage

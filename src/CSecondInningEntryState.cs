@@ -1,5 +1,4 @@
 using UnityEngine;
-using NorleLix.Cricket;
 
 /// <summary>
 /// Innings changeover state: it records when the innings changed, then either shows order selection

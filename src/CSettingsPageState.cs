@@ -1,5 +1,3 @@
-using NorleLix.Cricket;
-using NorleLix.Cricket.Utility;
 using UnityEngine;
 
 /// <summary>

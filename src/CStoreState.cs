@@ -1,5 +1,3 @@
-using NorleLix.Cricket;
-using NorleLix.Cricket.Utility;
 
 /// <summary>
 /// Store state. It opens the store on a chosen tab, shows the cross promotion page when needed and

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Numerics;
-using ObmeLio.Async.Http;
 
 public class CSuperStarOfTheDay : CUIPage
 {

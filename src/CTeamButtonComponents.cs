@@ -1,6 +1,4 @@
 using UnityEngine;
-using DataProxy;
-using DataProxy.CharacterCreator;
 
 public class CTeamButtonComponents : MonoBehaviour
 {

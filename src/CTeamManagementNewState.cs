@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using NorleLix.Cricket;
-using NorleLix.Cricket.Utility;
 using UnityEngine;
 
 /// <summary>

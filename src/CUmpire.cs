@@ -1,7 +1,6 @@
 using UnityEngine;
 using LORROTEC;
 
-using IG.Component;
 
 /// <summary>
 /// Umpire character: loads its own animator controller and reports the end of each gesture

@@ -4,7 +4,6 @@ using LORROTEC;
 
 
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// State machine for umpire gestures; states register in a static list and are mapped to events on

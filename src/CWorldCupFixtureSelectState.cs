@@ -1,5 +1,3 @@
-using NorleLix.Cricket;
-using NorleLix.Cricket.Utility;
 using UnityEngine;
 /// <summary>
 /// State for world cup fixture selection, including the logout, world cup reset and network lost

@@ -1,5 +1,3 @@
-using NorleLix.Cricket;
-using NorleLix.Cricket.Utility;
 using UnityEngine;
 /// <summary>
 /// State for the world cup rank table; it sends a logged-out player back to the main menu.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GUIConsole;
 
 public class DRM_UIDManager : MonoBehaviour

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using CommunicationData;
 
 public class InfiniteListPopulator : MonoBehaviour {
 	public delegate void InfiniteItemIsClicked (int itemDataIndex);

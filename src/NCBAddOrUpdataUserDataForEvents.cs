@@ -1,6 +1,5 @@
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
-using Dolly;
 
 /// <summary>
 /// Callback for the save-user-data-for-events request; clears the pending network token on success

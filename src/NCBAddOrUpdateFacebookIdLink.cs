@@ -1,4 +1,3 @@
-using Dolly;
 
 /// <summary>
 /// Linking reply; both outcomes end by clearing the shared storage state so the next request starts

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.upload;
-using Dolly;
 
 /// <summary>
 /// Receives the uploaded batting AI file and passes its URL to UploadManager under the

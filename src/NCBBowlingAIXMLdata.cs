@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.upload;
-using Dolly;
 using UnityEngine;
 
 /// <summary>

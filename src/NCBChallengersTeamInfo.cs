@@ -1,5 +1,4 @@
 using com.shephertz.app42.paas.sdk.csharp;
-using Dolly;
 using UnityEngine;
 
 /// <summary>

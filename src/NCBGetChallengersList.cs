@@ -1,4 +1,3 @@
-using Dolly;
 using com.shephertz.app42.paas.sdk.csharp;
 using UnityEngine;
 

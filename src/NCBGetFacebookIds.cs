@@ -1,4 +1,3 @@
-using Dolly;
 
 /// <summary>
 /// On success only the shared state is cleared; base.OnSuccess is never called, so the reply is not

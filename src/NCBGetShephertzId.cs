@@ -1,4 +1,3 @@
-using Dolly;
 
 /// <summary>
 /// The reply is ignored on success; only the storage state is cleared.

@@ -5,14 +5,9 @@ using System;
 using System.Linq;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
-using com.shephertz.app42.paas.sdk.csharp.json;
 using com.shephertz.app42.paas.sdk.csharp.user;
 using com.shephertz.app42.paas.sdk.csharp.upload;
-using com.shephertz.app42.paas.sdk.csharp.geo;
-using com.shephertz.app42.paas.sdk.csharp.log;
-using com.shephertz.app42.paas.sdk.csharp.push;
 using com.shephertz.app42.paas.sdk.csharp.util;
-using com.shephertz.app42.paas.sdk.csharp.social;
 using com.shephertz.app42.paas.sdk.csharp.game;
 
 

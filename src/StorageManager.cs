@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.IO;
 using System.Text;
-using App42PaaSTypes;
 using AssemblyCSharp;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Linq;
-using PowerUpTimer;
 
 /// <summary>
 /// Master data listing world tour matches, each with its country, overs, difficulty and required

@@ -1,6 +1,4 @@
-using CustomData;
 using UnityEngine;
-using DigitalMindsoft.uGUI;
 
 /// <summary>
 /// Batting tutorial page; its buttons move to the bowling or team management pages, or leave the

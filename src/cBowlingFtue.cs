@@ -1,4 +1,3 @@
-using CustomData;
 using UnityEngine;
 
 /// <summary>

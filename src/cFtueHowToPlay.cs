@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomData;
 
 /// <summary>
 /// How To Play hub page; each button closes the hub and any other tutorial page before it opens the
