@@ -30,7 +30,7 @@ public class AbusiveData : MasterBase
     public AbusiveData()
     {
         m_masterType = MasterBase.EMasterType.Abusive;
-        m_nVersion = 1;
+        m_iVersion = 1;
         // An empty list means IsAbusive returns false for every name until server data loads.
         m_strAbusiveDataArray = new string[0];
     }
@@ -43,7 +43,7 @@ public class AbusiveData : MasterBase
     public AbusiveData(JSON a_objJSON)
     {
         m_masterType = MasterBase.EMasterType.Abusive;
-        m_nVersion = int.Parse(a_objJSON["ver"]);
+        m_iVersion = int.Parse(a_objJSON["ver"]);
 
         // The server sends the words as one comma-separated string. Quotes are stripped and the
         // string is split, so no word may contain a comma or a quote. Example: "\"foo,bar\""

@@ -8,7 +8,7 @@ using System.Linq;
 /// sequential load chains (main, essential, other) by advancing the matching VersionData index
 /// after each bundle.
 /// </summary>
-public class AssetBundleManager : Singleton<AssetBundleManager> {
+public class AssetBundleManager : Singleton<AssetBundleManager>, ISingleton {
 
 	AssetBundle m_abImageAssets =null;
 	List<Texture2D> m_texPlayerIcons;

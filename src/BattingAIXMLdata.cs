@@ -30,7 +30,7 @@ public class BattingAIXMLdata : MasterBase
         m_masterType = MasterBase.EMasterType.BattingAIXMLData;
         // The version is taken from the last loaded VersionData, so a default instance already
         // appears up to date with it.
-        m_nVersion = VersionData.LastLoadedVersionDataInstance.BattingXMLVersion;
+        m_iVersion = VersionData.LastLoadedVersionDataInstance.BattingXMLVersion;
         m_BattingAIXMLFile = string.Empty;
     }
 
@@ -47,7 +47,7 @@ public class BattingAIXMLdata : MasterBase
 
 		// The XML carries no version of its own, so the last loaded VersionData version is stamped
 		// on the instance.
-		m_nVersion = VersionData.LastLoadedVersionDataInstance.BattingXMLVersion;
+		m_iVersion = VersionData.LastLoadedVersionDataInstance.BattingXMLVersion;
     }
     #endregion
 

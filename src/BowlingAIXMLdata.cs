@@ -30,7 +30,7 @@ public class BowlingAIXMLdata : MasterBase
         m_masterType = MasterBase.EMasterType.BowlingAIXMLData;
         // Unlike the batting table, the default version is fixed at 1. The string constructor
         // leaves it at whatever MasterBase initialises it to.
-        m_nVersion = 1;
+        m_iVersion = 1;
         m_BowlingAIXMLFile = string.Empty;
     }
 

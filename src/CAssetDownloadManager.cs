@@ -40,7 +40,7 @@ public class CAssetDownloadManager : CIGGameManager
 
 	public string GetStreamingPath(string a_assetName)
 	{
-		return CStreamingAssetsPath.GetStreamingAssetPath(a_assetName);
+		return CAssetStreamingAssetsPath.GetStreamingAssetPath(a_assetName);
 
 	}
 	

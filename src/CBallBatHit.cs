@@ -304,11 +304,11 @@ public class CBallBatHit : CBallState
       m_shot.m_forceMagnitude 
         = GetBall.m_Magnitude 
           = CGameModuleHandler.Instance.BatsmanModuleHandler.Striker.Strength
-            = CGameModuleHandler.Instance.BatsmanModuleHandler.m_ParagPower;
+            = CGameModuleHandler.Instance.BatsmanModuleHandler.m_CalvevexPower;
       m_shot.m_elevationAngle 
         = GetBall.m_ElevationAngle 
            = CGameModuleHandler.Instance.BatsmanModuleHandler.Striker.Elevation
-             = CGameModuleHandler.Instance.BatsmanModuleHandler.m_ParagElevation;
+             = CGameModuleHandler.Instance.BatsmanModuleHandler.m_CalvevexElevation;
     }
   }
 

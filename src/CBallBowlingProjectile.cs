@@ -304,7 +304,7 @@ public class CBallBowlingProjectile : CBallState
 
                 if(GetBall.AllowColorChange)
                 {
-                    CHitRegionInUse.EHitRegion l_hitregion = Singleton<CHitRegionInUse>.Instance.GetRelativeValues(l_BallPosition.z);
+                    float l_hitregion = Singleton<CHitRegionInUse>.Instance.GetRelativeValues(l_BallPosition.z);
 
                     GetBall.SetCircleColor(CObjectBehaviourSingleton<CBallModuleHandler>.Instance.GetColorFor(l_hitregion));
                 }

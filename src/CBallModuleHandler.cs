@@ -234,7 +234,7 @@ public class CBallModuleHandler : CObjectBehaviourSingleton<CBallModuleHandler>
     public bool CheckIfBallInBowlersHand()
     {
         if (BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.InHand ||
-            BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingLaunched)
+            BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.Idle)
         {
             return true;
         }
@@ -293,7 +293,7 @@ public class CBallModuleHandler : CObjectBehaviourSingleton<CBallModuleHandler>
         }
 
         bool isWide = false;
-        bool isRightHand = CGameModuleHandler.Instance.BatsmanModuleHandler.Striker.IGPlayer.PlayerModelDetail.BattingHand != CCricketData.EBatsmenHandType.LEFT_HAND;
+        bool isRightHand = CGameModuleHandler.Instance.BatsmanModuleHandler.Striker.IGPlayer.PlayerModelDetail.BattingHand != CPlayerModel.EPlayerHandness.Left;
         Vector3 aBatsmanPos = CGameModuleHandler.Instance.GetBatsmanPosition();
 
         Vector3 aWicketPos = CGameModuleHandler.Instance.GetBallPointInTrajectoryForZ(aBatsmanPos.z).m_position;

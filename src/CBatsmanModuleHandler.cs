@@ -185,7 +185,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 
 		// The state machines are initialised and all data tables loaded only in the first innings.
 		// Later innings reuse what was loaded then.
-		if(CGameSettings.ECurrentInning == ECurrentInning.FirstInning)
+		if(CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
 		{
             m_StrikerFSM.Init();
             m_NonStrikerFSM.Init();
@@ -208,7 +208,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
         }
 		// In the first innings the method returns here. The None-state initialisation below runs
 		// only in later innings.
-		if(CGameSettings.ECurrentInning == ECurrentInning.FirstInning)
+		if(CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
 		{
 			return;
 		}

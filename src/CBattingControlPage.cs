@@ -136,7 +136,7 @@ public class CBattingControlPage : CUIPage
 
         // The mini-map radius must match the fielding widget art for each resolution, or markers
         // drift off the drawn ground.
-        if (CGameSettings.CurrentResolution == EResolution.RESOLUTION_HD)
+        if (CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_16_9)
         {
             m_MiniMapRadius = 170f;
         }

@@ -21,7 +21,7 @@ public class CBowlingAIData
 	public List<CBowlerCategory> m_listOfBowlerCategories;
 	
 	[XmlIgnore()]
-	public CIGModelPlayer.EPlayerTier m_tier = CIGModelPlayer.EPlayerTier.eTier_Rookie;
+	public CIGModelPlayer.EPlayerTier m_tier = CIGModelPlayer.EPlayerTier.Bronze;
 }
 
 [Serializable]

@@ -158,7 +158,7 @@ public partial class CBowlingControlPage : CUIPage {
         GetReferences();
         // HUD scale numerator. With a boundary of 70, a fielder at x = 35 maps to 35 * 170 / 70 =
         // 85 HUD units on HD, or 57.5 otherwise.
-        if (CGameSettings.CurrentResolution == eResolutionType.HD)
+        if (CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_16_9)
         {
             m_maxHudInput = 170f;
         }
@@ -412,6 +412,23 @@ public partial class CBowlingControlPage : CUIPage {
     public void SliderPercent(float percent)
     {
         m_percent = percent;
+    }
+
+    /// <summary>
+    /// Whether the drag from a_point1 to a_point2 crosses the pitch-wide horizontal line
+    /// a_yFromLower above the lower bound; a_intersection is the crossing point in pitch space.
+    /// </summary>
+    bool CheckForIntersection(Vector3 a_point1, Vector3 a_point2, float a_yFromLower, out Vector3 a_intersection)
+    {
+        a_intersection = Vector3.zero;
+        float _y = m_PitchLowerBound + a_yFromLower;
+        Vector2 _hit = Vector2.zero;
+        if (!LineIntersection(new Vector2(a_point1.x, a_point1.y), new Vector2(a_point2.x, a_point2.y), new Vector2(m_PitchLeftBound, _y), new Vector2(m_PitchRightBound, _y), ref _hit))
+        {
+            return false;
+        }
+        a_intersection = new Vector3(_hit.x, _hit.y, a_point2.z);
+        return true;
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ public class CBowlingControlState : CInGameState
 	{
 		base.OnEnter ();
 
-		DebugUtils.Log("CBowlingControlState : OnEnter", 0, DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("CBowlingControlState : OnEnter", 0, DebugCategory.ALL);
 		CObjectBehaviourSingleton< CUIManager >.Instance.AddPage ( CUIPage.EUIPageId.BOWLING_CONTROL_PAGE, OnPageCreated ) ;
 		
 		GameFSM.ShowPauseButton();

@@ -344,7 +344,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
 		base.OnStart ();
 		Bowler.DoStart();
 		#region Bowler
-		if (CGameSettings.ECurrentInning == CGameSettings.CInningState.One)
+		if (CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
         {
 			m_bowlerDefaultPosition = Vector3.zero;
 
@@ -368,7 +368,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
 		base.SetupAvatar();
 
 		CGameSettings.LoadingText = "Bowler Shining the ball";
-		if (CGameSettings.ECurrentInning == CGameSettings.CInningState.One)
+		if (CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
 		{
 			itemXMLFile = null;
 			LoadBowlingAnimationData();
@@ -391,7 +391,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
 		base.SetupAvatarForNets();
 
 		CGameSettings.LoadingText = "Bowler Shining the ball";
-		if (CGameSettings.ECurrentInning == CGameSettings.CInningState.One)
+		if (CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
 		{
 			itemXMLFile = null;
 			LoadBowlingAnimationData();
@@ -1234,7 +1234,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
         {
 
             DebugUtils.Log("Ball beyound the waist height = " + a_PositionOfball.y, 8, DebugCategory.ALL);
-            if (CGameSettings.CurrentBallPitchingRegion == CGameSettings.CFullPitchingRegion.FullToss)
+            if (CGameSettings.CurrentBallPitchingRegion == CGameSettings.eBallPitchingRegion.Full_Toss)
             {
                  
 

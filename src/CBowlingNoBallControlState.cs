@@ -73,7 +73,7 @@ public class CBowlingNoBallControlState : CInGameState
 		else
 		{
 
-			DebugUtils.Log("-----------m_page is null !!! stop ", (int)CDebugMenu.DebugMenuCategory.BOWLING_DEBUG, DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("-----------m_page is null !!! stop ", (int)CDebugMenu.DebugMenuCategory.BOWLING_DEBUG, DebugCategory.ALL);
 		}
 		CInGameScoreHudPage lpage = GameFSM.GameUIManager.GetPageByEnum(CUIPage.EUIPageId.INGAME_SCORE_HUD_PAGE) as CInGameScoreHudPage;
 		

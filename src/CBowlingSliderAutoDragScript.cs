@@ -67,7 +67,7 @@ public class CBowlingSliderAutoDragScript : MonoBehaviour {
 		}
 
 		// Limit values to Top and bottom ranges for each bowler type
-		if( a_BowlerType == CAnimationEnums.BowlerAnimation.MEDIUM_NORMAL_RELEASE ||
+		if( a_BowlerType == CAnimationEnums.BowlerAnimation.FAST_START ||
 			a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Left ||
 			a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Right ||
 			a_BowlerType == CAnimationEnums.BowlerAnimation.MEDIUM_START||

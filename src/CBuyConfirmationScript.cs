@@ -44,7 +44,7 @@ public class CBuyConfirmationScript : MonoBehaviour
     /// <summary>
     /// Every popup section is set each call, so any flag passed false hides its section.
     /// </summary>
-    public void EnableComponents(bool a_Card, bool a_Gold, bool a_Pack, bool a_Inven, bool a_ads, bool a_Silver)
+    public void EnableComponents(bool a_Card, bool a_Gold = false, bool a_Pack = false, bool a_Inven = false, bool a_ads = false, bool a_Silver = false)
     {
         EnableCard(a_Card);
         EnableGold(a_Gold);

@@ -176,7 +176,7 @@ public class CCardData : MonoBehaviour
                     gameObject.GetComponent<CCardCDMHandler>().OnSelectedThis();
                     // In team management, only the ManageTeam tab treats a tap as a team action.
                     // Every other tab treats it as a buy.
-                    if(CTeamManagementNewPage.Instance.m_SelectedTabId == CTeamManagementNewPage.EManageTeamTabId.ManageTeam)
+                    if(CTeamManagementNewPage.Instance.m_SelectedTabId == CTeamManagementNewPage.EManageTeamTabId.MyTeam)
                     {
                         CTeamManagementNewPage.Instance.OnTapButton(this.id);
                     }else

@@ -20,7 +20,7 @@ public class CChallengersTeamInfo : MasterBase
     public CChallengersTeamInfo()
     {
         m_masterType = MasterBase.EMasterType.ChallengersPlayingTeam;
-        alw = -1;
+        m_iVersion = -1;
     }
 
     /// <summary>

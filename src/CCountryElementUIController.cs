@@ -71,7 +71,7 @@ public class CCountryElementUIController : CObjectBehaviour
 		// fourth win adds the trophy. Counters are not reset, so repeated calls keep adding.
 		foreach (CWorldTourTeam team in m_lstOfBronzeTeams)
 		{
-			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NONE)
+			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NotPlayed)
 			{
 				if(team.m_MatchStatus == CWorldTourTeam.EMatchStatus.WIN)
 				{
@@ -86,7 +86,7 @@ public class CCountryElementUIController : CObjectBehaviour
 
 		foreach (CWorldTourTeam team in m_lstOfSilverTeams)
 		{
-			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NONE)
+			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NotPlayed)
 			{
 				if(team.m_MatchStatus == CWorldTourTeam.EMatchStatus.WIN)
 				{
@@ -101,7 +101,7 @@ public class CCountryElementUIController : CObjectBehaviour
 
 		foreach (CWorldTourTeam team in m_lstOfGoldTeams)
 		{
-			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NONE)
+			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NotPlayed)
 			{
 				if(team.m_MatchStatus == CWorldTourTeam.EMatchStatus.WIN)
 				{
@@ -116,7 +116,7 @@ public class CCountryElementUIController : CObjectBehaviour
 
 		foreach (CWorldTourTeam team in m_lstOfInternationalTeams)
 		{
-			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NONE)
+			if(team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NotPlayed)
 			{
 				if(team.m_MatchStatus == CWorldTourTeam.EMatchStatus.WIN)
 				{

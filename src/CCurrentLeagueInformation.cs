@@ -29,7 +29,7 @@ public class CCurrentLeagueInformation : MasterBase
     public CCurrentLeagueInformation()
     {
         m_masterType = MasterBase.EMasterType.LeagueDetails;
-        alw = -1;
+        m_iVersion = -1;
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ public class CCurrentLeagueInformation : MasterBase
         {
             return;
         }
-        alw = -1;
+        m_iVersion = -1;
         m_masterType = MasterBase.EMasterType.LeagueDetails;
 
         isShowTimer = Boolean.Parse((string)a_objJSON["isShowNextLeagueTime"]);

@@ -39,6 +39,7 @@ public class CDebugSettings : MonoBehaviour
     // Development, Testing / Debug Flags
     public bool DisableAllPlugins = false;
     public bool UseTestServer = false;
+    public string m_strBackendHostURL = "http://api.shephertz.com/";
 
     public CHitRegionTypes.DifficultyLevel CurrentDiffLevel;
     /// <summary>

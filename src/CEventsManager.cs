@@ -848,7 +848,7 @@ public class CEventsManager : MBSingleton<CEventsManager>, ISingleton
         string evtaction3 = string.Empty;
         string evtaction5 = string.Empty;
 
-        CMatchScoreManager lScoreManager = CGameFSM.S_FSM.MatchScoreManager;
+        CMatchScoreManager lScoreManager = CGameFSM.Instance.MatchScoreManager;
         int lUserScore = lScoreManager.m_UserMatchData.m_TotalScore;
         int lOppScore = lScoreManager.m_OpponentMatchData.m_TotalScore;
 

@@ -41,11 +41,11 @@ using UnityEngine;
 
             PlayCelebrationAnimationForFielders();
 
-            // The stats card appears only when the AI side is batting, a catch was taken with a
-            // tennis ball, and it is not a free hit.
-            if (!CGameSettings.IsPlayerBatting && CGameFSM.ModuleHandler.GetFieldingAIData() != null && CGameFSM.ModuleHandler.GetFieldingAIData().ISBallCatched && CGameSettings.m_EBallType == CGameSettings.EBallModelType.BallType_TennisBall && !CGameSettings.m_bIsFreeHit)
+            // The stats card appears only when the AI side is batting, a catch was taken off a
+            // normal ball, and it is not a free hit.
+            if (!CGameSettings.IsPlayerBatting && CGameFSM.ModuleHandler.GetFieldingAIData() != null && CGameFSM.ModuleHandler.GetFieldingAIData().ISBallCatched && CGameSettings.m_EBallType == CGameSettings.EBallType.NORMAL_BALL && !CGameSettings.m_bIsFreeHit)
             {
-                DebugUtils.Log("@Fielder Takes a Catch Session Start", 4, DebugUtils.DebugCategory.USER5);
+                DebugUtils.Log("@Fielder Takes a Catch Session Start", 4, DebugCategory.USER5);
                 MBSingleton<CPlayerStatsOnCardAtActionOrIdle>.Instance.ConditionAtWhichStatsCardsShown = CPlayerStatsOnCardAtActionOrIdle.EConditionAtWhichStatsCardsShown.FIELDER_TAKES_CATCH;
             }
         }
@@ -97,7 +97,7 @@ using UnityEngine;
             // shown.
             if (!CGameSettings.IsPlayerBatting)
             {
-                DebugUtils.Log("@Fielder Takes a Catch Session Exit", 4, DebugUtils.DebugCategory.USER5);
+                DebugUtils.Log("@Fielder Takes a Catch Session Exit", 4, DebugCategory.USER5);
                 MBSingleton<CPlayerStatsOnCardAtActionOrIdle>.Instance.HideAnimation();
             }
         }

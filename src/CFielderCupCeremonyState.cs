@@ -23,7 +23,7 @@ using UnityEngine;
         public override void OnEnter()
         {
             base.OnEnter();
-            DebugUtils.Log("OnEnter", 12, DebugUtils.DebugCategory.ALL);
+            DebugUtils.Log("OnEnter", 12, DebugCategory.ALL);
 			GameFSM.p_SoundManagerInstance.PlaySound(SoundType.sfx_cricket_inGame_crowd_cheer_6s_01, 1f, 1f);
 			
             count = 0;

@@ -124,7 +124,7 @@ public class CFieldingModuleHandler : CBaseModuleHandler
 
         // The animation XML and the run distance are loaded only in the first innings. The values
         // are kept in this handler for the second innings.
-        if (CGameSettings.ECurrentInning == CGameSettings.EInning.FIRST)
+        if (CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
         {
             LoadFielderAnimationsData();
             SetRunAnimationTransform();

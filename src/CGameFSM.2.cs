@@ -519,7 +519,7 @@ public partial class CGameFSM : CFSM
         }
 
         ModuleHandler.CheckIfBatsmanRunOutOrNot(a_IsStriker);
-        DebugUtils.Log("----------------3", DebugLevel.ERRORS_3, DebugCategory.ALL);
+        DebugUtils.Log("----------------3", DebugUtils.DebugLevel.ERRORS_3, DebugCategory.ALL);
 
         ModuleHandler.SetGameReadyForReset(false);
         ModuleHandler.StopFieldersLookAtBall();
@@ -885,11 +885,11 @@ public partial class CGameFSM : CFSM
     {
         get
         {
-            if (m_SoundManager == null)
+            if (m_SoundManagerInstance == null)
             {
-                m_SoundManager = CGameSoundManager.GetSoundManagerInstance();
+                m_SoundManagerInstance = CGameSoundManager.GetSoundManagerInstance();
             }
-            return m_SoundManager;
+            return m_SoundManagerInstance;
         }
     }
     #endregion

@@ -57,7 +57,7 @@ public partial class CGameFSM : CFSM
                     {
                         
                         // Any status other than NONE counts as played, including a loss.
-                        if (team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NONE)
+                        if (team.m_MatchStatus != CWorldTourTeam.EMatchStatus.NotPlayed)
                         {
                             fixture.m_MatchPlayed += 1;
                         }
@@ -419,7 +419,7 @@ public partial class CGameFSM : CFSM
                 Singleton<CUserInventory>.Instance.SetUserInventoryPC(_NativeUserData);
             }
         }
-        if (FTUEManager.GetStatus() == CFTUEManager.eFTUEStatus.NotStarted && Singleton<UserManager>.Instance.IsLoggedin)
+        if (FTUEManager.GetStatus() == CFTUEManager.eFTUEStatus.Start && Singleton<UserManager>.Instance.IsLoggedin)
         {
             Singleton<IXVANIAEventPost>.Instance.PostGameActions("ftue", "1_Splash1", "ftue", string.Empty, "0", string.Empty + 0);
         }
@@ -735,7 +735,7 @@ public partial class CGameFSM : CFSM
         {
             foreach (CWorldTourTeam _Team in CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_lstOfTeam)
             {
-                if (_Team.m_MatchStatus == CWorldTourTeam.EMatchStatus.NONE)
+                if (_Team.m_MatchStatus == CWorldTourTeam.EMatchStatus.NotPlayed)
                 {
                     _Flag = false;
                     break;

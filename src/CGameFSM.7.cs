@@ -148,7 +148,7 @@ public partial class CGameFSM : CFSM {
 							// Use debugsettings
 						   if(CDebugSettings.Instance.UserNoOfMatchecPlayed != 0)
 							{
-							   Instance.m_UserNoOfMatchecsPlayed = CDebugSettings.Instance.UserNoOfMatchecPlayed;
+							   Instance.m_UserNoOfMatchecsPlayed = (int)CDebugSettings.Instance.UserNoOfMatchecPlayed;
 							}
 						}
 						

@@ -712,10 +712,10 @@ public partial class CGameFSM : CFSM
         List<CReturnReward> reward = new List<CReturnReward>();
         CReturnReward tempreward = Instance.m_RewardValues.GetReward(CIGTeam.ETeamLevelDifficulty.Level4, CRewardForMatch.ERewardMatch.WorldCup, CProbabilityReward.ERewardType.SERIES);
         // Rewards of type NONE are left out, so the list can hold 0, 1 or 2 rewards.
-        if (tempreward.m_type != CProbabilityReward.ECardRewardType.NONE)
+        if (tempreward.m_type != CRewardValues.ERewardType.None)
             reward.Add(tempreward);
         tempreward = Instance.m_RewardValues.GetReward(CIGTeam.ETeamLevelDifficulty.Level4, CRewardForMatch.ERewardMatch.WorldCup, CProbabilityReward.ERewardType.WIN);
-        if (tempreward.m_type != CProbabilityReward.ECardRewardType.NONE)
+        if (tempreward.m_type != CRewardValues.ERewardType.None)
             reward.Add(tempreward);
         return reward;
     }

@@ -1030,4 +1030,584 @@ public partial class CGameFSM : CFSM
     }
 
     #endregion 
+
+    #region Core FSM
+    /// <summary>
+    /// The states register here from their Awake, before the machine has started; Init binds them
+    /// to their transition events.
+    /// </summary>
+    private static List<CGameState> m_lstGameStates = null;
+    private Dictionary<CGameState.StateEvents, CGameState> m_DictGameStates = null;
+
+    private static CGameFSM s_Instance = null;
+    private static CGameState s_PreviousState = null;
+    private CGameState m_currentState = null;
+    private bool m_bStarted = false;
+
+    /// <summary>
+    /// The scene's machine. When none exists yet one is created, so the UI root of a scene loaded
+    /// before the base scene still finds it.
+    /// </summary>
+    public static CGameFSM Instance
+    {
+        get
+        {
+            if (s_Instance == null)
+            {
+                s_Instance = (CGameFSM)FindObjectOfType(typeof(CGameFSM));
+            }
+            if (s_Instance == null)
+            {
+                GameObject l_FSMObject = new GameObject("CGameFSM");
+                DontDestroyOnLoad(l_FSMObject);
+                s_Instance = l_FSMObject.AddComponent<CGameFSM>();
+            }
+            return s_Instance;
+        }
+    }
+
+    public static CGameManager GameManager { get; set; }
+
+    public static CGameModuleHandler ModuleHandler
+    {
+        get { return CGameModuleHandler.Instance; }
+    }
+
+    public CGameState CurrentState
+    {
+        get { return m_currentState; }
+    }
+
+    public static CGameState PreviousState
+    {
+        get { return s_PreviousState; }
+    }
+
+    void Awake()
+    {
+        if (s_Instance == null)
+        {
+            s_Instance = this;
+        }
+    }
+
+    public static void AddState(CGameState a_state)
+    {
+        if (m_lstGameStates == null)
+        {
+            m_lstGameStates = new List<CGameState>();
+        }
+        if (a_state != null)
+        {
+            m_lstGameStates.Add(a_state);
+        }
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        m_currentState = null;
+        s_PreviousState = null;
+        m_DictGameStates = new Dictionary<CGameState.StateEvents, CGameState>();
+        if (m_lstGameStates != null)
+        {
+            foreach (CGameState l_State in m_lstGameStates)
+            {
+                if (l_State != null)
+                {
+                    l_State.Init(this, l_State.TransitionEvent);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Registers a state under its event. Add throws on a duplicate, so two states of one event
+    /// fail here during Init.
+    /// </summary>
+    public void AddTransition(CGameState a_state, CGameState.StateEvents a_stateEvent)
+    {
+        LORROTEC.CUtility.NullAssert(m_DictGameStates, "List of states is uninitialised for adding transition '" + a_stateEvent + "' for FSM: '" + name + "'");
+        LORROTEC.CUtility.NullAssert(a_state, "Provided state for adding transition is null for FSM: '" + name + "'");
+
+        a_state.m_stateEvent = a_stateEvent;
+        m_DictGameStates.Add(a_stateEvent, a_state);
+    }
+
+    /// <summary>
+    /// With r_ShouldStore the event is stored as the loading state's next state and the loading
+    /// state is entered instead; the scene loader runs the next state's loading and then moves on
+    /// to it. An event with no state asserts and leaves the current state as it is.
+    /// </summary>
+    public void TransitionTo(CGameState.StateEvents a_stateEvent, bool r_ShouldStore = false)
+    {
+        if (r_ShouldStore)
+        {
+            GetStateByTransitionEvent<CLoadingState>(CGameState.StateEvents.LOADING_STATE).SetLoadingParameters(
+                m_currentState != null ? m_currentState.m_stateEvent : CGameState.StateEvents.NONE_STATE, a_stateEvent);
+            a_stateEvent = CGameState.StateEvents.LOADING_STATE;
+        }
+
+        CGameState l_NextState = null;
+        if (m_DictGameStates != null && m_DictGameStates.TryGetValue(a_stateEvent, out l_NextState))
+        {
+            TransitionTo(l_NextState);
+            return;
+        }
+        LORROTEC.CUtility.Assert(false, "No such state found: '" + a_stateEvent + "' in FSM: '" + ToString() + "'");
+    }
+
+    /// <summary>
+    /// The current state becomes the previous one before its OnExit, so the exiting state can see it.
+    /// </summary>
+    private void TransitionTo(CGameState a_state)
+    {
+        LORROTEC.CUtility.NullAssert(a_state, "Nul state provided to fsm: " + name);
+
+        DebugUtils.Log("GameFSM transition to " + a_state.m_stateEvent, 0, DebugCategory.ALL);
+        if (m_currentState != null)
+        {
+            s_PreviousState = m_currentState;
+            m_currentState.OnExit();
+        }
+        m_currentState = a_state;
+        m_currentState.OnEnter();
+    }
+
+    public T GetStateByTransitionEvent<T>(CGameState.StateEvents a_transitionEvent) where T : CGameState
+    {
+        CGameState l_State = null;
+        if (m_DictGameStates != null && m_DictGameStates.TryGetValue(a_transitionEvent, out l_State))
+        {
+            return (T)l_State;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Binds the states, starts the managers and the menu music, and enters network loading while
+    /// the version data starts the master-data load chain.
+    /// </summary>
+    protected override void OnStart()
+    {
+        base.OnStart();
+        Init();
+        RestoreLocalValues();
+
+        if (GameManager != null)
+        {
+            GameManager.DoStart();
+        }
+        m_bStarted = true;
+
+        p_SoundManagerInstance.PlayBackgroundMusic();
+        CurrentGameMode = EGameMode.NetworkLoading;
+        TransitionTo(CGameState.StateEvents.NETWORK_LOADING);
+        StartDownloadingFiles();
+    }
+
+    protected override void OnStop()
+    {
+        base.OnStop();
+        m_bStarted = false;
+        if (GameManager != null)
+        {
+            GameManager.DoStop();
+        }
+    }
+
+    void Update()
+    {
+        if (m_bStarted)
+        {
+            GameUpdate(Time.deltaTime);
+        }
+    }
+
+    void LateUpdate()
+    {
+        if (m_bStarted)
+        {
+            LateGameUpdate(Time.deltaTime);
+        }
+    }
+
+    void FixedUpdate()
+    {
+        if (m_bStarted)
+        {
+            FixGameUpdate(Time.fixedDeltaTime);
+        }
+    }
+
+    /// <summary>
+    /// The match modules run only while a match or the nets are being played.
+    /// </summary>
+    private bool IsModulePlaying()
+    {
+        return m_currentState != null && ModuleHandler != null
+            && (m_currentState.m_stateEvent == CGameState.StateEvents.GAMEPLAY_STATE || m_currentState.m_stateEvent == CGameState.StateEvents.NETS_GAMEPLEY_STATE);
+    }
+
+    protected override void OnGameUpdate(float a_fDeltaTime)
+    {
+        base.OnGameUpdate(a_fDeltaTime);
+        if (GameManager != null)
+        {
+            GameManager.GameUpdate(a_fDeltaTime);
+        }
+        if (m_currentState != null)
+        {
+            m_currentState.GameUpdate(a_fDeltaTime);
+        }
+        if (IsModulePlaying())
+        {
+            ModuleHandler.GameUpdate(a_fDeltaTime);
+        }
+    }
+
+    protected override void OnLateGameUpdate(float a_fDeltaTime)
+    {
+        base.OnLateGameUpdate(a_fDeltaTime);
+        if (GameManager != null)
+        {
+            GameManager.LateGameUpdate(a_fDeltaTime);
+        }
+        if (m_currentState != null)
+        {
+            m_currentState.LateGameUpdate(a_fDeltaTime);
+        }
+        if (IsModulePlaying())
+        {
+            ModuleHandler.LateGameUpdate(a_fDeltaTime);
+        }
+    }
+
+    protected override void OnFixGameUpdate(float a_fDeltaTime)
+    {
+        base.OnFixGameUpdate(a_fDeltaTime);
+        if (GameManager != null)
+        {
+            GameManager.FixGameUpdate(a_fDeltaTime);
+        }
+        if (m_currentState != null)
+        {
+            m_currentState.FixGameUpdate(a_fDeltaTime);
+        }
+        if (IsModulePlaying())
+        {
+            ModuleHandler.FixGameUpdate(a_fDeltaTime);
+        }
+    }
+
+    public void OnUIPageLoaded(CUIPage a_Page)
+    {
+        DebugUtils.Log("UI page loaded: " + a_Page.name, 0, DebugCategory.ALL);
+    }
+    #endregion
+
+    #region Scene and UI references
+    public CUIManager GameUIManager
+    {
+        get { return CObjectBehaviourSingleton<CUIManager>.Instance; }
+    }
+
+    public Camera MainCamera
+    {
+        get { return Camera.main; }
+    }
+
+    public UIRoot UIRoot { get; set; }
+
+    public UICamera UICamera { get; set; }
+
+    private CHashId m_AnimationHashIDs;
+    public CHashId AnimationHashIDs
+    {
+        get { return m_AnimationHashIDs ?? (m_AnimationHashIDs = new CHashId()); }
+    }
+
+    public static bool s_bCombineMesh = false;
+
+    /// <summary>
+    /// Opponent ids of tour matches by match id, for the analytics of the tour team select page.
+    /// </summary>
+    public static Dictionary<int, int> teamIdDictionary = new Dictionary<int, int>();
+
+    /// <summary>
+    /// Inspector reference to the player icons, used by the PC build only.
+    /// </summary>
+    public PlayerCardIcons m_PlayerIconsPC;
+
+    private CGameSoundManager m_SoundManagerInstance;
+    private SoundType lastplayed;
+    private GameObject achievementId;
+    public GameObject m_markerObject;
+    private GameObject m_markerObject_BasedOnAccuracy;
+    #endregion
+
+    #region Game data
+    public CIGTeamManagement m_TeamData;
+    public CIGTeamManagement TeamData
+    {
+        get { return m_TeamData; }
+        set { m_TeamData = value; }
+    }
+
+    public CIGPlayerManagement m_PlayerData;
+    public CIGPlayerManagement PlayerData
+    {
+        get { return m_PlayerData; }
+    }
+
+    public CWorldTourData m_CurrentTourData;
+    public CWorldTourData CurrentTourData
+    {
+        get { return m_CurrentTourData; }
+        set { m_CurrentTourData = value; }
+    }
+
+    public CWorldTourData m_WorldTourData;
+    public CWorldTourData WorldTourData
+    {
+        get { return m_WorldTourData; }
+        set { m_WorldTourData = value; }
+    }
+
+    private CWorldTourData m_WorldCupData;
+    public CWorldTourData WorldCupData
+    {
+        get { return m_WorldCupData; }
+        set { m_WorldCupData = value; }
+    }
+
+    private CToursData m_tourDataFromAssetBundle;
+    private CFTUEManager m_FTUEManagerInstance;
+    public CRewardValues m_RewardValues;
+    public CStoreUIValues m_StoreUIValue;
+    public CPromotionalPopupValues m_promotionalValues;
+    public PromoCampaign m_PromoValue;
+    public DateTime endTime;
+    private const string format_date_time = "dd/MM/yy,HH:mm:ss";
+    #endregion
+
+    #region Mode and match
+    private EGameMode m_currentGameMode = EGameMode.None;
+    public EGameMode CurrentGameMode
+    {
+        get { return m_currentGameMode; }
+        set { m_currentGameMode = value; }
+    }
+
+    public EGameMode PreviousGameMode { get; set; }
+
+    public CIGTeam UserTeam { get; set; }
+    public int UserTeamID { get; set; }
+    public int OppositionTeamID { get; set; }
+    public int MatchID { get; set; }
+    public int WorldCup_PlayerTeamID { get; set; }
+    // -1 until a favourite team is chosen.
+    public int UserHomeFavTeamsId { get; set; }
+    public int UserOnlyBatsFavTeamsId { get; set; }
+    public int OnlyBattingTargetScore { get; set; }
+    public int OnlyBattingOpponentTeamLevel { get; set; }
+    public bool PauseGame { get; set; }
+
+    private double m_MultiplayerTargetScore;
+    public double M_MultiplayerTargetScore
+    {
+        get { return m_MultiplayerTargetScore; }
+    }
+
+    public List<CInventoryItem> m_CurrentSquadList;
+    public CGameState.StateEvents m_stateEventCardDeckManagement;
+    public int m_SelectedWorldTourCountryID;
+    public int m_CurrentFixtureIndex;
+    public int m_CurrentMatchIndex;
+    public int m_UserNoOfMatchecsPlayed;
+    public int m_NoOfWorldCupWon;
+    public bool m_WorldCupWon;
+    public bool m_WorldCupLost;
+    public bool m_isComingFromResetWorldCupData;
+    public bool m_onlybattingmatchwin;
+    private bool m_IsNewSeasonUnlocked;
+    public bool isBowlerbowlling;
+    public int wdsTotalPoints;
+
+    // The nets are played in the kit of this team.
+    public int m_NetsTeamID = 1;
+    public CPlayerModel.EPlayerHandness m_NetsBatsmanHanded;
+    public CIGModelPlayer.EPlayerTier m_NetsBatsmanTier;
+    public CPlayerModel.EPlayerHandness m_NetsBowlerHanded;
+    public CIGModelPlayer.EPlayerTier m_NetsBowlerTier;
+    public CIGModelPlayer.EBowlerType m_NetsBowlerType;
+
+    // Commentary milestones already announced in this match.
+    public static bool teamhalfcentury;
+    public static bool teamcentury;
+    public static bool teamdoublecentury;
+    public static bool teamtripelcentury;
+    public static bool Strikerhalfcentury;
+    public static bool Strikercentury;
+    public static bool Strikerdoublecentury;
+    public static bool NonStrikerhalfcentury;
+    public static bool NonStrikercentury;
+    public static bool NonStrikerdoublecentury;
+    private List<int> randomlist = new List<int>();
+    #endregion
+
+    #region Purchases and unlocks
+    public int m_IsOnlyBattingPurchased;
+    public int m_IsRemoveAdPurchased;
+    public bool m_IsWorldCupPurchased;
+    public int m_QuickMatch_Over_2;
+    public int m_QuickMatch_Over_5;
+    public int m_QuickMatch_Over_20;
+    public int m_OnlyBattingLevel;
+    public string m_PlayerCountryLevel;
+
+    /// <summary>
+    /// The local copies that the server data overwrites, or is completed from when it lacks them.
+    /// </summary>
+    private void RestoreLocalValues()
+    {
+        UserHomeFavTeamsId = PlayerPrefs.GetInt("UserHomeFavTeamsId", -1);
+        UserOnlyBatsFavTeamsId = PlayerPrefs.GetInt("UserOnlyBatsFavTeamsId", -1);
+        m_PlayerCountryLevel = PlayerPrefs.GetString("PlayerCountry", string.Empty);
+        m_OnlyBattingLevel = PlayerPrefs.GetInt("OnlyBattingLevel", 0);
+        m_IsOnlyBattingPurchased = PlayerPrefs.GetInt("OnlyBatting_mode", 0);
+        m_IsRemoveAdPurchased = PlayerPrefs.GetInt("remove_ads", 0);
+        m_QuickMatch_Over_2 = PlayerPrefs.GetInt("QuickMatchMode_2", 0);
+        m_QuickMatch_Over_5 = PlayerPrefs.GetInt("QuickMatchMode_5", 0);
+        m_QuickMatch_Over_20 = PlayerPrefs.GetInt("QuickMatchMode_20", 0);
+    }
+    #endregion
+
+    #region Login and flow
+    public static bool ignorecalls = false;
+
+    private string m_LastLoggedInUser;
+    /// <summary>
+    /// Until a login completes, the user of the last saved login is taken, so the local saves are
+    /// found offline.
+    /// </summary>
+    public string LastLoggedInUser
+    {
+        get { return string.IsNullOrEmpty(m_LastLoggedInUser) ? PlayerPrefs.GetString("loginId", string.Empty).ToLower() : m_LastLoggedInUser; }
+        set { m_LastLoggedInUser = value; }
+    }
+
+    public StorageManager.DataCompareResult CompareResult { get; set; }
+    public bool IsComingFromNetworkLoading { get; set; }
+    public string LocalLastSavedTimeUserData { get; set; }
+    public string ServerUpdatedOnTimeUserData { get; set; }
+    public JSON savedJsonResponseFromLoad;
+    public JSON savedJsonResponseFromProfile;
+
+    private bool isComingFromLogin;
+    private bool isComingFromLoginForWorldCup;
+    private bool m_CheckFtueOnce;
+    private bool m_bSkipButton;
+    private bool m_DataDownloaded;
+    private bool m_EnableFacebookPlugin;
+    private bool m_IsGuest;
+    private bool m_ShowQuitGamePopUp;
+    private float m_TimeScaleOnQuitToMatchPopupPause = 1.0f;
+    private int m_ErrorCodeLogin;
+    private int m_RegisterUserErrorCode;
+    private ErrorPopupType m_errorPopupType;
+    public bool m_FetchUpdatedDailyObjectives;
+    private List<LORROTEC.Tuple<bool, CObjectiveNode>> m_LstOfCompletedObjectiveToShow;
+
+    /// <summary>
+    /// A local user has a saved login whose last attempt did not fail.
+    /// </summary>
+    public bool LocalUserLoggedInOrNot()
+    {
+        return !string.IsNullOrEmpty(PlayerPrefs.GetString("loginId", string.Empty))
+            && !string.IsNullOrEmpty(PlayerPrefs.GetString("loginPassword", string.Empty))
+            && string.IsNullOrEmpty(PlayerPrefs.GetString("issueOnLastLogin", string.Empty));
+    }
+
+    /// <summary>
+    /// A logged-in user goes on to the current game mode; otherwise, or when asked to, the login
+    /// state opens.
+    /// </summary>
+    public void CheckIfLoggedInOrNot(bool a_bShowLogin = false)
+    {
+        if (Singleton<UserManager>.Instance.IsLoggedin && !a_bShowLogin)
+        {
+            TakeGameToCurrentGameMode();
+        }
+        else
+        {
+            TransitionTo(CGameState.StateEvents.LOGIN_STATE);
+        }
+    }
+
+    public bool IsNotOnline()
+    {
+        return !Singleton<NetworkManager>.Instance.IsOnline;
+    }
+
+    public bool IsOnlineIfNotShowMessage()
+    {
+        if (IsNotOnline())
+        {
+            CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.GENERIC_POPUP, new CUIPage.OnDownloadCompleteCallBack(SetGenericPopupForLossOfInternetConnectivity));
+            return false;
+        }
+        return true;
+    }
+    #endregion
+
+    #region Menu navigation
+    /// <summary>
+    /// Leaves the menu for the screen of the mode the caller has set; the store and the card deck
+    /// open the state set in m_stateEventCardDeckManagement.
+    /// </summary>
+    public void MainMenuCallBack()
+    {
+        if (CurrentGameMode == EGameMode.WorldTour || CurrentGameMode == EGameMode.WorldCup)
+        {
+            OnWorldCupEntry();
+            return;
+        }
+
+        PlayScreenTransitionSound();
+        switch (CurrentGameMode)
+        {
+            case EGameMode.CardDeckManagement:
+            case EGameMode.Store:
+                TransitionTo(m_stateEventCardDeckManagement);
+                break;
+            case EGameMode.ManageTeam:
+                TransitionTo(CGameState.StateEvents.TEAMMANAGEMENT_STATE);
+                break;
+            case EGameMode.Multiplayer:
+                TransitionTo(CGameState.StateEvents.MULTI_PLAYER_MAIN_MENU_STATE);
+                break;
+            case EGameMode.DailyObjective:
+                TransitionTo(CGameState.StateEvents.DAILY_OBJECTIVE_STATE);
+                break;
+            default:
+                ChangeStateToMainMenu();
+                break;
+        }
+    }
+
+    public void OnAchievementsClicked()
+    {
+        p_SoundManagerInstance.PlaySound(SoundType.sfx_cricket_procricket_button_press1_03, 1f, 1f);
+        PlayScreenTransitionSound();
+        TransitionTo(CGameState.StateEvents.ACHIEVEMENTS_STATE);
+    }
+
+    public void OpenProfilePageClicked()
+    {
+        p_SoundManagerInstance.PlaySound(SoundType.sfx_cricket_procricket_button_press1_03, 1f, 1f);
+        PlayScreenTransitionSound();
+        TransitionTo(CGameState.StateEvents.PROFILE_STATE);
+    }
+    #endregion
 }

@@ -7,11 +7,11 @@ public class CGameFSMController : CObjectBehaviourSingleton<CGameFSMController>
     /// </summary>
     private void Start()
     {
-        CGameFSM.Instance.OnStart();
+        CGameFSM.Instance.DoStart();
     }
 
     private void OnDestroy()
     {
-        CGameFSM.Instance.OnStop();
+        CGameFSM.Instance.DoStop();
     }
 }

@@ -786,7 +786,7 @@ public class CGameModuleHandler : CObjectBehaviour
         float rsk = 0.11f;
         bool isWideBall = false;
 
-        bool isRightHand = (BatsmanModuleHandler.Striker.IGPlayer.PlayerModelDetail.BattingHand == eBattingType.Right) ? true : false;
+        bool isRightHand = (BatsmanModuleHandler.Striker.IGPlayer.PlayerModelDetail.BattingHand == CPlayerModel.EPlayerHandness.Right) ? true : false;
 
         Vector3 batsmanPos = GetBatsmanPosition();
         // The wide test samples the bowling trajectory at the striker's foot z, not the ball's
@@ -2464,12 +2464,12 @@ public class CGameModuleHandler : CObjectBehaviour
             // batsman is checked.
             if (CGameSettings.m_bBatsmanCrossOverDone)
             {
-                if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                 {
                     if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                         return;
                 }
-                else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                 {
                     if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                         return;
@@ -2479,12 +2479,12 @@ public class CGameModuleHandler : CObjectBehaviour
             {
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
-                    if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                    if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                             return;
                     }
-                    else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                    else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                             return;
@@ -2492,12 +2492,12 @@ public class CGameModuleHandler : CObjectBehaviour
                 }
                 else
                 {
-                    if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                    if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                             return;
                     }
-                    else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                    else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                             return;
@@ -2509,12 +2509,12 @@ public class CGameModuleHandler : CObjectBehaviour
         {
             if (CGameSettings.m_bBatsmanCrossOverDone)
             {
-                if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                 {
                     if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                         return;
                 }
-                else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                 {
                     if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                         return;
@@ -2524,12 +2524,12 @@ public class CGameModuleHandler : CObjectBehaviour
             {
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
-                    if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                    if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                             return;
                     }
-                    else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)
+                    else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                             return;
@@ -2537,12 +2537,12 @@ public class CGameModuleHandler : CObjectBehaviour
                 }
                 else
                 {
-                    if (GetStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                    if (GetStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetStriker(), a_IsStrikerEnd))
                             return;
                     }
-                    else if (GetNonStriker().ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)
+                    else if (GetNonStriker().ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)
                     {
                         if (CheckRunoutCrease(GetNonStriker(), a_IsStrikerEnd))
                             return;
@@ -2673,7 +2673,7 @@ public class CGameModuleHandler : CObjectBehaviour
         {
             CGameSettings.CurrentBallPitchingRegion = CGameSettings.eBallPitchingRegion.Good;
         }
-        else if(a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Start || a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Left || a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Right
+        else if(a_BowlerType == CAnimationEnums.BowlerAnimation.FAST_START || a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Left || a_BowlerType == CAnimationEnums.BowlerAnimation.Fast_Bowler_Right
            || a_BowlerType == CAnimationEnums.BowlerAnimation.MEDIUM_START || a_BowlerType == CAnimationEnums.BowlerAnimation.Medium_Bowler_Left || a_BowlerType == CAnimationEnums.BowlerAnimation.Medium_Bowler_Right)
         {
             SetFastBowlerPositionRegion(a_BouncePosition);

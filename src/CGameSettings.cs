@@ -294,7 +294,8 @@ public partial class CGameSettings : MonoBehaviour {
         WicketkeeperInHand,
         StrikerEndDirectHit,
         BowlerEndInHand,
-        NonStrikerEndDirectHit
+        NonStrikerEndDirectHit,
+        None
     }
     public static EFielderThrowAtEnd m_eThrowAt = EFielderThrowAtEnd.WicketkeeperInHand;
 
@@ -359,6 +360,8 @@ public partial class CGameSettings : MonoBehaviour {
 
     public static Vector3 m_NonStrikerEndCreasePosition = new Vector3(0.0f, 0.0f, -9.0f);
     public static Vector3 m_StrikerEndCreasePosition = new Vector3(0.0f, 0.0f, 9.0f);
+
+    public const int ANIMATION_FRAME_PER_SECOND = 30;
 
     public static float m_RunCompleteAnimationTime = 0.68549f;
     public static float m_ConsecutiveRunAnimationTime = 2.533f;
@@ -464,6 +467,12 @@ public partial class CGameSettings : MonoBehaviour {
     public static bool OverComplete = false;
 
     public static int TOTAL_TEAMS = 14;
+
+    // Columns of TeamName.
+    public enum TeamInfoSet
+    {
+        Name,
+    }
 
     public static readonly string[,] TeamName = new string[,] 
     { 

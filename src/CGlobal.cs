@@ -23,12 +23,19 @@ public enum DebugCategory
 	USER2		= 1145,
 	USER3		= 1146,
 	USER4		= 1147,
-	User5		= 1148,
-	User6		= 1149,
-	User7		= 1150,
+	USER5		= 1148,
+	USER6		= 1149,
+	USER7		= 1150,
 	User8		= 1151,
 	User9		= 1152,
 	User10		= 1153,
+	USER1		= 1154,
+	CRITICAL	= 1155,
+	EVENTS		= 1156,
+	SCENE		= 1157,
+	MASTER_LOAD	= 1158,
+	ASSET_BUNDLE_LOADER	= 1159,
+	OTHER_ASSET_BUNDLE_LOADER	= 1160,
 }
 
 

@@ -156,22 +156,22 @@ public class CIGModelPlayer
 				case EBowlerType.Fast_LH:
 				case EBowlerType.Fast:
 				// Any hand other than right gives the left-hand variant.
-				return ((m_PlayerModelDetail.BowlingHand == EBowler_Type.right) ? EBowlerType.Fast_RH : EBowlerType.Fast_LH);
+				return ((m_PlayerModelDetail.BowlingHand == CPlayerModel.EPlayerHandness.Right) ? EBowlerType.Fast_RH : EBowlerType.Fast_LH);
 				
 				case EBowlerType.LegSpin_RH:
 				case EBowlerType.LegSpin_LH:
 				case EBowlerType.LegSpin:
-				return ((m_PlayerModelDetail.BowlingHand == EBowler_Type.right) ? EBowlerType.LegSpin_RH : EBowlerType.LegSpin_LH);
+				return ((m_PlayerModelDetail.BowlingHand == CPlayerModel.EPlayerHandness.Right) ? EBowlerType.LegSpin_RH : EBowlerType.LegSpin_LH);
 				
 				case EBowlerType.OffSpin_RH:
 				case EBowlerType.OffSpin_LH:
 				case EBowlerType.OffSpin:
-				return ((m_PlayerModelDetail.BowlingHand == EBowler_Type.right) ? EBowlerType.OffSpin_RH : EBowlerType.OffSpin_LH);
+				return ((m_PlayerModelDetail.BowlingHand == CPlayerModel.EPlayerHandness.Right) ? EBowlerType.OffSpin_RH : EBowlerType.OffSpin_LH);
 				
 				case EBowlerType.Medium_RH:
 				case EBowlerType.Medium_LH:
 				case EBowlerType.Medium:
-				return ((m_PlayerModelDetail.BowlingHand == EBowler_Type.right) ? EBowlerType.Medium_RH : EBowlerType.Medium_LH);
+				return ((m_PlayerModelDetail.BowlingHand == CPlayerModel.EPlayerHandness.Right) ? EBowlerType.Medium_RH : EBowlerType.Medium_LH);
 				
 				// None or any unmapped value is logged as an error and read as Medium_RH, so
 				// callers never receive None from this getter.

@@ -333,7 +333,7 @@ public class CIGPlayer : CObjectBehaviour
 
 		// Left-handers use mirrored head and pad assets, and the pad name does not use
 		// m_PlayerPad.
-		if(l_model.m_eBattingHand == CPlayerModel.EBattingHand.RightHand)
+		if(l_model.m_eBattingHand == CPlayerModel.EPlayerHandness.Right)
 		{
 			setBodyPart(l_model.m_HeadModel, l_strAssets+"Head"+ l_model.m_PlayerHeadType.ToString(),a_tierType);
 			setBodyPart(l_model.m_PadModel, l_strAssets + "Padpad_" + l_strTeamName,a_tierType);

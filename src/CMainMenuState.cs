@@ -95,7 +95,7 @@ public class CMainMenuState : CGameState
 
         if (CGameFSM.Instance.CompareResult != null)
         {
-            CCompareResult l_CompareResult = CGameFSM.Instance.CompareResult as CCompareResult;
+            StorageManager.DataCompareResult l_CompareResult = CGameFSM.Instance.CompareResult as StorageManager.DataCompareResult;
 
             if (l_CompareResult != null && l_CompareResult.IsChanged == true && CGameFSM.Instance.IsComingFromNetworkLoading == true)
             {

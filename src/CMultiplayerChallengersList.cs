@@ -20,7 +20,7 @@ public class CMultiplayerChallengersList : MasterBase
     public CMultiplayerChallengersList()
     {
         m_masterType = MasterBase.EMasterType.challengersList;
-        alw = -1;
+        m_iVersion = -1;
     }
 
     public CMultiplayerChallengersList(JSON a_objJSON)

@@ -101,7 +101,7 @@ public class CMultiplayerPlayerCards : MonoBehaviour {
         // Bowlers, all-rounders and wicket keepers get the batting panel and batsman artwork;
         // batsmen get the bowling panel below. Any other player type matches neither branch,
         // leaving the arrays all zero and no icon texture chosen.
-        if (cpData.m_PlayerType == CGameConstants.PlayerType.BOWLER || cpData.m_PlayerType == CGameConstants.PlayerType.ALL_ROUNDER || cpData.m_PlayerType == CGameConstants.PlayerType.WICKET_KEEPER) {
+        if (cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_BOWLING || cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_ALL_ROUNDER || cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_WICKETKEEPER) {
             m_BattingCard.SetActive(true);
             m_BowlingCard.SetActive(false);
 
@@ -141,7 +141,7 @@ public class CMultiplayerPlayerCards : MonoBehaviour {
             m_BattingSkillAverageLabel.text = "" + ((cpData.p_CurrentBattingPower + cpData.p_CurrentBattingAbility + cpData.p_CurrentBattingAccuracy + cpData.p_CurrentBattingElevation
             + cpData.p_CurrentFieldingRunningSpeed + cpData.p_CurrentFieldingCatching + cpData.p_CurrentFieldingThrowing + cpData.p_CurrentFieldingDexterity)/11);
         }
-        else if (cpData.m_PlayerType == CGameConstants.PlayerType.BATSMAN) {
+        else if (cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_BATTING) {
             m_BattingCard.SetActive(false);
             m_BowlingCard.SetActive(true);
             UIIconTexture = m_PlayerBowlerTexture;

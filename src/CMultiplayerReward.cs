@@ -15,12 +15,12 @@ public class CMultiplayerReward : MasterBase {
     public CMultiplayerReward()
     {
         m_masterType = MasterBase.EMasterType.multiplayerReward;
-        this.alw = -1;
+        this.m_iVersion = -1;
     }
 
     public CMultiplayerReward(JSON a_objJSON)
     {
-        this.alw = -1;
+        this.m_iVersion = -1;
         m_masterType = MasterBase.EMasterType.multiplayerReward;
 
         // The league entry is read only while online and is not stored, so offline-built instances

@@ -588,8 +588,8 @@ public class CNewWinLose : CUIPage
 			COpponetSelectionAndLocationPage.SetTeamSprite(  oppTeamId + 1, AiTeamSpriteName);
 		}
 		
-		Frame userFrame= GameFSM.MatchScoreManager.m_UserMatchData;
-		Frame opponentFrame= GameFSM.MatchScoreManager.m_OpponentMatchData;
+		CMatchDataVO userFrame= GameFSM.MatchScoreManager.m_UserMatchData;
+		CMatchDataVO opponentFrame= GameFSM.MatchScoreManager.m_OpponentMatchData;
 		var userScore= userFrame.m_TotalScore;
 		var opponentScore= opponentFrame.m_TotalScore;
 		// These are stored for the retry in saveData. The opponent value is the multiplayer

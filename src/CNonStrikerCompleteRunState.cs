@@ -38,21 +38,21 @@ public class CNonStrikerCompleteRunState : CNonStrikerState
             if (NonStriker.BatsmanModuleHandler.m_ProvisionalRuns % 2 == 0)
             {
                 vecPos = m_StrikerEndPosition;
-                NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
                     vecPos = m_NonStrikerEndPosition;
-                    NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                    NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 }
             }
             else
             {
                 vecPos = m_NonStrikerEndPosition;
-                NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
                     vecPos = m_StrikerEndPosition;
-                    NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                    NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 }
             }
             NonStriker.transform.rotation = CUtilities.GetRotationForLookAt(vecPos, NonStriker.transform);
@@ -80,19 +80,19 @@ public class CNonStrikerCompleteRunState : CNonStrikerState
                 // z grows towards the striker end. So the striker crease is reached at tip z >=
                 // its crease z, and the non-striker crease at tip z <= its crease z.
                 float batBoneTipFloatZ = NonStriker.m_BatBoneTip.position.z;
-                if (NonStriker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd && batBoneTipFloatZ >= CGameSettings.m_StrikerCreaseZPos && (m_bRunCheckStrikerEnd == false))
+                if (NonStriker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd && batBoneTipFloatZ >= CGameSettings.m_StrikerCreaseZPos && (m_bRunCheckStrikerEnd == false))
                 {
                     m_bRunCheckStrikerEnd = true;
                     NonStriker.AnimEventOnCompleteRun();
                 }
-                if (NonStriker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd && batBoneTipFloatZ <= CGameSettings.m_NonStrikerCreaseZPos && (m_bRunCheckNonStrikerEnd == false))
+                if (NonStriker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd && batBoneTipFloatZ <= CGameSettings.m_NonStrikerCreaseZPos && (m_bRunCheckNonStrikerEnd == false))
                 {
                     m_bRunCheckNonStrikerEnd = true;
                     NonStriker.AnimEventOnCompleteRun();
                 }
                 // Once an end is reached and either batsman has asked for another run, the event
                 // fires a third time under its own guard.
-                if (NonStriker.ERunningStatus == CBatsman.m_eRunningStatus.ReachedStrikerEnd || NonStriker.ERunningStatus == CBatsman.m_eRunningStatus.ReachedNonStrikerEnd)
+                if (NonStriker.ERunningStatus == CBatsmanRunningState.ERunningStatus.ReachedStrikerEnd || NonStriker.ERunningStatus == CBatsmanRunningState.ERunningStatus.ReachedNonStrikerEnd)
                 {
                     if ((CGameSettings.m_bStrikerConsecutiveRun || CGameSettings.m_bNonStrikerConsecutiveRun) == true)
                     {

@@ -45,12 +45,12 @@ public class CNonStrikerRunState : CNonStrikerState
         if (NonStriker.BatsmanModuleHandler.m_ProvisionalRuns % 2 == 0)
         {
             m_EndPosition = m_StrikerEndPosition;
-            NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+            NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
 
             if (CGameSettings.m_bCancelTheRunNow)
             {
                 m_EndPosition = m_NonStrikerEndPosition;
-                NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 // A cancel aims at the full end (z = -10.06) rather than the ±5.004 mark. If the
                 // foot is already at or behind -5.004, the run is skipped and CompleteRun takes
                 // over.
@@ -66,7 +66,7 @@ public class CNonStrikerRunState : CNonStrikerState
         else
         {
             m_EndPosition = m_NonStrikerEndPosition;
-            NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+            NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
 
             if (CGameSettings.m_bCancelTheRunNow)
             {
@@ -149,7 +149,7 @@ public class CNonStrikerRunState : CNonStrikerState
                                 // A cancel before crossing re-targets the full non-striker end.
                                 // CompleteRun is entered only if the foot is already past -5.004.
                                 m_EndPosition = m_NonStrikerEndPosition;
-                                NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                                 m_EndPosition.z = -10.06f;
                                 m_FootStepPos = GameFSM.GetNonStriker().m_FootSteps.position;
                                 if (m_FootStepPos.z <= -5.004f)
@@ -172,7 +172,7 @@ public class CNonStrikerRunState : CNonStrikerState
                             else if (CGameSettings.m_bCancelTheRunNow)
                             {
                                 m_EndPosition = m_StrikerEndPosition;
-                                NonStriker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                                 m_EndPosition.z = 10.06f;
                                 m_FootStepPos = GameFSM.GetNonStriker().m_FootSteps.position;
                                 if (m_FootStepPos.z >= 5.004f)

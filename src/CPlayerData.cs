@@ -99,77 +99,77 @@ public class CPlayerData
 	/// </summary>
 	public CPlayerData(JSON a_jsonObj)
 	{
-		m_Id = System.Int32.Parse(a_jsonObj["pid"] as string);
-		m_BattingLevel = System.Int32.Parse(a_jsonObj["btlvl"] as string);
-		m_BowlingLevel = System.Int32.Parse(a_jsonObj["bolvl"] as string);
+		m_Id = System.Int32.Parse((string)a_jsonObj["pid"]);
+		m_BattingLevel = System.Int32.Parse((string)a_jsonObj["btlvl"]);
+		m_BowlingLevel = System.Int32.Parse((string)a_jsonObj["bolvl"]);
 		// The WC levels may be empty strings; in that case they stay 0.
 		if ((string)a_jsonObj["wcbtlvl"] != string.Empty)
 		{
-			m_WCBattingLevel = System.Int32.Parse(a_jsonObj["wcbtlvl"] as string);
+			m_WCBattingLevel = System.Int32.Parse((string)a_jsonObj["wcbtlvl"]);
 		}
 		if ((string)a_jsonObj["wcbolvl"] != string.Empty)
 		{
-			m_WCBowlingLevel = System.Int32.Parse(a_jsonObj["wcbolvl"] as string);
+			m_WCBowlingLevel = System.Int32.Parse((string)a_jsonObj["wcbolvl"]);
 		}
-		m_PlayerName = a_jsonObj["pn"] as string;
-		m_DisplayName = a_jsonObj["pdspn"] as string;
+		m_PlayerName = (string)a_jsonObj["pn"];
+		m_DisplayName = (string)a_jsonObj["pdspn"];
 		// Images, team name and type icon are not in the JSON and start empty here.
 		m_PlayerImageSmall = string.Empty;
 		m_PlayerImageLarge = string.Empty;
 		
-		m_TeamId = System.Int32.Parse(a_jsonObj["tid"] as string);
+		m_TeamId = System.Int32.Parse((string)a_jsonObj["tid"]);
 		m_TeamName = string.Empty;
-		m_BattingPower = System.Int32.Parse(a_jsonObj["btpow"] as string);
-		m_BattingAccuracy = System.Int32.Parse(a_jsonObj["btacc"] as string);
-		m_BattingAbility = System.Int32.Parse(a_jsonObj["btabi"] as string);
-		m_BattingElevation = System.Int32.Parse(a_jsonObj["btele"] as string);
-		m_BowlingPower = System.Int32.Parse(a_jsonObj["bopow"] as string);
-		m_BowlingAccuracy = System.Int32.Parse(a_jsonObj["boacc"] as string);
-		m_BowlingAbility = System.Int32.Parse(a_jsonObj["boabi"] as string);
-		m_FieldingRunningSpeed = System.Int32.Parse(a_jsonObj["fspd"] as string);
-		m_FieldingDexterity = System.Int32.Parse(a_jsonObj["fdex"] as string);
-		m_FieldingCatching = System.Int32.Parse(a_jsonObj["fctch"] as string);
-		m_FieldingThrowing = System.Int32.Parse(a_jsonObj["fthr"] as string);
+		m_BattingPower = System.Int32.Parse((string)a_jsonObj["btpow"]);
+		m_BattingAccuracy = System.Int32.Parse((string)a_jsonObj["btacc"]);
+		m_BattingAbility = System.Int32.Parse((string)a_jsonObj["btabi"]);
+		m_BattingElevation = System.Int32.Parse((string)a_jsonObj["btele"]);
+		m_BowlingPower = System.Int32.Parse((string)a_jsonObj["bopow"]);
+		m_BowlingAccuracy = System.Int32.Parse((string)a_jsonObj["boacc"]);
+		m_BowlingAbility = System.Int32.Parse((string)a_jsonObj["boabi"]);
+		m_FieldingRunningSpeed = System.Int32.Parse((string)a_jsonObj["fspd"]);
+		m_FieldingDexterity = System.Int32.Parse((string)a_jsonObj["fdex"]);
+		m_FieldingCatching = System.Int32.Parse((string)a_jsonObj["fctch"]);
+		m_FieldingThrowing = System.Int32.Parse((string)a_jsonObj["fthr"]);
 
-		m_BattingPowerFactor = float.Parse(a_jsonObj["btpowf"] as string);
-		m_BattingAccuracyFactor = float.Parse(a_jsonObj["btaccf"] as string);
-		m_BattingAbilityFactor = float.Parse(a_jsonObj["btabif"] as string);
-		m_BattingElevationFactor = float.Parse(a_jsonObj["btelef"] as string);
-		m_BowlingPowerFactor = float.Parse(a_jsonObj["bopowf"] as string);
-		m_BowlingAccuracyFactor = float.Parse(a_jsonObj["boaccf"] as string);
-		m_BowlingAbilityFactor = float.Parse(a_jsonObj["boabif"] as string);
-		m_FieldingRunningSpeedFactor = float.Parse(a_jsonObj["fspdf"] as string);
-		m_FieldingDexterityFactor = float.Parse(a_jsonObj["fdexf"] as string);
-		m_FieldingCatchingFactor = float.Parse(a_jsonObj["fctchf"] as string);
-		m_FieldingThrowingFactor = float.Parse(a_jsonObj["fthrf"] as string);
+		m_BattingPowerFactor = float.Parse((string)a_jsonObj["btpowf"]);
+		m_BattingAccuracyFactor = float.Parse((string)a_jsonObj["btaccf"]);
+		m_BattingAbilityFactor = float.Parse((string)a_jsonObj["btabif"]);
+		m_BattingElevationFactor = float.Parse((string)a_jsonObj["btelef"]);
+		m_BowlingPowerFactor = float.Parse((string)a_jsonObj["bopowf"]);
+		m_BowlingAccuracyFactor = float.Parse((string)a_jsonObj["boaccf"]);
+		m_BowlingAbilityFactor = float.Parse((string)a_jsonObj["boabif"]);
+		m_FieldingRunningSpeedFactor = float.Parse((string)a_jsonObj["fspdf"]);
+		m_FieldingDexterityFactor = float.Parse((string)a_jsonObj["fdexf"]);
+		m_FieldingCatchingFactor = float.Parse((string)a_jsonObj["fctchf"]);
+		m_FieldingThrowingFactor = float.Parse((string)a_jsonObj["fthrf"]);
 
-		SpecialPower = a_jsonObj["spl"] as string;
-		m_PlayerType = System.Int32.Parse(a_jsonObj["ptyp"] as string);
+		SpecialPower = (string)a_jsonObj["spl"];
+		m_PlayerType = System.Int32.Parse((string)a_jsonObj["ptyp"]);
 		m_PlayerTypeIcon = string.Empty;
-		m_PlayerBowlerType = System.Int32.Parse(a_jsonObj["botyp"] as string);
-		m_PlayerHand = System.Int32.Parse(a_jsonObj["hnd"] as string);
+		m_PlayerBowlerType = System.Int32.Parse((string)a_jsonObj["botyp"]);
+		m_PlayerHand = System.Int32.Parse((string)a_jsonObj["hnd"]);
 
-		m_BuyValueBase = System.Int32.Parse(a_jsonObj["bval"] as string);
-		m_BuyValueFactor = float.Parse(a_jsonObj["bvalf"] as string);
-		m_BuyCurrencyType = System.Int32.Parse(a_jsonObj["bcur"] as string);
-		m_SellValueBase = System.Int32.Parse(a_jsonObj["sval"] as string);
-		m_SellValueFactor = float.Parse(a_jsonObj["svalf"] as string);
-		m_SellCurrencyType = System.Int32.Parse(a_jsonObj["scur"] as string);
+		m_BuyValueBase = System.Int32.Parse((string)a_jsonObj["bval"]);
+		m_BuyValueFactor = float.Parse((string)a_jsonObj["bvalf"]);
+		m_BuyCurrencyType = System.Int32.Parse((string)a_jsonObj["bcur"]);
+		m_SellValueBase = System.Int32.Parse((string)a_jsonObj["sval"]);
+		m_SellValueFactor = float.Parse((string)a_jsonObj["svalf"]);
+		m_SellCurrencyType = System.Int32.Parse((string)a_jsonObj["scur"]);
 
-		m_HeadModel = System.Int32.Parse(a_jsonObj["head"] as string);
-		m_HairModel = System.Int32.Parse(a_jsonObj["hair"] as string);
-		m_BeardModel = System.Int32.Parse(a_jsonObj["beard"] as string);
-		m_BatModel = System.Int32.Parse(a_jsonObj["bat"] as string);
-		m_BodyModel = System.Int32.Parse(a_jsonObj["body"] as string);
-		m_GlovesModel = System.Int32.Parse(a_jsonObj["glove"] as string);
-		m_PadModel = System.Int32.Parse(a_jsonObj["pad"] as string);
-		m_ShoeModel = System.Int32.Parse(a_jsonObj["shoe"] as string);
-		m_LogoModel = System.Int32.Parse(a_jsonObj["logo"] as string);
-		m_ProgressionModel = System.Int32.Parse(a_jsonObj["pro"] as string);
-		m_HelmetModel = System.Int32.Parse(a_jsonObj["hel"] as string);
-		m_GogglesModel = System.Int32.Parse(a_jsonObj["gog"] as string);
-		m_CapModel = System.Int32.Parse(a_jsonObj["cap"] as string);
-		m_FielderHairModel = System.Int32.Parse(a_jsonObj["fhair"] as string);
+		m_HeadModel = System.Int32.Parse((string)a_jsonObj["head"]);
+		m_HairModel = System.Int32.Parse((string)a_jsonObj["hair"]);
+		m_BeardModel = System.Int32.Parse((string)a_jsonObj["beard"]);
+		m_BatModel = System.Int32.Parse((string)a_jsonObj["bat"]);
+		m_BodyModel = System.Int32.Parse((string)a_jsonObj["body"]);
+		m_GlovesModel = System.Int32.Parse((string)a_jsonObj["glove"]);
+		m_PadModel = System.Int32.Parse((string)a_jsonObj["pad"]);
+		m_ShoeModel = System.Int32.Parse((string)a_jsonObj["shoe"]);
+		m_LogoModel = System.Int32.Parse((string)a_jsonObj["logo"]);
+		m_ProgressionModel = System.Int32.Parse((string)a_jsonObj["pro"]);
+		m_HelmetModel = System.Int32.Parse((string)a_jsonObj["hel"]);
+		m_GogglesModel = System.Int32.Parse((string)a_jsonObj["gog"]);
+		m_CapModel = System.Int32.Parse((string)a_jsonObj["cap"]);
+		m_FielderHairModel = System.Int32.Parse((string)a_jsonObj["fhair"]);
 	}
 
 	/// <summary>

@@ -196,12 +196,12 @@ public class CPlayerStatsOnCardAtActionOrIdle : MBSingleton<CPlayerStatsOnCardAt
             m_Player = Singleton<CMasterTables>.Instance.GetPlayerDataById(m_CardId);
             int playerStatLevel = 0;
             // Players of other types keep level 0 when the fresh player data is built.
-            if (m_Player.m_PlayerType == CUtilities.EPlayerType.BATSMAN || m_Player.m_PlayerType == CUtilities.EPlayerType.HYBRID ||
-                m_Player.m_PlayerType == CUtilities.EPlayerType.WICKETKEEPER)
+            if (m_Player.m_PlayerType == (int)CIGModelPlayer.EPlayerType.batsman || m_Player.m_PlayerType == (int)CIGModelPlayer.EPlayerType.allrounder ||
+                m_Player.m_PlayerType == (int)CIGModelPlayer.EPlayerType.WicketKeeper)
             {
                 playerStatLevel = m_Player.m_WCBattingLevel;
             }
-            else if (m_Player.m_PlayerType == CUtilities.EPlayerType.BOWLER)
+            else if (m_Player.m_PlayerType == (int)CIGModelPlayer.EPlayerType.bowler)
             {
                 playerStatLevel = m_Player.m_WCBowlingLevel;
             }

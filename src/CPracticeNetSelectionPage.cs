@@ -243,15 +243,15 @@ public class CPracticeNetSelectionPage : CUIPage
     {
         CPlayerModel.EPlayerHandness bowlerBowlingStyle;
         if (m_BowlerBowlingStyle == 0) // left handed 
-            bowlerBowlingStyle = CPlayerModel.EPlayerHandness.LEFT;
+            bowlerBowlingStyle = CPlayerModel.EPlayerHandness.Left;
         else
-            bowlerBowlingStyle = CPlayerModel.EPlayerHandness.RIGHT;
+            bowlerBowlingStyle = CPlayerModel.EPlayerHandness.Right;
 
         CPlayerModel.EPlayerHandness batsmanBattingStyle;
         if (m_BatsmanBattingStyle == 0) // left handed 
-            batsmanBattingStyle = CPlayerModel.EPlayerHandness.LEFT;
+            batsmanBattingStyle = CPlayerModel.EPlayerHandness.Left;
         else
-            batsmanBattingStyle = CPlayerModel.EPlayerHandness.RIGHT;
+            batsmanBattingStyle = CPlayerModel.EPlayerHandness.Right;
 
 
         // Bowler and batsman tier, 0 = bronze, 1 = silver,, 2 = gold, 3 = platinum, 4 = legend

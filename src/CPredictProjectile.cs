@@ -103,7 +103,7 @@ public class CPredictProjectile {
     // curve sees that value.
     _factorForBounce = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(_ySpeed, 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1));
     // Extra friction applies only to grounded shots, and only for the first 7 bounces.
-    if((CGameSettings.ShotType == CGameSettings.EnShotType.Grounded)&&(bounceCount < 7)){
+    if((CGameSettings.ShotType == CGameSettings.EShotType.Grounded)&&(bounceCount < 7)){
         _factorForBounce *= CGameSettings.m_FrictionForGroundedShot;
     }
     _ySpeed = _ySpeed * -1* _factorForBounce;

@@ -39,7 +39,7 @@ public class CPromotionalPopupValues:ScriptableObject
         {
             if (campaign.m_isenabled)
             {
-                if (campaign.m_conditionRegion == PromoCampaign.RegionCondition.AllRegions)
+                if (campaign.m_conditionRegion == PromoCampaign.RegionCondition.ALL)
                 {
                     if (campaign.m_minSpending < mySpending && mySpending < campaign.m_maxSpending)
                         return campaign;

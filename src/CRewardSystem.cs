@@ -454,7 +454,7 @@ public class CRewardSystem : Singleton<CRewardSystem>, ISingleton
                 && CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture != null
                 && CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_selectedOpponentTeam != null))
         {
-            if (CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_selectedOpponentTeam.m_MatchStatus == CWorldTourTeam.EMatchStatus.NOT_PLAYED)
+            if (CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_selectedOpponentTeam.m_MatchStatus == CWorldTourTeam.EMatchStatus.NotPlayed)
             {
                 
                 isReplay = false;

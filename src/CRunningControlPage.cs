@@ -50,7 +50,7 @@ public class CRunningControlPage : CUIPage
         m_YBound = 160f;
         float m_Scalefactor = 17.98f;
 
-        if(CGameSettings.CurrentResolution == EResolution.RESOLUTION_HD)
+        if(CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_16_9)
         {
             m_ArrowX = 215f;
             m_ArrowY = 200f;
@@ -166,7 +166,7 @@ public class CRunningControlPage : CUIPage
         float m_ArrowX = 84f;
         float m_ArrowY = 95f;
 
-        if (CGameSettings.CurrentResolution == EResolution.RESOLUTION_HD)
+        if (CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_16_9)
         {
             m_ArrowX = 215f;
             m_ArrowY = 200f;

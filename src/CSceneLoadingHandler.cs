@@ -167,7 +167,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 		switch (m_newScene) {
 		case CGameSettings.EGameScenes.BaseScene:
 			switch(m_currentScene) {
-			case CGameSettings.EGameScenes.Splash:
+			case CGameSettings.EGameScenes.SplashScene:
 				StartCoroutine (BaseSceneLoaderFromSplash ());
 				break;
 			}
@@ -316,7 +316,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 	private void Percentage(int value, string data = "")
 	{
 		// When the FTUE match is complete, the bar in this transition shows 100% from the start.
-		if(data == "GameFromMainMenu" && CUserProfileRC.Instance.GetFTUEStatus() == CUserProfileRC.FTUEStatus.MatchComplete) {
+		if(data == "GameFromMainMenu" && CUserProfileRC.Instance.GetFTUEStatus() == CFTUEManager.eFTUEStatus.Complete) {
 			progressBar.value = 1.0f;
 			progressBarPer.text = ((int)100)+"%";
 		}
@@ -391,7 +391,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 		yield return new WaitForEndOfFrame();
 		Percentage (2, "GameFromMainMenu");
 		// The flag is used once and then reset, so later matches load normally.
-		CGameFSM.Instance.TransitionTo (GoToNets ? CGameState.StateEvents.WDS_INIT_STATE : CGameState.StateEvents.LOADING_STATE, true);
+		CGameFSM.Instance.TransitionTo (GoToNets ? CGameState.StateEvents.NETS_GAMEPLEY_STATE : CGameState.StateEvents.GAMEPLAY_STATE, true);
 		GoToNets = false;
 		CGameFSM.Instance.UIRoot = null;
 		DebugUtils.Log("3 test : "+(Time.realtimeSinceStartup-aStartTime));
@@ -516,7 +516,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 	{
 		IsSceneSwitching = true;
 		// The first innings comes from the menu. Any later innings reloads the game UI in place.
-		if(CGameSettings.ECurrentInning == CGameSettings.EInnings.FIRST) {
+		if(CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning) {
 			MBSingleton<CSceneLoadingHandler>.Instance.SwitchLevel (CGameSettings.EGameScenes.MenuSceneUI, CGameSettings.EGameScenes.GameSceneUI);
 		}
 		else {

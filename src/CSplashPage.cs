@@ -36,9 +36,9 @@ public class CSplashPage : MonoBehaviour
 	{	
 		CGameSettings.setUIAssetPath();
 		
-		// Only the 1024x576 resolution gets the alternate title sprite; every other resolution
+		// Only the 4:3 resolution gets the alternate title sprite; every other resolution
 		// uses the 1280X720 one.
-		if(CGameSettings.CurrentResolution == EResolution.Res_1024_576)
+		if(CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_4_3)
 		{
 			m_BG.spriteName ="Title_1024X768";
 		}

@@ -28,17 +28,17 @@ public class CStrikerCancelRunState : CStrikerState
         // Both running statuses are swapped to the opposite ends. Any other status leaves them
         // alone, and the runner faces the end kept from the previous entry, or the origin on the
         // first entry.
-        if (Striker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd)//Initial state of striker
+        if (Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd)//Initial state of striker
         {
-            Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+            Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
             m_EndPosition = m_NonStrikerEndPosition;
-            CGameFSM.Instance.GetNonStriker().ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+            CGameFSM.Instance.GetNonStriker().ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
         }
-        else if (Striker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd)//Initial state of striker
+        else if (Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd)//Initial state of striker
         {
-            Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+            Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
             m_EndPosition = m_StrikerEndPosition;
-            CGameFSM.Instance.GetNonStriker().ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+            CGameFSM.Instance.GetNonStriker().ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
         }
         Striker.transform.rotation = CUtilities.GetRotationForLookAt(m_EndPosition, Striker.transform);
 

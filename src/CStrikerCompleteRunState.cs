@@ -34,21 +34,21 @@ public class CStrikerCompleteRunState : CStrikerState
             if (Striker.BatsmanModuleHandler.m_ProvisionalRuns % 2 == 0)
             {
                 vecPos = m_NonStrikerEndPosition;
-                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
                     vecPos = m_StrikerEndPosition;
-                    Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                    Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 }
             }
             else
             {
                 vecPos = m_StrikerEndPosition;
-                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 if (CGameSettings.m_bCancelTheRunNow)
                 {
                     vecPos = m_NonStrikerEndPosition;
-                    Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                    Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 }
             }
             Striker.transform.rotation = CUtilities.GetRotationForLookAt(vecPos, Striker.transform);
@@ -76,13 +76,13 @@ public class CStrikerCompleteRunState : CStrikerState
                 // Non-striker end is reached at tip z <= its crease z, and the striker end at tip
                 // z >= its crease z.
                 float batBoneTipFloatZ = Striker.m_BatBoneTip.position.z;
-                if (Striker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForNonStrikerEnd && batBoneTipFloatZ <= CGameSettings.m_NonStrikerCreaseZPos && (m_bRunCheckNonStrikerEnd == false))
+                if (Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd && batBoneTipFloatZ <= CGameSettings.m_NonStrikerCreaseZPos && (m_bRunCheckNonStrikerEnd == false))
                 {
                     m_bRunCheckNonStrikerEnd = true;
                     Striker.AnimEventOnCompleteRun();
 
                 }
-                if (Striker.ERunningStatus == CBatsman.m_eRunningStatus.RunningForStrikerEnd && batBoneTipFloatZ >= CGameSettings.m_StrikerCreaseZPos && (m_bRunCheckStrikerEnd == false))
+                if (Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd && batBoneTipFloatZ >= CGameSettings.m_StrikerCreaseZPos && (m_bRunCheckStrikerEnd == false))
                 {
                     m_bRunCheckStrikerEnd = true;
                     Striker.AnimEventOnCompleteRun();
@@ -90,7 +90,7 @@ public class CStrikerCompleteRunState : CStrikerState
                 }
                 // After reaching an end, a pending consecutive run from either batsman raises the
                 // event once more under its own guard.
-                if (Striker.ERunningStatus == CBatsman.m_eRunningStatus.ReachedNonStrikerEnd || Striker.ERunningStatus == CBatsman.m_eRunningStatus.ReachedStrikerEnd)
+                if (Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.ReachedNonStrikerEnd || Striker.ERunningStatus == CBatsmanRunningState.ERunningStatus.ReachedStrikerEnd)
                 {
                     if ((CGameSettings.m_bStrikerConsecutiveRun || CGameSettings.m_bNonStrikerConsecutiveRun) == true)
                     {

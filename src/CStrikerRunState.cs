@@ -49,11 +49,11 @@ public class CStrikerRunState : CStrikerState
         if (Striker.BatsmanModuleHandler.m_ProvisionalRuns % 2 == 0)
         {
             m_EndPosition = m_NonStrikerEndPosition;
-            Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+            Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
             if (CGameSettings.m_bCancelTheRunNow)
             {
                 m_EndPosition = m_StrikerEndPosition;
-                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 m_EndPosition.z = 10.06f;
                 // If the feet are already at or beyond +5.004 on a cancelled run, the striker
                 // simply completes back to the crease.
@@ -68,11 +68,11 @@ public class CStrikerRunState : CStrikerState
         else
         {
             m_EndPosition = m_StrikerEndPosition;
-            Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+            Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
             if (CGameSettings.m_bCancelTheRunNow)
             {
                 m_EndPosition = m_NonStrikerEndPosition;
-                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                 m_EndPosition.z = -10.06f;
                 if ( m_FootStepPos.z <= -5.004f )
                 {
@@ -151,7 +151,7 @@ public class CStrikerRunState : CStrikerState
                             else if (CGameSettings.m_bCancelTheRunNow)
                             {
                                 m_EndPosition = m_StrikerEndPosition;
-                                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForStrikerEnd;
+                                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                                 m_EndPosition.z = 10.06f;
                                 // The foot position is re-read so the halfway test uses where the
                                 // striker is now.
@@ -174,7 +174,7 @@ public class CStrikerRunState : CStrikerState
                             else if (CGameSettings.m_bCancelTheRunNow)
                             {
                                 m_EndPosition = m_NonStrikerEndPosition;
-                                Striker.ERunningStatus = CBatsman.m_eRunningStatus.RunningForNonStrikerEnd;
+                                Striker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForNonStrikerEnd;
                                 m_EndPosition.z = -10.06f;
                                 m_FootStepPos = GameFSM.GetStriker().m_FootSteps.position;
                                 if (m_FootStepPos.z <= -5.004f)

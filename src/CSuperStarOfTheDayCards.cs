@@ -173,9 +173,9 @@ public class CSuperStarOfTheDayCards : MonoBehaviour
 		
 		// All-rounders, bowlers and wicketkeepers show the batting card; batsmen show the bowling
 		// card below.
-		if(cpData.m_PlayerType == CPlayer.CricketPlayerType.ALL_ROUNDER 	|| 
-		   cpData.m_PlayerType == CPlayer.CricketPlayerType.BOWLER     		||
-		   cpData.m_PlayerType == CPlayer.CricketPlayerType.WICKETKEEPER )
+		if(cpData.m_PlayerType == (int)CIGModelPlayer.EPlayerType.allrounder 	|| 
+		   cpData.m_PlayerType == (int)CIGModelPlayer.EPlayerType.bowler     		||
+		   cpData.m_PlayerType == (int)CIGModelPlayer.EPlayerType.WicketKeeper )
 		{			
 			m_BattingCard.SetActive(true); 
 			m_BowlingCard.SetActive(false); 
@@ -217,7 +217,7 @@ public class CSuperStarOfTheDayCards : MonoBehaviour
 			// of 55 sum to 440 and show 40. Integer division drops the remainder.
 			m_BattingSkillAverageLabel.text = ""+(((int)cpData.p_CurrentBattingPower + (int)cpData.p_CurrentBattingAbility + (int)cpData.p_CurrentBattingAccuracy + (int)cpData.p_CurrentBattingElevation + (int)cpData.p_CurrentFieldingRunningSpeed + (int)cpData.p_CurrentFieldingCatching + (int)cpData.p_CurrentFieldingThrowing + (int)cpData.p_CurrentFieldingDexterity) / 11);
 		}		
-		else if (cpData.m_PlayerType == CPlayer.CricketPlayerType.BATSMAN)
+		else if (cpData.m_PlayerType == (int)CIGModelPlayer.EPlayerType.batsman)
 		{
 			m_BattingCard.SetActive(false); 
 			m_BowlingCard.SetActive(true); 
@@ -292,7 +292,7 @@ public class CSuperStarOfTheDayCards : MonoBehaviour
 			if(iconTextureMap != null && iconTextureMap != null)
 				newTexture.mainTexture = iconTextureMap;
 		} else {
-			DebugUtils.Log("Default Loaded..", DebugLevel.DEBUG, DebugCategory.USER5);
+			DebugUtils.Log("Default Loaded..", DebugUtils.DebugLevel.DEBUG, DebugCategory.USER5);
 		}
 			
 		switch(cardType)

@@ -20,8 +20,8 @@ public class CSuperStarOfTheDayValue : MasterBase {
 	public CSuperStarOfTheDayValue()
 	{
 		m_masterType = MasterBase.EMasterType.featuredPlayersData;	
-		// alw is set to -1 in both constructors.
-		alw = -1;
+		// m_iVersion is set to -1 in both constructors.
+		m_iVersion = -1;
 	}	
 	
 	public CSuperStarOfTheDayValue(JSON a_objJSON)
@@ -49,7 +49,7 @@ public class CSuperStarOfTheDayValue : MasterBase {
 				m_cardsDetails.Add(tempCardsDetails);
 			}
 			
-			alw = -1;
+			m_iVersion = -1;
 			m_refreshTime = (string)a_objJSON["refreshDate"];
 			m_subHeaderText = (string)a_objJSON["subHeaderText"];
 			m_disclaimerText = (string)a_objJSON["disclaimerText"];

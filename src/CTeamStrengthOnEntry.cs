@@ -43,10 +43,10 @@ public class CTeamStrengthOnEntry : CUIPage
 		m_myTeamStrength.text = string.Empty + CTeamStrengthManager.teamStrengthManager.getMyteamStrength ();
 		m_myTeamStrengthLevel.text = CTeamStrengthManager.teamStrengthManager.getMyTeamStrengthLevel ();
         // The batsman entry case slides vertically at x 20; the other case slides horizontally at
-        // a fixed y. Each has its own offsets for WVGA.
+        // a fixed y. Each has its own offsets for 4:3.
         if (CPlayerStatsOnCardAtActionOrIdle.Instance.batsmanEntryStateforCards)
         {
-            if (CGameSettings.CurrentResolution == EResolution.WVGA)
+            if (CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_4_3)
             {
                 sposY = -560;
                 eposY = -1000;
@@ -65,7 +65,7 @@ public class CTeamStrengthOnEntry : CUIPage
         }
         else
         {
-            if (CGameSettings.CurrentResolution == EResolution.WVGA)
+            if (CGameSettings.CurrentResolution == CGameSettings.EResolution.Res_4_3)
             {
                 sposX = -650;
                 bowlingPosY = 460;

@@ -218,7 +218,7 @@ public class CThirdProjectileState : CBallState {
         // -1 flips the ball to move upward.
         change = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(yVelocity, 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1.0f));
         // Grounded shots lose extra bounce on each of their first seven bounces.
-        if (CGameSettings.ShotType == EShot.Grounded && bounceCount < 7)
+        if (CGameSettings.ShotType == CGameSettings.EShotType.Grounded && bounceCount < 7)
         {
             change *= CGameSettings.m_FrictionForGroundedShot;
         }

@@ -201,7 +201,7 @@ public class CTossPage : CUIPage
 		{
 			// Looks up the renderer under the child named "coin" in the toss prefab, so renaming
 			// that child disables this toggle.
-			MeshRenderer child  =	CUtilities.FindComponentsInChildren<MeshRenderer>(m_TossCoin,"coin") ;
+			MeshRenderer child  =	TransformExtenstions.FindComponentsInChildren<MeshRenderer>(m_TossCoin,"coin") ;
 			if(child!=null)
 			{
 				child.enabled = a_SetActive;

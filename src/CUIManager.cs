@@ -293,7 +293,7 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
         List<GameObject> widgetList = new List<GameObject>();
         foreach (var itemName in itemNameList)
         {
-            var item = CUtilities.FindComponentsInChildren<UIWidget>(pageObj, itemName);
+            var item = TransformExtenstions.FindComponentsInChildren<UIWidget>(pageObj, itemName);
             if (item != null)
             {
                 widgetList.Add(item.gameObject);
@@ -305,7 +305,7 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 
     internal void PutScaling(string itemName)
     {
-        var item = CUtilities.FindComponentsInChildren<UIWidget>(CGameFSM.Instance.UIRoot.gameObject, itemName);
+        var item = TransformExtenstions.FindComponentsInChildren<UIWidget>(CGameFSM.Instance.UIRoot.gameObject, itemName);
         GameObject m_gameObject = item.gameObject;
         TweenScale twScale = m_gameObject.GetComponent<TweenScale>();
         if (twScale == null)

@@ -484,10 +484,10 @@ public class CWicketKeeper : CFielder
             DebugUtils.Log("OnWicketKeeperMissTheBall + SendFieldersToIdleStateAfterMissBall");
 
             // The ball is taken only while it is still in flight from the bowler and the wicket
-            // type is ExtremeLeftSide. Otherwise only the UI hide and the speed reset happen.
+            // type is still NOT_OUT. Otherwise only the UI hide and the speed reset happen.
             if (CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallFSM.CurrentState.m_stateEvent ==
                 CBallState.StateEvents.BowlingProjectile
-                && CGameSettings.WicketType == CGameSettings.EWicketType.ExtremeLeftSide)
+                && CGameSettings.WicketType == CGameSettings.EWicketType.NOT_OUT)
             {
                 if (CGameSettings.m_bWicketkeeperMissTheBall)
                 {

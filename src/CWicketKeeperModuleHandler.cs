@@ -63,7 +63,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
 
         // The FSM and the animation table are only set up in the first innings, so
         // m_LstOfAnimations must survive into the second innings.
-        if(CGameSettings.ECurrentInning == CGameSettings.EInning.First)
+        if(CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.FirstInning)
         {
             WicketKeeperFSM.Init();
 
@@ -342,7 +342,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
                 break;
 
             }
-            else if (CGameSettings.m_eWKBallHitArea == CGameSettings.EWKBallHitArea.FrontArea &&
+            else if (CGameSettings.m_eWKBallHitArea == CGameSettings.EWKBallHitArea.FrontRightArea &&
                _aniData.m_Animation == CAnimationEnums.WicketKeeperAnimation.wicketkeeper_stumping_frontside_n_rightside)
             {
 
@@ -385,7 +385,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
         // and the state changes at once.
         if (m_ThrowTimeToReachWicketKeeper < CatchingTime)
         {
-            if (CGameSettings.m_eThrowAt == CGameSettings.EThrowAt.Wicketkeeper)
+            if (CGameSettings.m_eThrowAt == CGameSettings.EFielderThrowAtEnd.WicketkeeperInHand)
             {
                 CGameSettings.m_WicketkeeperAnimationTargetSpeed = CatchingTime / m_ThrowTimeToReachWicketKeeper;
                 WicketKeeperFSM.ChangeStateTo(CWicketKeeperState.EStateEvents.WicketKeeperCollectFromFielderState);
@@ -423,7 +423,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
                 break;
 
             }
-            else if (CGameSettings.m_eWKBallHitArea == CGameSettings.EWKBallHitArea.FrontArea &&
+            else if (CGameSettings.m_eWKBallHitArea == CGameSettings.EWKBallHitArea.FrontRightArea &&
                _aniData.m_Animation == CAnimationEnums.WicketKeeperAnimation.wicketkeeper_stumping_frontside_n_rightside)
             {
                 resultVector = GetWorldCatchPosition(_aniData.m_vCatchPosition);
@@ -487,7 +487,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
 
     void InvokeCatchAnimationTrigger()
     {
-            if (CGameSettings.m_eThrowAt == CGameSettings.EThrowAt.Wicketkeeper)
+            if (CGameSettings.m_eThrowAt == CGameSettings.EFielderThrowAtEnd.WicketkeeperInHand)
             {
                 WicketKeeperFSM.ChangeStateTo(CWicketKeeperState.EStateEvents.WicketKeeperCollectFromFielderState);
             }

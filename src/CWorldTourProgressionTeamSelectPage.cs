@@ -236,7 +236,7 @@ public class CWorldTourProgressionTeamSelectPage: CUIPage {
             for (int i = 0; i < lstInventoryItems.Count; i++)
             {
 
-                if (lstInventoryItems[i].m_process == CInventoryItem.EProcessingState.NONE)
+                if (lstInventoryItems[i].m_process == CUserInventory.CardProcessor.None)
                 {
                     m_ListCardDetails.Add(NGUITools.AddChild(m_CardsGrid.gameObject, m_CardsGridElement).GetComponent<CCardData>());
                     m_ListCardDetails[j].SetDataToCard(lstInventoryItems[i].m_Player, lstInventoryItems[i].m_PlaceHolderId);

@@ -33,7 +33,7 @@ public class ConfigData : MasterBase
     {
         m_masterType = MasterBase.EMasterType.Config;
         // A version of -1 marks an instance that was never loaded from data.
-        m_nVersion = -1;
+        m_iVersion = -1;
     }
 
     /*! 

@@ -12,4 +12,5 @@ public class DailyBonusGridCell : MonoBehaviour
 	public GameObject m_Disable;
 	public UILabel m_FreeSpin;
 	public GameObject m_milestone;
+	public BoardConfig m_CellData;
 }

@@ -72,7 +72,7 @@ public class EconomyValues : MasterBase
     public EconomyValues()
     {
         m_masterType = MasterBase.EMasterType.Economy;
-        m_nVersion = 1;
+        m_iVersion = 1;
 
         m_inAppGold = new int[] { 500, 1200, 3250, 7000, 16000 };
         m_inAppSilver = new int[] { 2100, 5000, 14000, 63000 };
@@ -120,41 +120,41 @@ public class EconomyValues : MasterBase
     {
         m_masterType = MasterBase.EMasterType.Economy;
 
-        m_nVersion = int.Parse(a_objJSON["ver"]);
+        m_iVersion = int.Parse(a_objJSON["ver"]);
 
         // Each array arrives as one comma-separated string. An empty or non-numeric entry makes
         // Convert throw and aborts the whole load.
-        m_inAppGold = a_objJSON["inAppGold"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray();
-        m_inAppSilver = a_objJSON["inAppSilver"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray();
+        m_inAppGold = a_objJSON["inAppGold"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray();
+        m_inAppSilver = a_objJSON["inAppSilver"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray();
 
-        m_cardPackCost = a_objJSON["cardPackCost"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray();
-        m_probSilverCardPack = a_objJSON["probSilverCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
-        m_probGoldCardPack = a_objJSON["probGoldCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
-        m_probPlatinumCardPack = a_objJSON["probPlatinumCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
-        m_probLegendaryCardPack = a_objJSON["probLegendaryCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
+        m_cardPackCost = a_objJSON["cardPackCost"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray();
+        m_probSilverCardPack = a_objJSON["probSilverCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
+        m_probGoldCardPack = a_objJSON["probGoldCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
+        m_probPlatinumCardPack = a_objJSON["probPlatinumCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
+        m_probLegendaryCardPack = a_objJSON["probLegendaryCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
 
         m_xpPts = a_objJSON["xpPts"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToDouble).ToArray(); ;
-        m_trainTime = a_objJSON["trainTime"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
+        m_trainTime = a_objJSON["trainTime"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
         m_devGoldCost = a_objJSON["devGoldCost"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToDouble).ToArray(); ;
 
-        m_cardBuyValue = a_objJSON["cardBuyValue"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
-        m_cardSellValue = a_objJSON["cardSellValue"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
-        m_costToTrain = a_objJSON["costToTrain"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
+        m_cardBuyValue = a_objJSON["cardBuyValue"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
+        m_cardSellValue = a_objJSON["cardSellValue"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
+        m_costToTrain = a_objJSON["costToTrain"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
 
         m_initInvSlots = int.Parse(a_objJSON["initInvSlots"]);
-        m_invSlotCosts = a_objJSON["invSlotCosts"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
+        m_invSlotCosts = a_objJSON["invSlotCosts"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
 
         m_initialGoldValue = int.Parse(a_objJSON["initGold"]);
         m_initialDustValue =  int.Parse(a_objJSON["initDust"]);
-        m_CardPackUnlockLevel = a_objJSON["cardPackUnlockLevel"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray();
+        m_CardPackUnlockLevel = a_objJSON["cardPackUnlockLevel"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray();
 
-        m_objReward = a_objJSON["objReward"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray(); ;
+        m_objReward = a_objJSON["objReward"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
 
         // When "firstEleven" is empty, m_FirstElevenIDS stays null in this instance rather than
         // taking the default IDs.
         if ((string)a_objJSON["firstEleven"] != string.Empty)
         {
-            m_FirstElevenIDS = a_objJSON["firstEleven"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToInt32).ToArray();
+            m_FirstElevenIDS = a_objJSON["firstEleven"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray();
         }
 
         for (int i = 0; i < m_trainTime.Length; i++)

@@ -190,7 +190,7 @@ public class NetworkManager : Singleton<NetworkManager>, ISingleton
             return false;
         }
         
-        string url = "http://api.shephertz.com/";
+        string url = CDebugSettings.Instance.m_strBackendHostURL;
         
         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
         // Timeout is in milliseconds, so 15000 means 15 seconds.

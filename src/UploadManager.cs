@@ -360,7 +360,7 @@ public class UploadManager : MBSingleton<UploadManager>, ISingleton
     {
         isStadiumDownloaded = false;
         DebugUtils.Log("00000000000000000 " + a_strAssetName);
-        string strAssetPath = CStreamingAssetsPath.GetStreamingAssetPath(a_strAssetName);
+        string strAssetPath = CAssetStreamingAssetsPath.GetStreamingAssetPath(a_strAssetName);
         DebugUtils.Log("Before path " + strAssetPath);
         // Streaming-asset bundles are stored with a ".unity3d" extension that the asset name does
         // not include.

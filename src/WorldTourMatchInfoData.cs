@@ -23,7 +23,7 @@ public class WorldTourMatchInfoData : MasterBase
     {
         m_masterType = EMasterType.WorldTourMatchInfoData;
 
-        m_iDataVersion = 1;
+        m_iVersion = 1;
     }
 
     public WorldTourMatchInfoData(JSON a_objJSON)
@@ -32,7 +32,7 @@ public class WorldTourMatchInfoData : MasterBase
 
         // Every match field is parsed with int.Parse, so a missing or non-numeric value makes the
         // whole load throw.
-        m_iDataVersion = int.Parse(a_objJSON["ver"]);
+        m_iVersion = int.Parse(a_objJSON["ver"]);
         JSON jsonMatches = a_objJSON["Matches"];
         m_Matches = new List<WorldTourInfo>();
         for (int i = 0; i < jsonMatches.Count; i++)

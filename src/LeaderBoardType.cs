@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of leaderboard an event ranks on.
+/// </summary>
+public enum LeaderBoardType
+{
+	Default
+}

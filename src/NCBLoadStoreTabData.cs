@@ -1,0 +1,28 @@
+using System;
+using com.shephertz.app42.paas.sdk.csharp;
+
+/// <summary>
+/// Loads the store tab master from the first returned document.
+/// </summary>
+internal class NCBLoadStoreTabData : IGNetworkCallBack
+{
+    public NCBLoadStoreTabData(NetworkCall a_call)
+    {
+        m_Token = a_call;
+    }
+
+    public override void OnSuccess(object response)
+    {
+        base.OnSuccess(response);
+        StoreTabData.Instance.LoadDataCallBack(jsonDocList[0].GetJsonDoc().ToString());
+        ResetStorageData();
+    }
+
+    public override void OnException(Exception ex)
+    {
+        base.OnException(ex);
+        CGameFSM.Instance.NetworkErrorPopup("Store data failed to load, Exception: " + m_appErrorCode
+            + " Network Token: " + m_Token);
+        ResetStorageData();
+    }
+}
