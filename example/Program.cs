@@ -1,11 +1,34 @@
 using System;
+using System.IO;
 
-// The start: it will build the scenes, run the frame loop and take the user's taps (see DESIGN.md).
+/// <summary>
+/// Starts the build at scene 0 (the licence gate) and reads the user's part from standard input:
+/// `click NAME`, `type NAME TEXT`, `frames N`. The screen is printed after each.
+/// </summary>
 public static class Program
 {
 	public static int Main(string[] a_Args)
 	{
-		Console.WriteLine("The start is not joined yet: the game's scripts do not all build.");
+		UnityEngine.EngineHost.Log = TextWriter.Null;
+		GameHost host = new GameHost(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CricketGame"));
+		Console.Write(host.Start(GameHost.LicenceGateScene));
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length < 2)
+			{
+				continue;
+			}
+			Console.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "click": Console.Write(host.Click(words[1])); break;
+				case "type": Console.Write(host.TypeText(words[1], words.Length > 2 ? words[2] : string.Empty)); break;
+				case "frames": Console.Write(host.Frames(int.Parse(words[1]))); break;
+				default: Console.WriteLine("commands: click NAME | type NAME TEXT | frames N"); break;
+			}
+		}
 		return 0;
 	}
 }

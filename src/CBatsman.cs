@@ -588,7 +588,8 @@ public class CBatsman : CIGPlayer
 	/// <summary>
 	/// The batsman has made his ground. Running for an end, he reaches it and his run is done; once
 	/// both have made their ground after crossing, the run is scored (ScoreScored, unless a boundary
-	/// set it). Already in his ground with another run asked for, he turns for it.
+	/// set it) and a run asked for meanwhile starts. Already in his ground with another run asked
+	/// for, he turns for it.
 	/// </summary>
 	public void AnimEventOnCompleteRun()
 	{
@@ -628,6 +629,14 @@ public class CBatsman : CIGPlayer
 				CGameSettings.ScoreScored = BatsmanModuleHandler.m_ProvisionalRuns;
 			}
 			CGameSettings.m_bBatsmanCrossOverDone = false;
+			// A run asked for while this one was being completed starts now.
+			if (CGameSettings.m_bQueueContinuousRun)
+			{
+				CGameSettings.m_bQueueContinuousRun = false;
+				CGameSettings.m_bBatsmanRunningStarted = true;
+				CGameFSM.Instance.StrikerChangeStateTo(CStrikerState.StateEvents.Run);
+				CGameFSM.Instance.NonStrikerChangeStateTo(CNonStrikerState.StateEvents.Run);
+			}
 		}
 	}
 

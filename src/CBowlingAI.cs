@@ -81,6 +81,19 @@ public class CBowlingAI
 		CBowler l_Bowler = BowlingModuleHandler.Bowler;
 		CPlayerModel.EPlayerHandness l_Hand = CGameModuleHandler.Instance.BatsmanModuleHandler.Striker.IGPlayer.PlayerModelDetail.BattingHand;
 		int l_Rows = (BowlingModuleHandler.m_BallPitchingData != null) ? BowlingModuleHandler.m_BallPitchingData.m_numberOfRows : 0;
+		// Only rows that every category of this tier has.
+		if (BowlingModuleHandler.m_BowlingAIData != null)
+		{
+			foreach (CBowlingAIData l_TierData in BowlingModuleHandler.m_BowlingAIData)
+			{
+				if (l_TierData.m_tier != l_Bowler.IGPlayer.BowlingTier || l_TierData.m_listOfBowlerCategories == null)
+					continue;
+				foreach (CBowlerCategory l_Category in l_TierData.m_listOfBowlerCategories)
+				{
+					l_Rows = Mathf.Min(l_Rows, (l_Category.m_listOfGridRowData != null) ? l_Category.m_listOfGridRowData.Count : 0);
+				}
+			}
+		}
 		if (l_Rows > 0)
 		{
 			int l_Start = Random.Range(0, l_Rows);

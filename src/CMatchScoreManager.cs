@@ -198,9 +198,10 @@ public class CMatchScoreManager : MonoBehaviour
 
 		CGameSettings.EBallType l_BallType = CGameSettings.m_EBallType;
 		CGameSettings.EWicketType l_Wicket = CGameSettings.WicketType;
-		int l_Runs = CGameSettings.ScoreScored;
-		bool l_bOffTheBat = CGameSettings.m_bBallHit;
 		bool l_bWicket = IsWicket(l_Wicket);
+		// Runs taken while a catch was in the air do not count.
+		int l_Runs = (l_Wicket == CGameSettings.EWicketType.CATCH) ? 0 : CGameSettings.ScoreScored;
+		bool l_bOffTheBat = CGameSettings.m_bBallHit;
 
 		// The two at the crease have batted, whether or not they faced.
 		if (l_Striker != null) l_Striker.m_bStillToBat = false;

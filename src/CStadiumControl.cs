@@ -1,24 +1,32 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The stadium of a match. It hands itself to the in-game module while it exists, and turns round
-/// when an over is complete so play continues from the other end.
+/// The stadium of a match. It hands itself to the in-game module once that module is up, and
+/// turns round when an over is complete so play continues from the other end.
 /// </summary>
 public class CStadiumControl : MonoBehaviour
 {
-	void Start()
+	private CInGameModuleHandler m_InGameModuleHandler;
+
+	IEnumerator Start()
 	{
-		if (CGameModuleHandler.Instance != null)
+		while (m_InGameModuleHandler == null)
 		{
-			CGameModuleHandler.Instance.SetStadium(this);
+			m_InGameModuleHandler = (CInGameModuleHandler)Object.FindObjectOfType(typeof(CInGameModuleHandler));
+			if (m_InGameModuleHandler == null)
+			{
+				yield return null;
+			}
 		}
+		m_InGameModuleHandler.SetStadium(this);
 	}
 
 	void OnDestroy()
 	{
-		if (CGameModuleHandler.Instance != null)
+		if (m_InGameModuleHandler != null)
 		{
-			CGameModuleHandler.Instance.RemoveStadium();
+			m_InGameModuleHandler.RemoveStadium();
 		}
 	}
 

@@ -73,10 +73,6 @@ public class CUtilities
     /// </summary>
     public static float NormaliseInRange(float a_fValue, float a_fInMin, float a_fInMax, float a_fOutMin, float a_fOutMax)
     {
-        if (a_fInMax == a_fInMin)
-        {
-            return a_fOutMin;
-        }
         return a_fOutMin + (a_fValue - a_fInMin) * (a_fOutMax - a_fOutMin) / (a_fInMax - a_fInMin);
     }
 
@@ -110,10 +106,6 @@ public class CUtilities
     {
         Vector3 direction = a_Target - a_Transform.position;
         direction.y = 0f;
-        if (direction.sqrMagnitude < Mathf.Epsilon)
-        {
-            return a_Transform.rotation;
-        }
         return Quaternion.LookRotation(direction);
     }
 
@@ -138,7 +130,7 @@ public class CUtilities
     #region Conversions
     public static T ConvertStringToEnum<T>(string a_strValue)
     {
-        return (T)Enum.Parse(typeof(T), a_strValue, true);
+        return (T)Enum.Parse(typeof(T), a_strValue);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
 /// Hands the user's A/B test record to ABTestData. A user without a record (2601) has no variant

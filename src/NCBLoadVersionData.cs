@@ -1,5 +1,4 @@
 using System;
-using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
 /// Hands the version document to VersionData; a failure is reported to it as failed, with the

@@ -1,5 +1,4 @@
 using System;
-using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
 /// Loads the sale popup master from the first returned document.

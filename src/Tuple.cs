@@ -7,15 +7,5 @@ namespace LORROTEC
     {
         public T1 Item1 { get; set; }
         public T2 Item2 { get; set; }
-
-        public Tuple()
-        {
-        }
-
-        public Tuple(T1 a_Item1, T2 a_Item2)
-        {
-            Item1 = a_Item1;
-            Item2 = a_Item2;
-        }
     }
 }

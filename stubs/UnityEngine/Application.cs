@@ -28,8 +28,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static int targetFrameRate { get; set; } = 30;
 		public static bool runInBackground { get; set; }
-		public static string lastOpenedURL { get; private set; }
-		public static void OpenURL(string url) { lastOpenedURL = url; }
+		public static void OpenURL(string url) { }
 		public static void Quit() { if (!s_Quit) { s_Quit = true; Engine.ApplicationQuit(); } }
 		public static int loadedLevel => Scenes.s_Active;
 		public static string loadedLevelName => Scenes.NameOf(Scenes.s_Active);

@@ -258,6 +258,12 @@ namespace UnityEngine
 			return true;
 		}
 
+		internal static void CallWith(object target, string name, object arg)
+		{
+			MethodInfo m = Find(target.GetType(), name, 1);
+			if (m != null) Invoke(target, m, new[] { arg });
+		}
+
 		static bool SendTo(GameObject go, string name, object value, bool hasValue)
 		{
 			bool any = false;

@@ -243,6 +243,7 @@ namespace UnityEngine
 			Scenes.ApplyPending();
 		}
 
+		internal static void LevelLoaded(int index) { foreach (MonoBehaviour mb in Behaviours()) if (mb.m_EnableCalled) Messages.CallWith(mb, "OnLevelWasLoaded", index); }
 		internal static void ApplicationQuit() { foreach (MonoBehaviour mb in Behaviours()) Messages.Call(mb, "OnApplicationQuit"); }
 
 		internal static void DestroyScene(Predicate<int> which)

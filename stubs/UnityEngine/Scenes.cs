@@ -20,7 +20,8 @@ namespace UnityEngine
 	{
 		class Entry { public string m_Name; public Action m_Build; public bool m_Loaded; }
 		static readonly SortedDictionary<int, Entry> s_List = new SortedDictionary<int, Entry>();
-		static readonly List<(int m_Index, bool m_Additive, AsyncOperation m_Op)> s_Pending = new List<(int, bool, AsyncOperation)>();
+		enum Kind { Single, Additive, Unload }
+		static readonly List<(int m_Index, Kind m_Kind, AsyncOperation m_Op)> s_Pending = new List<(int, Kind, AsyncOperation)>();
 		internal static int s_Active = -1, s_Building = -1;
 
 		internal static void Register(int index, string name, Action build) => s_List[index] = new Entry { m_Name = name, m_Build = build };
@@ -33,7 +34,7 @@ namespace UnityEngine
 		{
 			op ??= new AsyncOperation();
 			if (!s_List.ContainsKey(index)) { Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings."); return null; }
-			if (Engine.s_InFrame) s_Pending.Add((index, additive, op)); else Load(index, additive, op);
+			if (Engine.s_InFrame) s_Pending.Add((index, additive ? Kind.Additive : Kind.Single, op)); else Load(index, additive, op);
 			return op;
 		}
 
@@ -43,7 +44,7 @@ namespace UnityEngine
 			{
 				var p = s_Pending[0];
 				s_Pending.RemoveAt(0);
-				Load(p.m_Index, p.m_Additive, p.m_Op);
+				if (p.m_Kind == Kind.Unload) DoUnload(p.m_Index, p.m_Op); else Load(p.m_Index, p.m_Kind == Kind.Additive, p.m_Op);
 			}
 		}
 
@@ -63,17 +64,24 @@ namespace UnityEngine
 			try { e.m_Build?.Invoke(); }
 			catch (Exception ex) { Debug.LogException(ex); }
 			finally { s_Building = was; }
+			Engine.LevelLoaded(index);
 			op?.Finish();
 		}
 
 		internal static AsyncOperation Unload(int index)
 		{
-			AsyncOperation op = new AsyncOperation();
 			if (!IsLoaded(index)) return null;
+			AsyncOperation op = new AsyncOperation();
+			if (Engine.s_InFrame) s_Pending.Add((index, Kind.Unload, op)); else DoUnload(index, op);
+			return op;
+		}
+
+		static void DoUnload(int index, AsyncOperation op)
+		{
 			s_List[index].m_Loaded = false;
 			Engine.DestroyScene(s => s == index);
+			if (s_Active == index) { s_Active = -1; foreach (var p in s_List) if (p.Value.m_Loaded) { s_Active = p.Key; break; } }
 			op.Finish();
-			return op;
 		}
 	}
 }
