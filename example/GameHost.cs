@@ -11,7 +11,7 @@ using UnityEngine;
 /// the game loads, the root objects with the game's own components that the code expects there),
 /// runs the frame loop and plays the user's part of NGUI's input.
 /// </summary>
-public class GameHost
+public partial class GameHost
 {
 	public const int LicenceGateScene = 0;
 	public const int BaseScene = (int)CGameSettings.EGameScenes.BaseScene;
@@ -31,6 +31,7 @@ public class GameHost
 		EngineHost.RegisterScene((int)CGameSettings.EGameScenes.LoadingScene, CGameSettings.EGameScenes.LoadingScene.ToString(), BuildLoadingScene);
 		EngineHost.RegisterScene((int)CGameSettings.EGameScenes.MenuSceneUI, CGameSettings.EGameScenes.MenuSceneUI.ToString(), () => BuildUIScene(CGameSettings.EGameScenes.MenuSceneUI));
 		EngineHost.RegisterScene((int)CGameSettings.EGameScenes.GameSceneUI, CGameSettings.EGameScenes.GameSceneUI.ToString(), () => BuildUIScene(CGameSettings.EGameScenes.GameSceneUI));
+		RegisterMatchScenes();
 	}
 
 	#region Scenes
@@ -134,6 +135,9 @@ public class GameHost
 		{
 			Node(t.Name, root.transform, t);
 		}
+		Node("AdmofiAndroidManager", root.transform, typeof(AdmofiUnityPlugin), typeof(AdmofiAndroidManager), typeof(CAdsManager));
+		Node("UnityIAPManager", root.transform, typeof(UnityIAPManager));
+		Node("GUIConsole", root.transform, types.Where(x => x.Namespace == "GUIConsole" && x.IsSubclassOf(typeof(MonoBehaviour))).Append(typeof(HelpCommand)).ToArray()).tag = "console";
 		GameObject states = Node("GameStates", root.transform);
 		foreach (Type t in types.Where(x => x.IsSubclassOf(typeof(CGameState)) && !x.IsAbstract && !s_StatesLeftOut.Contains(x)))
 		{

@@ -45,7 +45,7 @@ public class CEarnFree : MonoBehaviour
 			m_Timer.text = MBSingleton<CGameTimer>.Instance.GetTimeString(long.Parse(CGameFSM.Instance.m_promotionalValues.aGetSilverRewardPoints.m_TimeSpan));
 
 			PlayerPrefs.SetString("rmsVideoTime" , "" + videoButtonEnableTime);
-			CAdsManager.m_Instance.ShowInterstatial("YOUR_AD_PLACEMENT_ID");
+			CAdsManager.m_Instance.ShowInterstatial("YOUR_ADMOFI_INCENTIVE_ID");
 		}
 		else
 		{

@@ -227,7 +227,7 @@ public class CMainMenuPage : CUIPage ,App42CallBack
         if(CAdsManager.m_Instance != null)
         {
             Debug.Log("show main menu ads");
-            CAdsManager.m_Instance.ShowInterstatial("YOUR_MAIN_MENU_AD_PLACEMENT_ID");
+            CAdsManager.m_Instance.ShowInterstatial("YOUR_ADMOFI_MAIN_MENU_ID");
            
         }
 
@@ -665,7 +665,7 @@ public class CMainMenuPage : CUIPage ,App42CallBack
                 m_TopBarScriptScript.StartSilverAnimation();
             }
             else
-               CAdsManager.m_Instance.ShowInterstatial("YOUR_INCENTIVE_VIDEO_AD_PLACEMENT_ID");
+               CAdsManager.m_Instance.ShowInterstatial("YOUR_ADMOFI_INCENTIVE_ID");
             
         }
         else

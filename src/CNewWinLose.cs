@@ -251,7 +251,7 @@ public class CNewWinLose : CUIPage
 				Singleton<StorageManager>.Instance.UpdateCommonCollection(LoadUpdateNetworkCall.UpdateUserProfile);
 				return;
 			}
-			CAdsManager.m_Instance.ShowInterstatial ("YOUR_AD_PLACEMENT_ID");
+			CAdsManager.m_Instance.ShowInterstatial ("YOUR_ADMOFI_INCENTIVE_ID");
 		}
 		else {
 			// When no incentive video is loaded, a generic popup opens and

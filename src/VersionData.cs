@@ -543,6 +543,8 @@ public class VersionData
         if (!hasResponseFailed)
         {
             string strData = a_objs[2].ToString();
+            // CMasterTables clears the version data when it is first made, so it is made before the new data is set.
+            Singleton<CMasterTables>.Instance.Initialize();
             m_objVersionData = new VersionData(new JSON(strData));
 
             // check if we are able to access the values correctly before setting flag to true

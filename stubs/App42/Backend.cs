@@ -45,6 +45,7 @@ public static partial class App42Backend
 	}
 
 	static string m_dataFolder;
+	static string m_seedFolder;
 	static string m_dataFile;
 	static CData m_data;
 	static readonly List<string> m_records = new List<string>();
@@ -54,6 +55,14 @@ public static partial class App42Backend
 	{
 		get { return m_dataFolder ?? Application.persistentDataPath; }
 		set { m_dataFolder = value; }
+	}
+
+	// The folder of the seed documents, <SeedFolder>/<dbName>/<collectionName>.json (an array of documents),
+	// that fill a collection the first time it is used and the data file does not hold it yet.
+	public static string SeedFolder
+	{
+		get { return m_seedFolder ?? Path.Combine(EngineHost.ResourcesRoot, "App42Seed"); }
+		set { m_seedFolder = value; }
 	}
 
 	// What the backend was told without keeping it as data: events, logs, pushes, mails, settings.

@@ -139,10 +139,20 @@ public static partial class App42Backend
 		string key = a_dbName + "/" + a_collectionName;
 		if (!Data.Collections.TryGetValue(key, out List<CDoc> docs))
 		{
-			if (!a_create) throw NoDocument(a_dbName, a_collectionName);
-			Data.Collections[key] = docs = new List<CDoc>();
+			docs = Seed(a_dbName, a_collectionName);
+			if (docs == null && !a_create) throw NoDocument(a_dbName, a_collectionName);
+			Data.Collections[key] = docs = docs ?? new List<CDoc>();
 		}
 		return docs;
+	}
+
+	static List<CDoc> Seed(string a_dbName, string a_collectionName)
+	{
+		string file = System.IO.Path.Combine(SeedFolder, a_dbName, a_collectionName + ".json");
+		if (!System.IO.File.Exists(file)) return null;
+		JArray seed = JArray.Load(new JsonTextReader(new System.IO.StringReader(System.IO.File.ReadAllText(file))) { DateParseHandling = DateParseHandling.None });
+		string now = Now();
+		return seed.OfType<JObject>().Select(d => new CDoc { Id = NewId(), CreatedAt = now, UpdatedAt = now, Json = d }).ToList();
 	}
 
 	static Storage ToStorage(string a_dbName, string a_collectionName, IEnumerable<CDoc> a_docs)
@@ -204,9 +214,15 @@ public static partial class App42Backend
 	#region Scores
 	static App42Exception NoScore(string a_text) { return new App42Exception("Scores " + a_text + " do not exist.", 404, 3007); }
 
+	// A game not yet in the data file starts with the scores of <SeedFolder>/Scores/<gameName>.json: [{"userName":..,"score":..}].
 	static List<CScore> Scores(string a_gameName)
 	{
-		if (!Data.Games.TryGetValue(a_gameName, out List<CScore> scores)) Data.Games[a_gameName] = scores = new List<CScore>();
+		if (!Data.Games.TryGetValue(a_gameName, out List<CScore> scores))
+		{
+			string file = System.IO.Path.Combine(SeedFolder, "Scores", a_gameName + ".json");
+			Data.Games[a_gameName] = scores = !System.IO.File.Exists(file) ? new List<CScore>() : JArray.Parse(System.IO.File.ReadAllText(file))
+				.Select(s => new CScore { Id = NewId(), UserName = (string)s["userName"], Value = (double)s["score"], CreatedOn = DateTime.UtcNow }).ToList();
+		}
 		return scores;
 	}
 

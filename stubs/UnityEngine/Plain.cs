@@ -377,20 +377,24 @@ namespace UnityEngine
 	#region Android
 	public class AndroidJavaObject : IDisposable
 	{
+		/// <summary>The Java side's stand-ins by class name: a call on an object of that class is handed to it (method, arguments), its answer returned.</summary>
+		public static readonly Dictionary<string, Func<string, object[], object>> JavaClasses = new Dictionary<string, Func<string, object[], object>>();
+		readonly string m_ClassName;
 		public AndroidJavaObject() { }
-		public AndroidJavaObject(string className, params object[] args) { }
-		static T Answer<T>() => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : (typeof(T) == typeof(AndroidJavaClass) ? (T)(object)new AndroidJavaClass("") : default);
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) => Answer<T>();
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>();
-		public T Get<T>(string fieldName) => Answer<T>();
-		public T GetStatic<T>(string fieldName) => Answer<T>();
+		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
+		object Java(string methodName, object[] args) => m_ClassName != null && JavaClasses.TryGetValue(m_ClassName, out Func<string, object[], object> java) ? java(methodName, args) : null;
+		T Answer<T>(object a_Java) => a_Java is T answer ? answer : typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(m_ClassName) : (typeof(T) == typeof(AndroidJavaClass) ? (T)(object)new AndroidJavaClass("") : default);
+		public void Call(string methodName, params object[] args) => Java(methodName, args);
+		public T Call<T>(string methodName, params object[] args) => Answer<T>(Java(methodName, args));
+		public void CallStatic(string methodName, params object[] args) => Java(methodName, args);
+		public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(Java(methodName, args));
+		public T Get<T>(string fieldName) => Answer<T>(null);
+		public T GetStatic<T>(string fieldName) => Answer<T>(null);
 		public void Set<T>(string fieldName, T value) { }
 		public void SetStatic<T>(string fieldName, T value) { }
 		public void Dispose() { }
 	}
-	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) { } }
+	public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
 	public class AndroidJavaProxy { public AndroidJavaProxy(string javaInterface) { } }
 	#endregion
 }

@@ -11,7 +11,7 @@ public class JSON : IEnumerable
 	readonly JToken m_token;
 	readonly string m_key;
 
-	public JSON(string a_text) { m_token = string.IsNullOrWhiteSpace(a_text) ? new JObject() : Parse(a_text); }
+	public JSON(string a_text) { m_token = string.IsNullOrWhiteSpace(a_text) ? new JObject() : ((JSON)a_text).m_token; }
 
 	JSON(JToken a_token, string a_key = null) { m_token = a_token; m_key = a_key; }
 
