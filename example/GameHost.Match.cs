@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -46,6 +47,12 @@ public partial class GameHost
 		avatars.AddComponent<CAvatarController>();
 		stadium.SetActive(true);
 		avatars.SetActive(true);
+		// The AI delivery tables (m_BowlingAIData, m_BallPitchingData) are serialized on the bowling handler in
+		// the scene; they are filled from the data files by the handler's own loader when the match is loaded.
+		if (CBowlingModuleHandler.Instance.m_BallPitchingData == null || CBowlingModuleHandler.Instance.m_BallPitchingData.m_lisOfBallPitchingRegionContainer.Count == 0)
+		{
+			CBowlingModuleHandler.Instance.LoadBowlingAIData2();
+		}
 	}
 
 	static void BuildMatchModules()
@@ -64,6 +71,8 @@ public partial class GameHost
 		CFieldingModuleHandler fielding = Node("CFieldingModuleHandler", t, typeof(CFieldingModuleHandler)).GetComponent<CFieldingModuleHandler>();
 		fielding.m_FieldingFSM = Machine<CFieldingFSM>("CFieldingFSM", fielding.transform, typeof(CFieldingState));
 		fielding.m_FielderHolder = Node("FielderHolder", fielding.transform);
+		// m_fieldingAI is a private serialized reference: set as the scene loader would.
+		typeof(CFieldingModuleHandler).GetField("m_fieldingAI", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fielding, Node("CFieldingAI", fielding.transform, typeof(CFieldingAI)).GetComponent<CFieldingAI>());
 
 		CBatsmanModuleHandler batting = Node("CBatsmanModuleHandler", t, typeof(CBatsmanModuleHandler)).GetComponent<CBatsmanModuleHandler>();
 		batting.m_StrikerFSM = Machine<CStrikerFSM>("CStrikerFSM", batting.transform, typeof(CStrikerState));
@@ -87,6 +96,10 @@ public partial class GameHost
 		CBallModuleHandler ball = Node("CBallModuleHandler", t, typeof(CBallModuleHandler)).GetComponent<CBallModuleHandler>();
 		ball.BallFSM = Machine<CBallFSM>("CBallFSM", ball.transform, typeof(CBallState));
 		ball.m_ballHolder = Node("BallHolder", ball.transform);
+		ball.ColorGiver = Node("ColorGiver", ball.transform, typeof(CColorValueGiver)).GetComponent<CColorValueGiver>();
+		// After a bat hit, each bounce keeps this share of the vertical speed and of the ground speed.
+		ball.m_BounceFactorThirdProjectile = AnimationCurve.Linear(0f, 0.4f, 1f, 0.6f);
+		ball.m_SpeedFactorThirdProjectile = AnimationCurve.Linear(0f, 0.6f, 1f, 0.8f);
 
 		CUmpireModuleHandler umpire = Node("CUmpireModuleHandler", t, typeof(CUmpireModuleHandler)).GetComponent<CUmpireModuleHandler>();
 		umpire.m_UmpireFSM = Machine<CUmpireFSM>("CUmpireFSM", umpire.transform, typeof(CUmpireState));

@@ -166,6 +166,8 @@ public partial class GameHost
 		root.AddComponent<CUIRoot>();
 		Node("UICamera", root.transform, typeof(Camera), typeof(UICamera));
 		Node("CUIManager", root.transform, typeof(CUIManager));
+		// The toss page lies in the menu UI scene: the Batting Star and multiplayer starts set CTossPage.instance without showing it.
+		UnityEngine.Object.Instantiate(Resources.Load<GameObject>(CGameSettings.UIAssetPath + CUIPage.EUIPageId.TossSelectionPage), root.transform).name = CUIPage.EUIPageId.TossSelectionPage.ToString();
 		root.SetActive(true);
 	}
 	#endregion

@@ -1193,6 +1193,7 @@ public partial class CGameFSM : CFSM
         base.OnStart();
         Init();
         RestoreLocalValues();
+        RegisterEvents();
 
         if (GameManager != null)
         {
@@ -1518,6 +1519,15 @@ public partial class CGameFSM : CFSM
     private ErrorPopupType m_errorPopupType;
     public bool m_FetchUpdatedDailyObjectives;
     private List<LORROTEC.Tuple<bool, CObjectiveNode>> m_LstOfCompletedObjectiveToShow;
+
+    /// <summary>
+    /// UserManager's login and password-reset answers come back here through the event manager.
+    /// </summary>
+    private void RegisterEvents()
+    {
+        Singleton<EventManager>.Instance.RegisterEvent(EventManager.eGameEvents.LoginCompleted, LoginCompleted);
+        Singleton<EventManager>.Instance.RegisterEvent(EventManager.eGameEvents.ResetPasswordResponse, ForgotPasswordCallBack);
+    }
 
     /// <summary>
     /// A local user has a saved login whose last attempt did not fail.

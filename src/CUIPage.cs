@@ -292,11 +292,21 @@ public class CUIPage : CObjectBehaviour
 	{
         if(CObjectBehaviourSingleton<CUIManager>.Instance != null)
         {
-            // Clears the id from all three manager dictionaries so they hold no destroyed page.
-            CObjectBehaviourSingleton<CUIManager>.Instance.AvailableUIPageDictionary.Remove(m_PageId);
-            CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary.Remove(m_PageId);
-            CObjectBehaviourSingleton<CUIManager>.Instance.FallBackPageDictionary.Remove(m_PageId);            
+            // Clears this page from all three manager dictionaries so they hold no destroyed page; a
+            // new page of the same id, added in the frame this one was removed, stays.
+            RemoveFrom(CObjectBehaviourSingleton<CUIManager>.Instance.AvailableUIPageDictionary);
+            RemoveFrom(CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary);
+            RemoveFrom(CObjectBehaviourSingleton<CUIManager>.Instance.FallBackPageDictionary);
         }		
+	}
+
+	void RemoveFrom(Dictionary<EUIPageId, CUIPage> a_Pages)
+	{
+		CUIPage page;
+		if (a_Pages.TryGetValue(m_PageId, out page) && ReferenceEquals(page, this))
+		{
+			a_Pages.Remove(m_PageId);
+		}
 	}
 	
 	public void HidePage()

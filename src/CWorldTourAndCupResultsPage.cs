@@ -297,7 +297,7 @@ public class CWorldTourAndCupResultsPage : CUIPage
 		}
 		else
 		{
-			OnNextButtonClick();
+			LoadResultScreenPanels();
 		}
 
 		if (GameFSM.CurrentGameMode == CGameFSM.EGameMode.WorldTour)

@@ -45,6 +45,7 @@ public class CWorldTourProgressionResultsState : CGameState
 
         if (m_UpdateProfile == true)
         {
+            GameFSM.SetWorldTourMatchData(lScoreManager.m_UserMatchData, lScoreManager.m_OpponentMatchData, lScoreManager.MatchResult);
             GameFSM.SetObjectiveAfterMatch();
         }
        

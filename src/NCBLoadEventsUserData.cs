@@ -34,14 +34,15 @@ internal class NCBLoadEventsUserData : IGNetworkCallBack
     {
         base.OnException(ex);
         Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
+        int errorCode = m_appErrorCode;
         ResetStorageData();
-        if (m_appErrorCode == DOCUMENT_NOT_FOUND)
+        if (errorCode == DOCUMENT_NOT_FOUND)
         {
             Continue();
         }
         else
         {
-            CGameFSM.Instance.NetworkErrorPopup("Events data failed to load, Exception: " + m_appErrorCode
+            CGameFSM.Instance.NetworkErrorPopup("Events data failed to load, Exception: " + errorCode
                 + " Network Token: " + NetworkCall.LoadUserEventsData);
         }
     }

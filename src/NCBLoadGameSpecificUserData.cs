@@ -29,14 +29,15 @@ internal class NCBLoadGameSpecificUserData : IGNetworkCallBack
     {
         base.OnException(ex);
         Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
+        int errorCode = m_appErrorCode;
         ResetStorageData();
-        if (m_appErrorCode == DOCUMENT_NOT_FOUND)
+        if (errorCode == DOCUMENT_NOT_FOUND)
         {
             Singleton<StorageManager>.Instance.CreateDefaultData(LoadUpdateNetworkCall.CreateUserData);
         }
         else
         {
-            CGameFSM.Instance.NetworkErrorPopup("User data failed to load, Exception: " + m_appErrorCode
+            CGameFSM.Instance.NetworkErrorPopup("User data failed to load, Exception: " + errorCode
                 + " Network Token: " + NetworkCall.LoadGameSpecificUserData);
         }
     }

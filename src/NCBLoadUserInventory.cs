@@ -29,14 +29,15 @@ internal class NCBLoadUserInventory : IGNetworkCallBack
     {
         base.OnException(ex);
         Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
+        int errorCode = m_appErrorCode;
         ResetStorageData();
-        if (m_appErrorCode == DOCUMENT_NOT_FOUND)
+        if (errorCode == DOCUMENT_NOT_FOUND)
         {
             Singleton<StorageManager>.Instance.CreateDefaultData(LoadUpdateNetworkCall.CreateInventoryAndUserProfile);
         }
         else
         {
-            CGameFSM.Instance.NetworkErrorPopup("User inventory failed to load, Exception: " + m_appErrorCode
+            CGameFSM.Instance.NetworkErrorPopup("User inventory failed to load, Exception: " + errorCode
                 + " Network Token: " + NetworkCall.LoadUserInventory);
         }
     }

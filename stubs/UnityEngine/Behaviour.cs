@@ -59,7 +59,8 @@ namespace UnityEngine
 	{
 		public static ScriptableObject CreateInstance(Type type)
 		{
-			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+			// Unity's loader makes an asset without a parameterless constructor without running one.
+			ScriptableObject so = (ScriptableObject)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type));
 			so.name = string.Empty;
 			Messages.Call(so, "Awake");
 			Messages.Call(so, "OnEnable");

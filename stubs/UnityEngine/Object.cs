@@ -25,7 +25,7 @@ namespace UnityEngine
 		}
 		public HideFlags hideFlags { get; set; }
 		public int GetInstanceID() => m_InstanceId;
-		public override string ToString() => m_Name + " (" + GetType().FullName + ")";
+		public override string ToString() => name + " (" + GetType().FullName + ")";
 		public override bool Equals(object o) => o is Object other ? this == other : (o == null && m_Destroyed);
 		public override int GetHashCode() => m_InstanceId;
 
