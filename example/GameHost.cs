@@ -167,7 +167,12 @@ public partial class GameHost
 		Node("UICamera", root.transform, typeof(Camera), typeof(UICamera));
 		Node("CUIManager", root.transform, typeof(CUIManager));
 		// The toss page lies in the menu UI scene: the Batting Star and multiplayer starts set CTossPage.instance without showing it.
-		UnityEngine.Object.Instantiate(Resources.Load<GameObject>(CGameSettings.UIAssetPath + CUIPage.EUIPageId.TossSelectionPage), root.transform).name = CUIPage.EUIPageId.TossSelectionPage.ToString();
+		// So does the opponent page of the quick match: choosing the favourite team unlocks its country there before it is shown.
+		if (a_Scene == CGameSettings.EGameScenes.MenuSceneUI)
+		{
+			UnityEngine.Object.Instantiate(Resources.Load<GameObject>(CGameSettings.UIAssetPath + CUIPage.EUIPageId.TossSelectionPage), root.transform).name = CUIPage.EUIPageId.TossSelectionPage.ToString();
+			UnityEngine.Object.Instantiate(Resources.Load<GameObject>(CGameSettings.UIAssetPath + CUIPage.EUIPageId.OPPONENT_SELECTION_AND_LOCATION_PAGE), root.transform).name = CUIPage.EUIPageId.OPPONENT_SELECTION_AND_LOCATION_PAGE.ToString();
+		}
 		root.SetActive(true);
 	}
 	#endregion

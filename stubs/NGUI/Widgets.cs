@@ -118,7 +118,7 @@ public class UI2DSprite : UIBasicSprite
 {
 	[SerializeField] Sprite mSprite;
 
-	public Sprite sprite2D { get { return mSprite; } set { mSprite = value; } }
+	public Sprite sprite2D { get { return mSprite ??= new Sprite(); } set { mSprite = value; } }
 }
 
 public class UITexture : UIBasicSprite

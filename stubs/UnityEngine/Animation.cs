@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: legacy Animation (a clip "plays" for its length in scaled time) and Animator (kept parameters).
+// Stand-in for the Unity engine: legacy Animation (a clip "plays" for its length in scaled time) and Animator (kept parameters; a played state runs its clip and fires the clip's events).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,6 +17,34 @@ namespace UnityEngine
 		public float frameRate { get; set; } = 30f;
 		public WrapMode wrapMode { get; set; }
 		public bool legacy { get; set; } = true;
+		public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+	}
+
+	// An event calls functionName on the components of the animated object when the clip passes its time.
+	public class AnimationEvent
+	{
+		public float time { get; set; }
+		public string functionName { get; set; }
+		public string stringParameter { get; set; }
+		public float floatParameter { get; set; }
+		public int intParameter { get; set; }
+		public Object objectReferenceParameter { get; set; }
+
+		internal void Fire(GameObject a_Target)
+		{
+			bool any = false;
+			foreach (Component c in a_Target.m_Components.ToArray())
+			{
+				if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
+				System.Reflection.MethodInfo m = Messages.Find(c.GetType(), functionName, -1);
+				if (m == null) continue;
+				any = true;
+				Type pt = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
+				object arg = pt == null ? null : pt == typeof(float) ? floatParameter : pt == typeof(int) ? intParameter : pt == typeof(string) ? stringParameter : pt == typeof(AnimationEvent) ? this : (object)objectReferenceParameter;
+				Messages.Invoke(c, m, pt == null ? null : new[] { arg });
+			}
+			if (!any) Debug.LogError("'" + a_Target.name + "' AnimationEvent '" + functionName + "' has no receiver!");
+		}
 	}
 
 	public class AnimationState
@@ -97,6 +125,13 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+		// a trigger (or a bool once true) that moves the machine into a state, as the controller's transitions do
+		public Transition[] transitions { get; set; } = new Transition[0];
+		public class Transition
+		{
+			public string parameter { get; set; }
+			public string state { get; set; }
+		}
 	}
 	public class Avatar : Object { }
 
@@ -105,7 +140,8 @@ namespace UnityEngine
 		internal int m_Hash;
 		internal float m_NormalizedTime;
 		public float normalizedTime => m_NormalizedTime;
-		public float length => 0f;
+		internal float m_Length;
+		public float length => m_Length;
 		public int fullPathHash => m_Hash;
 		public int shortNameHash => m_Hash;
 		public bool IsName(string a_name) => Animator.StringToHash(a_name) == m_Hash;
@@ -116,6 +152,9 @@ namespace UnityEngine
 		readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
 		int m_State;
 		float m_StateStart;
+		// The clip of the played state (the controller's clip named as the state) and how far it has run.
+		AnimationClip m_Clip;
+		float m_ClipTime;
 		public static int StringToHash(string a_name)
 		{
 			uint h = 2166136261;
@@ -128,8 +167,16 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public bool isInitialized => true;
 		public int layerCount => 1;
-		public void SetBool(string a_name, bool v) => m_Params[StringToHash(a_name)] = v;
-		public void SetBool(int id, bool v) => m_Params[id] = v;
+		public void SetBool(string a_name, bool v) => SetBool(StringToHash(a_name), v);
+		public void SetBool(int id, bool v) { m_Params[id] = v; if (v) Follow(id); }
+
+		bool Follow(int a_Parameter)
+		{
+			if (runtimeAnimatorController == null) return false;
+			foreach (RuntimeAnimatorController.Transition t in runtimeAnimatorController.transitions)
+				if (t != null && StringToHash(t.parameter) == a_Parameter) { Play(StringToHash(t.state)); return true; }
+			return false;
+		}
 		public bool GetBool(string a_name) => GetBool(StringToHash(a_name));
 		public bool GetBool(int id) => m_Params.TryGetValue(id, out object v) && v is bool b && b;
 		public void SetFloat(string a_name, float v) => m_Params[StringToHash(a_name)] = v;
@@ -141,20 +188,51 @@ namespace UnityEngine
 		public void SetInteger(int id, int v) => m_Params[id] = v;
 		public int GetInteger(string a_name) => GetInteger(StringToHash(a_name));
 		public int GetInteger(int id) => m_Params.TryGetValue(id, out object v) && v is int i ? i : 0;
-		public void SetTrigger(string a_name) => m_Params[StringToHash(a_name)] = true;
-		public void SetTrigger(int id) => m_Params[id] = true;
+		public void SetTrigger(string a_name) => SetTrigger(StringToHash(a_name));
+		public void SetTrigger(int id) { m_Params[id] = true; if (Follow(id)) m_Params.Remove(id); }
 		public void ResetTrigger(string a_name) => m_Params.Remove(StringToHash(a_name));
 		public void ResetTrigger(int id) => m_Params.Remove(id);
 		public void Play(string stateName) => Play(StringToHash(stateName));
-		public void Play(int stateHash) { m_State = stateHash; m_StateStart = Time.time; }
+		public void Play(int stateHash) => Play(stateHash, 0, 0f);
 		public void Play(string stateName, int layer) => Play(stateName);
 		public void Play(int stateHash, int layer) => Play(stateHash);
 		public void Play(string stateName, int layer, float normalizedTime) => Play(stateName);
-		public void Play(int stateHash, int layer, float normalizedTime) => Play(stateHash);
+		public void Play(int stateHash, int layer, float normalizedTime)
+		{
+			m_State = stateHash;
+			m_StateStart = Time.time;
+			m_Clip = null;
+			if (runtimeAnimatorController != null)
+				foreach (AnimationClip c in runtimeAnimatorController.animationClips)
+					if (c != null && (StringToHash(c.name) == stateHash || StringToHash("Base Layer." + c.name) == stateHash)) { m_Clip = c; break; }
+			m_ClipTime = m_Clip != null ? normalizedTime * m_Clip.length : 0f;
+			m_Fired = m_ClipTime;
+		}
+		float m_Fired = -1f;
+
+		// Unity's animation step, between Update and LateUpdate: the clip runs on and the events it passes fire.
+		internal void Advance(float a_DeltaTime)
+		{
+			if (m_Clip == null || !enabled || !gameObject.activeInHierarchy) return;
+			AnimationClip clip = m_Clip;
+			float from = m_ClipTime;
+			bool start = from == m_Fired;
+			m_ClipTime += a_DeltaTime * speed;
+			m_Fired = -1f;
+			bool loop = clip.wrapMode == WrapMode.Loop;
+			foreach (AnimationEvent e in clip.events)
+				if (e.time <= (loop ? Math.Min(m_ClipTime, clip.length) : m_ClipTime) && (e.time > from || (e.time == from && start)))
+				{
+					e.Fire(gameObject);
+					// an event that plays another state ends this clip's run
+					if (m_Clip != clip || m_ClipTime < from) return;
+				}
+			if (loop && clip.length > 0f && m_ClipTime >= clip.length) { m_ClipTime -= clip.length; m_Fired = m_ClipTime; }
+		}
 		public void CrossFade(string stateName, float duration) => Play(stateName);
 		public void CrossFade(int stateHash, float duration) => Play(stateHash);
 		public void CrossFadeInFixedTime(string stateName, float duration) => Play(stateName);
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { m_Hash = m_State, m_NormalizedTime = (Time.time - m_StateStart) * speed };
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { m_Hash = m_State, m_NormalizedTime = m_Clip != null && m_Clip.length > 0f ? m_ClipTime / m_Clip.length : (Time.time - m_StateStart) * speed, m_Length = m_Clip != null ? m_Clip.length : 0f };
 		public bool IsInTransition(int layer) => false;
 		public void Rebind() { m_Params.Clear(); }
 		public void Update(float deltaTime) { }

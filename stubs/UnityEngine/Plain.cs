@@ -201,13 +201,24 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody => GetComponent<Rigidbody>();
-		public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+		// the world box round the collider's local box (its corners through the transform)
+		public Bounds bounds
+		{
+			get
+			{
+				Bounds local = LocalBox();
+				Bounds world = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
+				for (int i = 0; i < 8; i++) world.Encapsulate(transform.TransformPoint(local.center + Vector3.Scale(local.extents, new Vector3((i & 1) == 0 ? -1f : 1f, (i & 2) == 0 ? -1f : 1f, (i & 4) == 0 ? -1f : 1f))));
+				return world;
+			}
+		}
+		internal virtual Bounds LocalBox() => new Bounds(Vector3.zero, Vector3.zero);
 		public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = new RaycastHit(); return false; }
 	}
-	public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; } }
-	public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; public Vector3 center { get; set; } }
-	public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; public Vector3 center { get; set; } }
+	public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; } internal override Bounds LocalBox() => new Bounds(center, size); }
+	public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; public Vector3 center { get; set; } internal override Bounds LocalBox() => new Bounds(center, Vector3.one * 2f * radius); }
+	public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; public Vector3 center { get; set; } internal override Bounds LocalBox() => new Bounds(center, new Vector3(2f * radius, Mathf.Max(height, 2f * radius), 2f * radius)); }
 	public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } }
 
 	public class Rigidbody : Component

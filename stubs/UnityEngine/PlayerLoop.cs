@@ -228,12 +228,13 @@ namespace UnityEngine
 				{
 					Time.s_FixedTime += Time.fixedDeltaTime;
 					Time.s_InFixed = true;
-					try { CallAll("FixedUpdate", true); Coroutines.Run(Coroutine.Wait.Fixed); }
+					try { CallAll("FixedUpdate", true); Coroutines.Run(Coroutine.Wait.Fixed); Triggers.Step(); }
 					finally { Time.s_InFixed = false; }
 				}
 				CallAll("Update", true);
 				Coroutines.Run(Coroutine.Wait.Frame);
 				Invokes.Run();
+				foreach (GameObject go in LiveObjects()) foreach (Component c in go.m_Components.ToArray()) if (c is Animator a) a.Advance(Time.deltaTime);
 				CallAll("LateUpdate", true);
 				Coroutines.Run(Coroutine.Wait.EndOfFrame);
 				foreach (var p in s_PendingDestroy.ToArray())
@@ -257,6 +258,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects.ToArray()) if (!go.m_Destroyed && go.m_Transform.m_Parent == null) DestroyNow(go);
 			s_Objects.Clear();
 			s_PendingDestroy.Clear();
+			Triggers.Reset();
 			Coroutines.s_All.Clear();
 			Invokes.Clear();
 			Scenes.Reset();

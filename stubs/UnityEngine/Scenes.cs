@@ -21,7 +21,8 @@ namespace UnityEngine
 		class Entry { public string m_Name; public Action m_Build; public bool m_Loaded; }
 		static readonly SortedDictionary<int, Entry> s_List = new SortedDictionary<int, Entry>();
 		enum Kind { Single, Additive, Unload }
-		static readonly List<(int m_Index, Kind m_Kind, AsyncOperation m_Op)> s_Pending = new List<(int, Kind, AsyncOperation)>();
+		// Like Unity, asynchronous scene operations never finish at once: they run one after another, one a frame, in the order asked.
+		static readonly List<(int m_Index, Kind m_Kind, AsyncOperation m_Op, bool m_Async)> s_Pending = new List<(int, Kind, AsyncOperation, bool)>();
 		internal static int s_Active = -1, s_Building = -1;
 
 		internal static void Register(int index, string name, Action build) => s_List[index] = new Entry { m_Name = name, m_Build = build };
@@ -32,9 +33,10 @@ namespace UnityEngine
 
 		internal static AsyncOperation Request(int index, bool additive, AsyncOperation op)
 		{
+			bool async = op != null;
 			op ??= new AsyncOperation();
 			if (!s_List.ContainsKey(index)) { Debug.LogError("Scene with build index " + index + " couldn't be loaded because it has not been added to the build settings."); return null; }
-			if (Engine.s_InFrame) s_Pending.Add((index, additive ? Kind.Additive : Kind.Single, op)); else Load(index, additive, op);
+			if (Engine.s_InFrame || async) s_Pending.Add((index, additive ? Kind.Additive : Kind.Single, op, async)); else Load(index, additive, op);
 			return op;
 		}
 
@@ -45,6 +47,10 @@ namespace UnityEngine
 				var p = s_Pending[0];
 				s_Pending.RemoveAt(0);
 				if (p.m_Kind == Kind.Unload) DoUnload(p.m_Index, p.m_Op); else Load(p.m_Index, p.m_Kind == Kind.Additive, p.m_Op);
+				if (p.m_Async)
+				{
+					break;
+				}
 			}
 		}
 
@@ -72,7 +78,7 @@ namespace UnityEngine
 		{
 			if (!IsLoaded(index)) return null;
 			AsyncOperation op = new AsyncOperation();
-			if (Engine.s_InFrame) s_Pending.Add((index, Kind.Unload, op)); else DoUnload(index, op);
+			s_Pending.Add((index, Kind.Unload, op, true));
 			return op;
 		}
 

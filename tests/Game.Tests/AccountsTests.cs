@@ -94,8 +94,74 @@ public class AccountsTests
 		Assert.Contains("m_Team_Label: Lions", host.Click("OnOkClicked"));
 	}
 
+	[Fact]
+	public void SecondStartLogsInByItselfAndRestoresTheSavedProgress()
+	{
+		string folder = TestHost.NewDataFolder();
+		CreateAccount(folder, "Lions", "secret1");
+		EarnGold(100);
+
+		GameHost host = TestHost.Create(folder);
+		string screen = host.Start(GameHost.BaseScene);
+		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.MAIN_MENU_PAGE), screen);
+		Assert.True(Singleton<UserManager>.Instance.IsLoggedin);
+		Assert.Contains("m_Team_Label: Lions", screen);
+		Assert.Contains("m_Gold_Label: 150", screen);
+		Assert.Contains("m_Inventory_Label: 11 /", screen);
+	}
+
+	[Fact]
+	public void DataSyncPopupUploadsTheProgressThatANewDeviceRestores()
+	{
+		string folder = TestHost.NewDataFolder();
+		GameHost host = CreateAccount(folder, "Lions", "secret1");
+		// The progress is saved a second after the account's first upload, as the sync popup compares the times in seconds.
+		System.Threading.Thread.Sleep(1000);
+		EarnGold(100);
+		Assert.Contains("\"pro1\": \"2075,50,", Backend(folder));
+
+		Assert.Contains("m_DataUploadObj: Upload data to server", host.Click("SyncButtonClicked"));
+		Assert.Contains("m_SyncSuccessMenu: Sync successful", host.Click("OnSyncDataButtonClicked"));
+		Assert.Contains("m_Gold_Label: 150", TestHost.ClickOnPage(host, CUIPage.EUIPageId.DataSync, "OnCloseButtonClicked"));
+		Assert.False(TestHost.IsPageActive(CUIPage.EUIPageId.DataSync));
+		string backend = Backend(folder);
+		Assert.Contains("\"pro1\": \"2075,150,", backend);
+		Assert.Contains("\"season\":", backend);
+		Assert.Contains("\"WorldCup_UserInfo\":", backend);
+
+		Directory.Delete(Path.Combine(folder, "persistent"), true);
+		host = TestHost.Create(folder);
+		host.Start(GameHost.BaseScene);
+		host.Click("OnLoginButtonClicked");
+		host.TypeText("EmailInputContainer", "Lions");
+		host.TypeText("PasswordInputLabel", "secret1");
+		Assert.Contains("m_Gold_Label: 150", host.Click("OnOkClicked"));
+	}
+
+	[Fact]
+	public void LogoutFromTheConsoleEndsTheSession()
+	{
+		string folder = TestHost.NewDataFolder();
+		GameHost host = CreateAccount(folder, "Lions", "secret1");
+		Assert.False(string.IsNullOrEmpty(Users(folder).GetProperty("Lions").GetProperty("SessionId").GetString()));
+
+		GUIConsole.ConsoleContext.Instance.Commands.First(x => x.Label == "Logout").Method();
+		host.Frames(30);
+
+		Assert.False(Singleton<UserManager>.Instance.IsLoggedin);
+		Assert.Null(Users(folder).GetProperty("Lions").GetProperty("SessionId").GetString());
+		Assert.Contains(GUIConsole.ConsoleContext.Instance.Items, x => x.Text == "Player Logged Out");
+	}
+
+	/// <summary>A reward as the game books it: onto the profile, then saved with the inventory.</summary>
+	static void EarnGold(int a_Gold)
+	{
+		CGameFSM.Instance.AddGoldAndDust(a_Gold, 0);
+		Singleton<StorageManager>.Instance.UpdateCommonCollection(LoadUpdateNetworkCall.UpdateInventoryAndUserProfile);
+	}
+
 	/// <summary>A first start that registers a team and opens its starter pack.</summary>
-	static void CreateAccount(string a_Folder, string a_Team, string a_Password)
+	static GameHost CreateAccount(string a_Folder, string a_Team, string a_Password)
 	{
 		GameHost host = TestHost.Create(a_Folder);
 		host.Start(GameHost.BaseScene);
@@ -109,6 +175,12 @@ public class AccountsTests
 		host.Click("OnTapped");
 		host.Click("OnTapped");
 		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.MAIN_MENU_PAGE), GameHost.Screen());
+		return host;
+	}
+
+	static string Backend(string a_Folder)
+	{
+		return File.ReadAllText(Path.Combine(a_Folder, "backend", "App42Backend.json"));
 	}
 
 	static JsonElement Users(string a_Folder)

@@ -4,13 +4,9 @@ using Xunit;
 
 public class ModesTests
 {
-	/// <summary>A new guest at the main menu: the login page's guest path, the starter pack, the Superstar popup closed.</summary>
 	static GameHost MainMenu()
 	{
-		GameHost host = TestHost.Create();
-		host.Start(GameHost.BaseScene);
-		foreach (string b in new[] { "OnContinueAsGuestButtonClicked", "OnOkCrossClicked", "OnTapped", "OnTapped", "OnTapped", "OnCloseButtonClicked" })
-			host.Click(b);
+		GameHost host = TestHost.StartAtMainMenu();
 		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
 		return host;
 	}
@@ -60,29 +56,174 @@ public class ModesTests
 		Assert.Contains("m_Results: WIN", map);
 		Assert.Contains("m_TrophyPlayed: 1/3", map);
 		Assert.Contains("m_TrophyPoints: 2", map);
-	}
-}
-public class ModesProbe
-{
-	static void Probe(string a_Name, params string[] a_Clicks)
-	{
-		var log = new System.IO.StreamWriter("/tmp/modes/log-" + a_Name + ".txt");
-		GameHost host = TestHost.Create();
-		host.Start(GameHost.BaseScene);
-		foreach (string b in new[] { "OnContinueAsGuestButtonClicked", "OnOkCrossClicked", "OnTapped", "OnTapped", "OnTapped", "OnCloseButtonClicked" })
-			host.Click(b);
-		UnityEngine.EngineHost.Log = log;
-		string s = GameHost.Screen();
-		foreach (string b in a_Clicks)
+
+		// The other two fixtures of the trophy, from the map's PLAY strip: the trophy is completed and unlocks the next one.
+		for (int i = 1; i < 3; i++)
 		{
-			if (b == "APPROVE") { UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true; continue; }
-			s += "\n===== " + b + "\n" + host.Click(b);
+			Assert.Contains("[page WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE]", host.Click("m_PlayButton"));
+			host.Click("WorldTourPlayClick");
+			Assert.Equal(fixture.m_lstOfTeam[i].m_iMatchID, CGameFSM.Instance.MatchID);
+			EndWorldTourMatch(host, 60, 60 + (2 - i) * 30);
+			host.Click("OnNextButtonClick");
 		}
-		log.Flush();
-		System.IO.File.WriteAllText("/tmp/modes/probe-" + a_Name + ".txt", s);
+		Assert.Equal(CWorldTourTeam.EMatchStatus.LOSE, fixture.m_lstOfTeam[1].m_MatchStatus);
+		Assert.Equal(CWorldTourTeam.EMatchStatus.DRAW, fixture.m_lstOfTeam[2].m_MatchStatus);
+		Assert.Equal(3, fixture.UserPointForFixture);
+		Assert.False(CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.m_lstOfFixtures[1].m_bLock);
 	}
-	[Fact] public void ProbeWC() { Probe("wc", "OnWorldCupButtonClicked", "APPROVE", "OnWorldCupButtonClicked", "OnWorldCupButtonClicked"); }
-	[Fact] public void ProbeOB() { Probe("ob", "APPROVE", "OnOnlyBattingMatch", "OnOnlyBattingMatch", "Team5", "OnPlayButtonClicked"); }
-	[Fact] public void ProbeMP() { Probe("mp", "OnMultiplayerClick"); }
-	[Fact] public void ProbeEV() { Probe("ev", "WdsButtonClicked"); }
+
+	[Fact]
+	public void WorldCupStaysLockedWhileBillingDeclinesAndOpensItsFixturesOnceBought()
+	{
+		GameHost host = MainMenu();
+		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnWorldCupButtonClicked"));
+		Assert.False(CGameFSM.Instance.m_IsWorldCupPurchased);
+		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+
+		UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true;
+		host.Click("OnWorldCupButtonClicked");
+		Assert.True(CGameFSM.Instance.m_IsWorldCupPurchased);
+
+		string teams = host.Click("OnWorldCupButtonClicked");
+		Assert.Contains("[page WORLD_CUP_TEAM_SELECT_PAGE]", teams);
+		Assert.Contains("Name: SOUTH AFRICA", teams);
+		host.Click("Team2");
+		string fixtures = host.Click("OnContinueButtonClicked");
+		Assert.Equal((int)CWorldCupTeamSelectPage.TeamNames.Sri_Lanka, CGameFSM.Instance.WorldCup_PlayerTeamID);
+		Assert.Contains("[page WORLD_CUP_FIXTURE_SELECT_PAGE]", fixtures);
+		Assert.Contains("m_PlayButtonLabel: Play", fixtures);
+		Assert.Contains("m_LabelMatchCountToQuarterFinals: 6 MATCHES TO", fixtures);
+		// The group game before the user's first one is settled for the side named first.
+		Assert.Contains("m_MatchBetweenText: ENGLAND vs SRI LANKA", fixtures);
+		Assert.Equal((int)CWorldCupTeamSelectPage.TeamNames.England, CGameFSM.Instance.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[0].m_lstOfTeam[0].m_winningTeamID);
+		Assert.Equal((int)CWorldCupTeamSelectPage.TeamNames.England, CGameFSM.Instance.OppositionTeamID);
+
+		string table = host.Click("OnRankTableClicked");
+		Assert.Contains("[page WORLD_CUP_RANK_TABLE_PAGE]", table);
+		Assert.Contains("m_MatchesWon: 1", table);
+	}
+
+	[Fact]
+	public void BattingStarStaysLockedWhileBillingDeclinesThenPlaysTheFirstRungAndPaysItsWin()
+	{
+		GameHost host = MainMenu();
+		host.Click("OnOnlyBattingMatch");
+		Assert.Equal(0, CGameFSM.Instance.m_IsOnlyBattingPurchased);
+		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+
+		UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true;
+		host.Click("OnOnlyBattingMatch");
+		Assert.Equal(1, PlayerPrefs.GetInt("OnlyBatting_mode"));
+
+		Assert.Contains("[page WHATS_YOUR_FAV_TEAM_PAGE]", host.Click("OnOnlyBattingMatch"));
+		string ladder = host.Click("Team5");
+		Assert.Contains("[page ONLY_BATTING_TOURNAMENT_MAP_PAGE]", ladder);
+		Assert.Contains("CurrentStatus: Not Played", ladder);
+		Assert.Equal(5, PlayerPrefs.GetInt("UserOnlyBatsFavTeamsId"));
+
+		host.Click("OnPlayButtonClicked");
+		// The first rung is the UAE: 19 to beat in five overs, the user batting.
+		Assert.Equal(0, CGameFSM.Instance.OnlyBattingOpponentTeamLevel);
+		Assert.Equal(19, CGameFSM.Instance.OnlyBattingTargetScore);
+		Assert.Equal(13, CGameFSM.Instance.OppositionTeamID);
+		Assert.Equal(30, CGameSettings.MaxBallToLoopAGame);
+		Assert.True(CGameSettings.IsPlayerBatting);
+		Assert.Equal(CGameState.StateEvents.FIRST_INNING_ENTRY_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+
+		// The batting order is kept; the innings passes the target, and the end-of-ball check ends the match.
+		host.Click("OnNextButtonPressed");
+		int silver = CUserInventory.Instance.UserProfile.Dust;
+		CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TotalScore = 25;
+		CGameFSM.ModuleHandler.MoveToNextBallLogic();
+		string result = host.RunUntilIdle();
+		Assert.Contains("[page RESULT_PAGE]", result);
+		Assert.Contains("m_RewardMatchGoldOrSilver: 15", result);
+		Assert.Equal(silver + 15, CUserInventory.Instance.UserProfile.Dust);
+		Assert.Equal(1, PlayerPrefs.GetInt("uae_won"));
+	}
+
+	[Fact]
+	public void BattingStarRepeatWinAtTheEighthRungOpensTheRewardPopup()
+	{
+		GameHost host = MainMenu();
+		// A returning player: the ladder restored at rung 8 (Pakistan), beaten before.
+		PlayerPrefs.SetInt("OnlyBattingLevel", 8);
+		PlayerPrefs.SetInt("pakistan_won", 1);
+		UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true;
+		host.Click("OnOnlyBattingMatch");
+		host.Click("OnOnlyBattingMatch");
+		string ladder = host.Click("Team5");
+		Assert.Equal(8, System.Text.RegularExpressions.Regex.Matches(ladder, "CurrentStatus: Played").Count);
+
+		host.Click("OnPlayButtonClicked");
+		Assert.Equal(69, CGameFSM.Instance.OnlyBattingTargetScore);
+		host.Click("OnNextButtonPressed");
+		int silver = CUserInventory.Instance.UserProfile.Dust;
+		CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TotalScore = 70;
+		CGameFSM.ModuleHandler.MoveToNextBallLogic();
+		string result = host.RunUntilIdle();
+		Assert.Contains("[page ONLY_BATTING_REWARD_POPUP]", result);
+		Assert.Equal(45, COnlyBattingRewardpopup.SilverRewarded);
+		Assert.Equal(silver + 45, CUserInventory.Instance.UserProfile.Dust);
+
+		host.Click("OkButtonclicked");
+		Assert.False(TestHost.IsPageActive(CUIPage.EUIPageId.ONLY_BATTING_REWARD_POPUP));
+		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.SCORE_CARD_PAGE));
+	}
+
+	/// <summary>A tap on the leaderboard row of the given rank (every row's button has the same name).</summary>
+	static string TapLeaderboardRow(GameHost a_Host, int a_Rank)
+	{
+		GameObject row = EngineHost.AllGameObjects().First(x => x.name == "m_ThisButton" && x.activeInHierarchy && x.transform.parent.GetComponent<CMultiplayerLeaderBoardRecord>() != null && x.transform.parent.GetComponent<CMultiplayerLeaderBoardRecord>().m_Rank == a_Rank);
+		UICamera.Notify(row, "OnPress", true);
+		UICamera.Notify(row, "OnPress", false);
+		UICamera.Notify(row, "OnClick", null);
+		return a_Host.RunUntilIdle();
+	}
+
+	[Fact]
+	public void MultiplayerChallengeChargesTheMatchFeeAndSubmitsTheScoreToTheLeague()
+	{
+		GameHost host = MainMenu();
+		string league = host.Click("OnMultiplayerClick");
+		Assert.Contains("[page MULTIPLAYER]", league);
+		Assert.Contains("m_matchFee: 50", league);
+		Assert.Contains("m_TeamNameLable: paceattack", league);
+		int silver = CUserInventory.Instance.UserProfile.Dust;
+
+		Assert.Contains("opponentNameText: PaceAttack", TapLeaderboardRow(host, 4));
+
+		Assert.Contains("[page MULTIPLAYER_TEAM_SELECT_PAGE]", host.Click("OnPlayClick"));
+		host.Click("MultiplayerPlayClick");
+		Assert.Equal(silver - 50, CUserInventory.Instance.UserProfile.Dust);
+		Assert.Equal(1105, CGameFSM.Instance.M_MultiplayerTargetScore);
+		Assert.Equal(1105, CGameFSM.Instance.MatchScoreManager.GetTargetScore());
+		Assert.Equal(CGameState.StateEvents.FIRST_INNING_ENTRY_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+
+		// The innings passes the rival's score: the result submits it, the user joining the league at its initial
+		// score plus the runs, the rival losing half the runs.
+		host.Click("OnNextButtonPressed");
+		CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TotalScore = 1200;
+		CGameFSM.ModuleHandler.MoveToNextBallLogic();
+		string result = host.RunUntilIdle();
+		Assert.Equal(CWorldTourTeam.EMatchStatus.WIN, CGameFSM.Instance.MatchScoreManager.MatchResult);
+		Assert.Contains("UserTotalScore: " + (CGameSettings.MultiplayerInitialScore + 1200), result);
+		Assert.Contains("OpponentTotalScore: 505", result);
+		Assert.Equal(CGameSettings.MultiplayerInitialScore + 1200, CMultiplayerLeaderboard.UserScoreOnLeaderboard);
+		Assert.Equal(1, CMultiplayerLeaderboard.m_UserRank);
+	}
+
+	[Fact]
+	public void EventsRegistryHoldsTheServedEventsAndTheMenuOpensTheEventsEntry()
+	{
+		GameHost host = MainMenu();
+		CEventsManager events = MBSingleton<CEventsManager>.Instance;
+		Assert.True(events.IsEventAvailable());
+		Assert.Equal(1, events.GetFirstEventID());
+		Assert.True(events.IsEventStarted());
+		Assert.False(events.IsEventFinished());
+
+		Assert.Contains("[page WDS_ENTRY_STATE]", host.Click("WdsButtonClicked"));
+		Assert.DoesNotContain("[page MAIN_MENU_PAGE]", GameHost.Screen());
+	}
 }

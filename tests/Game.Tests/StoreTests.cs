@@ -10,18 +10,44 @@ public class StoreTests
 
 	static List<CInventoryItem> Cards { get { return Singleton<CUserInventory>.Instance.Inventory.m_UserInventoryItems; } }
 
+	/// <summary>An NGUI tap on a card: press, a frame later release (a card takes a press and release in one frame as no tap).</summary>
+	static void Tap(GameHost a_Host, GameObject a_Card)
+	{
+		UICamera.Notify(a_Card, "OnPress", true);
+		a_Host.Frames(1);
+		UICamera.Notify(a_Card, "OnPress", false);
+		a_Host.RunUntilIdle();
+	}
+
+	/// <summary>The first card of my team whose level can be trained (the last level of each tier has no training cost).</summary>
+	static GameObject TrainableCard()
+	{
+		int[] cost = Singleton<CMasterTables>.Instance.EconomyValuesInstance.CostToTrain;
+		for (int i = 0; ; i++)
+		{
+			GameObject card = GameHost.Find("card" + i);
+			if (cost[card.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.CurrentLevel] > 0)
+			{
+				return card;
+			}
+		}
+	}
+
 	[Fact]
 	public void SuperstarCardAndCardPackAreBoughtForSilver()
 	{
 		GameHost host = TestHost.StartAtMainMenu();
 		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY));
+		SuperStarOfTheDayCardsDetails superstar = CSuperStarOfTheDayValue.Instance.CardsDetails[0];
 		int dust = Profile.Dust;
 		int cards = Cards.Count;
 
 		Assert.Contains("You Have Successfully Purchased", host.Click("BuySilverCoins"));
-		Assert.Equal(dust - 150, Profile.Dust);
+		Assert.Equal(dust - superstar.discountPrice, Profile.Dust);
 		Assert.Equal(cards + 1, Cards.Count);
+		Assert.Equal(superstar.playerId, Cards.Last().m_Player.m_Id);
 		host.Click("OksuccessfullPopUp");
+		dust = Profile.Dust;
 
 		host.Click("OnStoreButtonClicked");
 		host.Click("Tab1");
@@ -30,11 +56,26 @@ public class StoreTests
 		string screen = host.Click("StoreBuyButtonClicked");
 
 		Assert.Contains("You Have Successfully Purchased AMATEUR PACK", screen);
-		Assert.Equal(dust - 150 - Singleton<CMasterTables>.Instance.EconomyValuesInstance.CardPackCost[0], Profile.Dust);
+		Assert.Equal(dust - Singleton<CMasterTables>.Instance.EconomyValuesInstance.CardPackCost[0], Profile.Dust);
 		List<CInventoryItem> pack = Cards.Except(before).ToList();
 		Assert.Equal(5, pack.Count);
 		Assert.Contains(pack, x => x.m_Player.m_Tier == 1);
 		Assert.Contains("m_Dust_Label: " + Profile.Dust, screen);
+
+		host.Click("PurchaseSuccessContinueButtonClicked");
+		host.Click("Tab2");
+		host.Click("Bronze");
+		GameObject card = GameHost.Find("card0");
+		CPlayerData player = card.GetComponent<CCardData>().getPlayerData();
+		Assert.Equal(0, player.m_Tier);
+		dust = Profile.Dust;
+		cards = Cards.Count;
+		Tap(host, card);
+		host.Click("StoreBuyButtonClicked");
+
+		Assert.Equal(dust - player.CurrentBuyPrice, Profile.Dust);
+		Assert.Equal(cards + 1, Cards.Count);
+		Assert.Equal(player.m_Id, Cards.Last().m_Player.m_Id);
 	}
 
 	[Fact]
@@ -54,6 +95,15 @@ public class StoreTests
 		Assert.False(CStorePage_new.Instance.IsBuyConfirmationPopupActive());
 		Assert.Equal(100, Profile.Dust);
 		Assert.Equal(cards, Cards.Count);
+
+		host.Click("PopUpErrorCancelButtonClicked");
+		host.Click("Tab3");
+		int slots = Singleton<CUserInventory>.Instance.GetInventorySlots();
+		int gold = Profile.Gold;
+		Assert.Contains("YOU DO NOT HAVE ENOUGH GOLD", host.Click("InventoryBuyButtonClicked"));
+		Assert.Null(GameHost.Find("StoreBuyButtonClicked"));
+		Assert.Equal(slots, Singleton<CUserInventory>.Instance.GetInventorySlots());
+		Assert.Equal(gold, Profile.Gold);
 	}
 
 	[Fact]
@@ -63,6 +113,14 @@ public class StoreTests
 		host.Click("OnCloseButtonClicked");
 		int gold = Profile.Gold;
 		int dust = Profile.Dust;
+
+		host.Click("OnOnlyBattingMatch");
+		host.Click("OnWorldCupButtonClicked");
+		host.Click("RemoveAds");
+		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.MAIN_MENU_PAGE));
+		Assert.Equal(0, CGameFSM.Instance.m_IsOnlyBattingPurchased);
+		Assert.False(CGameFSM.Instance.m_IsWorldCupPurchased);
+		Assert.Equal(0, PlayerPrefs.GetInt("OnlyBatting_mode"));
 
 		host.Click("OnStoreButtonClicked");
 		host.Click("Tab4");
@@ -78,5 +136,56 @@ public class StoreTests
 		Assert.Equal(0, PlayerPrefs.GetInt("remove_ads"));
 		Assert.NotEqual(1, CGameFSM.Instance.m_IsRemoveAdPurchased);
 		Assert.True(GameHost.Find("RemoveAds") != null);
+	}
+
+	[Fact]
+	public void MyTeamCardsAreTrainedAndSoldAndCatalogueCardsBought()
+	{
+		GameHost host = TestHost.StartAtMainMenu();
+		host.Click("OnCloseButtonClicked");
+		host.Click("OnManageTeamClick");
+		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.TEAM_MANAGEMENT_PAGE));
+		EconomyValues economy = Singleton<CMasterTables>.Instance.EconomyValuesInstance;
+		int dust = Profile.Dust;
+		int cards = Cards.Count;
+
+		GameObject card = TrainableCard();
+		CInventoryItem trained = card.GetComponent<CCardCDMHandler>().getInventoryItem();
+		int level = trained.m_Player.CurrentLevel;
+		Tap(host, card);
+		host.Click("OnTrainButtonClicked");
+		host.Click("PlayerOptionTrainConfirmOkClicked");
+
+		Assert.Equal(dust - economy.CostToTrain[level], Profile.Dust);
+		Assert.Equal(level + 1, trained.m_Player.CurrentLevel);
+		Assert.Equal(CUserInventory.CardProcessor.Train, trained.m_process);
+		Assert.Equal(economy.TrainTime[level], trained.m_endTimeStamp - trained.m_startTimeStamp);
+		Assert.Contains(trained, MBSingleton<CGameTimer>.Instance.m_inventoryCallBackList);
+
+		dust = Profile.Dust;
+		GameObject sold = GameHost.Find("card0");
+		CInventoryItem soldItem = sold.GetComponent<CCardCDMHandler>().getInventoryItem();
+		Tap(host, sold);
+		host.Click("OnSellButtonClicked");
+		string screen = host.Click("PlayerOptionSellConfirmOkClicked");
+
+		Assert.Equal(dust + economy.CardSellValue[soldItem.m_Player.CurrentLevel], Profile.Dust);
+		Assert.DoesNotContain(soldItem, Cards);
+		Assert.Equal(cards - 1, Cards.Count);
+		Assert.Contains("m_Inventory_Label: " + (cards - 1) + " / ", screen);
+
+		host.Click("CardcatalougeButton");
+		host.Click("Bronze");
+		GameObject bought = GameHost.Find("card0");
+		CPlayerData player = bought.GetComponent<CCardData>().getPlayerData();
+		Assert.Equal(0, player.m_Tier);
+		dust = Profile.Dust;
+		Tap(host, bought);
+		host.Click("BuyOkButtonClicked");
+		host.Click("PurchaseSuccessContinueButtonClicked");
+
+		Assert.Equal(dust - player.CurrentBuyPrice, Profile.Dust);
+		Assert.Equal(cards, Cards.Count);
+		Assert.Equal(player.m_Id, Cards.Last().m_Player.m_Id);
 	}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,6 +17,7 @@ public static class TestHost
 	{
 		UnityEngine.EngineHost.Log = TextWriter.Null;
 		UnityEngine.EngineHost.ResourcesRoot = ResourcesRoot();
+		UnityEngine.EngineHost.Reset();
 		ResetStatics();
 		return new GameHost(a_DataFolder ?? NewDataFolder());
 	}
@@ -105,13 +107,18 @@ public static class TestHost
 	static readonly Dictionary<ushort, OpCode> s_OpCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => (ushort)o.Value);
 
 	/// <summary>
-	/// A type initializer that only builds values (library calls, value types, plain objects) can run again at any
-	/// time; one that reaches into the scene or the game's managers is left alone (touching its fields would run it
-	/// before its scene exists).
+	/// A type initializer that only builds values (library calls, value types, plain objects whose constructors do the
+	/// same) can run again at any time; one that reaches into the scene or the game's managers is left alone (touching
+	/// its fields would run it before its scene exists).
 	/// </summary>
-	static bool IsPlainInitializer(ConstructorInfo a_Initializer)
+	static bool IsPlainInitializer(MethodBase a_Initializer, int a_Depth = 0)
 	{
-		byte[] il = a_Initializer.GetMethodBody().GetILAsByteArray();
+		MethodBody body = a_Initializer.GetMethodBody();
+		if (body == null || a_Depth > 3)
+		{
+			return false;
+		}
+		byte[] il = body.GetILAsByteArray();
 		for (int i = 0; i < il.Length;)
 		{
 			OpCode op = s_OpCodes[il[i] == 0xFE ? (ushort)(0xFE00 | il[i + 1]) : il[i]];
@@ -121,7 +128,7 @@ public static class TestHost
 				MethodBase m = a_Initializer.Module.ResolveMethod(BitConverter.ToInt32(il, i), a_Initializer.DeclaringType.GetGenericArguments(), null);
 				Type owner = m.DeclaringType;
 				bool library = owner.Assembly.GetName().Name.StartsWith("System");
-				if (!library && !owner.IsValueType && !(m.IsConstructor && !typeof(UnityEngine.Object).IsAssignableFrom(owner)))
+				if (!library && !owner.IsValueType && !(m.IsConstructor && !typeof(UnityEngine.Object).IsAssignableFrom(owner) && IsPlainInitializer(m, a_Depth + 1)))
 				{
 					return false;
 				}
@@ -159,6 +166,17 @@ public static class TestHost
 		host.Click("OnTapped");
 		Assert.True(IsPageActive(CUIPage.EUIPageId.MAIN_MENU_PAGE), GameHost.Screen());
 		return host;
+	}
+
+	/// <summary>A tap on a button of one page, where other pages on screen have a button of the same name.</summary>
+	public static string ClickOnPage(GameHost a_Host, CUIPage.EUIPageId a_PageId, string a_Name)
+	{
+		GameObject go = CUIManager.Instance.ActiveUIPageDictionary[a_PageId].GetComponentsInChildren<Transform>().First(x => x.name == a_Name).gameObject;
+		UICamera.hoveredObject = go;
+		UICamera.Notify(go, "OnPress", true);
+		UICamera.Notify(go, "OnPress", false);
+		UICamera.Notify(go, "OnClick", null);
+		return a_Host.RunUntilIdle();
 	}
 
 	public static bool IsPageActive(CUIPage.EUIPageId a_PageId)

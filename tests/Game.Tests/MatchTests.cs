@@ -1,0 +1,63 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>The match jobs, played through the host from the main menu.</summary>
+public class MatchTests
+{
+	/// <summary>Main menu → quick match → favourite team → set-up page with the free overs chosen → toss.</summary>
+	static GameHost AtToss(int a_Seed)
+	{
+		GameHost host = TestHost.StartAtMainMenu();
+		Assert.Contains("[page WHATS_YOUR_FAV_TEAM_PAGE]", host.Click("OnClickQuickMatch"));
+		string setup = host.Click("Team1");
+		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", setup);
+		// The shortest match (2 overs) is a paid pack: billing answers unpaid, so only its buy button shows.
+		Assert.Contains("m_Overs: 2 OVERS", setup);
+		Assert.Contains("<Buy2>", setup);
+		Assert.DoesNotContain("<OnNextButtonClicked2>", setup);
+		host.Click("SelectNextOver");
+		Assert.Contains("<OnNextButtonClicked10>", host.Click("SelectNextOver"));
+		UnityEngine.Random.InitState(a_Seed);
+		Assert.Contains("[page TossSelectionPage]", host.Click("OnNextButtonClicked10"));
+		return host;
+	}
+
+	[Fact]
+	public void QuickMatchSetUpPicksTeamsAndOversAndTheTossDecidesWhoBats()
+	{
+		GameHost host = AtToss(2);
+		Assert.Equal(1, CGameFSM.Instance.UserTeamID);
+		Assert.Equal(2, CGameFSM.Instance.OppositionTeamID);
+		Assert.Equal(60, CGameSettings.MaxBallToLoopAGame);
+		Assert.Equal("India", CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TeamFullName);
+		Assert.Equal("Pakistan", CGameFSM.Instance.MatchScoreManager.m_OpponentMatchData.m_TeamFullName);
+
+		// Won: the user chooses to bat, and sees his eleven in batting order.
+		Assert.Contains("<OnClickBowling>", GameHost.Screen());
+		string order = host.Click("OnClickBatting");
+		Assert.True(CGameSettings.IsPlayerBatting);
+		Assert.Contains("[page BATTING_ORDER_SELECTION_PAGE]", order);
+		Assert.Equal(11, CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TeamData.Count(x => order.Contains("Name: " + x.ModelPlayer.m_strPlayerName)));
+	}
+
+	[Fact]
+	public void BowlingFirstTheMatchLoadsTheFieldersWalkInAndTheFirstBallWaitsForTheBowler()
+	{
+		GameHost host = AtToss(2);
+		host.Click("OnClickBowling");
+		// The match scene loads behind the loading bar; the fielding side walks in, and the end of
+		// the first fielder's entry clip (an animation event) shows the bowling tutorial to a new user.
+		string entry = host.Click("NextButtonPressed");
+		Assert.Equal(CGameState.StateEvents.GAMEPLAY_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+		Assert.Contains("[page FTUE_BOWLING]", entry);
+		Assert.Equal(1, UnityEngine.PlayerPrefs.GetInt("rms_ftue_bowling", 0));
+
+		string hud = host.Click("onClickButtonSkip_Back");
+		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		Assert.Contains("[page INGAME_SCORE_HUD_PAGE]", hud);
+		Assert.Contains("m_CountryName: PAK", hud);
+		Assert.Contains("m_Score: 0/0", hud);
+		Assert.Contains("m_Overs: 0.0", hud);
+		Assert.Contains("<OnPauseButtonClicked>", hud);
+	}
+}
