@@ -673,7 +673,7 @@ public class CEventsManager : MBSingleton<CEventsManager>, ISingleton
 
     public int GetPlayingCountryId()
     {
-        int l_CountryID = 0;
+        int l_CountryID = -1;
         CEventUserData lUserSave = GetUserSaveByID(m_CurrentPlayingEventId);
         if (lUserSave)
         {

@@ -331,6 +331,11 @@ public partial class CGameFSM : CFSM
             m_WorldCupLost = true;
             WorldCupLostPopup();
         }
+        else
+        {
+            m_WorldCupWon = true;
+            WorldCupWinPopup();
+        }
 
     }
     //WorldCup win and lose popup*********************************

@@ -429,6 +429,13 @@ public partial class CGameFSM : CFSM
             }
             else
             {
+                // A win over the current rung opens the next one on the ladder, locally and on the
+                // backend.
+                if (m_onlybattingmatchwin && OnlyBattingOpponentTeamLevel == PlayerPrefs.GetInt("OnlyBattingLevel"))
+                {
+                    PlayerPrefs.SetInt("OnlyBattingLevel", OnlyBattingOpponentTeamLevel + 1);
+                    Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserOnlyBattingLevel, true);
+                }
                 RemoveSkipPage();
                 ModuleHandler.DestroyAllAvatar();
                 AfterMatchOver();

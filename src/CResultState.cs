@@ -35,6 +35,18 @@ public class CResultState : CInGameState
 		GameFSM.p_SoundManagerInstance.StopSound(SoundType.sfx_cricket_inGame_crowd_01_lp);
 
 		matchManager.SetQuikMatchResult();
+		// A World Cup match is recorded here, before the result page pays its reward and the score
+		// card's skip reads m_WorldCupWon. The reward roll reads the matches played before this one;
+		// the user's tie stores 0 as its winner. A return here from team management finds the game
+		// already settled and records nothing.
+		if (GameFSM.CurrentGameMode == CGameFSM.EGameMode.WorldCup &&
+			GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[GameFSM.m_CurrentFixtureIndex].m_lstOfTeam[GameFSM.m_CurrentMatchIndex].m_winningTeamID == -1)
+		{
+			Singleton<CRewardSystem>.Instance.GetRewardWorldCupMatch(matchManager.MatchResult);
+			GameFSM.WorldCupSaveCurrentFixtureData(GameFSM.m_CurrentFixtureIndex, GameFSM.m_CurrentMatchIndex,
+				matchManager.MatchResult == CWorldTourTeam.EMatchStatus.WIN ? GameFSM.UserTeamID : (matchManager.MatchResult == CWorldTourTeam.EMatchStatus.LOSE ? GameFSM.OppositionTeamID : 0));
+			GameFSM.WorldCupSetMatchData();
+		}
 
 
 		setUpUI () ;

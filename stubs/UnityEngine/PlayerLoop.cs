@@ -81,7 +81,7 @@ namespace UnityEngine
 	internal static class Engine
 	{
 		internal const int DontDestroyScene = int.MinValue;
-		static readonly List<GameObject> s_Objects = new List<GameObject>();
+		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<(Object m_Object, float m_Time)> s_PendingDestroy = new List<(Object, float)>();
 		internal static bool s_InFrame;
 
@@ -234,7 +234,9 @@ namespace UnityEngine
 				CallAll("Update", true);
 				Coroutines.Run(Coroutine.Wait.Frame);
 				Invokes.Run();
-				foreach (GameObject go in LiveObjects()) foreach (Component c in go.m_Components.ToArray()) if (c is Animator a) a.Advance(Time.deltaTime);
+				List<Animator> animators = new List<Animator>();
+				foreach (GameObject go in s_Objects) if (!go.m_Destroyed && !go.m_IsAsset) foreach (Component c in go.m_Components) if (c is Animator a) animators.Add(a);
+				foreach (Animator a in animators) a.Advance(Time.deltaTime);
 				CallAll("LateUpdate", true);
 				Coroutines.Run(Coroutine.Wait.EndOfFrame);
 				foreach (var p in s_PendingDestroy.ToArray())

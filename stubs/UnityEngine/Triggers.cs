@@ -15,9 +15,14 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in Engine.LiveObjects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.m_Components) if (c is Collider col && Live(col)) all.Add(col);
+			bool moving = false;
+			foreach (GameObject go in Engine.s_Objects)
+				if (!go.m_Destroyed && !go.m_IsAsset)
+					foreach (Component c in go.m_Components)
+						if (c is Collider col) all.Add(col);
+						else moving |= c is Rigidbody;
+			if (!moving && s_Touching.Count == 0) return;
+			all.RemoveAll(c => !Live(c));
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			foreach (Collider a in all)
 			{

@@ -40,6 +40,17 @@ public class MatchTests
 		Assert.Equal(11, CGameFSM.Instance.MatchScoreManager.m_UserMatchData.m_TeamData.Count(x => order.Contains("Name: " + x.ModelPlayer.m_strPlayerName)));
 	}
 
+	/// <summary>The toss won and bowling chosen, the match loads and waits for the user's first delivery.</summary>
+	static GameHost AtFirstDelivery()
+	{
+		GameHost host = AtToss(2);
+		host.Click("OnClickBowling");
+		host.Click("NextButtonPressed");
+		host.Click("onClickButtonSkip_Back");
+		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		return host;
+	}
+
 	[Fact]
 	public void BowlingFirstTheMatchLoadsTheFieldersWalkInAndTheFirstBallWaitsForTheBowler()
 	{
@@ -50,14 +61,37 @@ public class MatchTests
 		string entry = host.Click("NextButtonPressed");
 		Assert.Equal(CGameState.StateEvents.GAMEPLAY_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
 		Assert.Contains("[page FTUE_BOWLING]", entry);
+		Assert.Equal(CCameraState.StateEvents.CameraFielderEntryState, CCameraFSM.CurrentState.m_stateEvent);
 		Assert.Equal(1, UnityEngine.PlayerPrefs.GetInt("rms_ftue_bowling", 0));
 
 		string hud = host.Click("onClickButtonSkip_Back");
 		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		Assert.Equal(CCameraState.StateEvents.CameraIdleState, CCameraFSM.CurrentState.m_stateEvent);
 		Assert.Contains("[page INGAME_SCORE_HUD_PAGE]", hud);
 		Assert.Contains("m_CountryName: PAK", hud);
 		Assert.Contains("m_Score: 0/0", hud);
 		Assert.Contains("m_Overs: 0.0", hud);
 		Assert.Contains("<OnPauseButtonClicked>", hud);
+	}
+
+	[Fact]
+	public void PauseResumesTheBallAndQuittingAsksFirstThenGoesToTheMainMenu()
+	{
+		GameHost host = AtFirstDelivery();
+		string pause = host.Click("OnPauseButtonClicked");
+		Assert.Contains("[page PAUSE_PAGE]", pause);
+		Assert.Contains("m_lblScore: 0/0 Over :0.0", pause);
+		Assert.DoesNotContain("<OnQuitMatchPopUpOkClicked>", pause);
+		Assert.Equal(CInGameState.StateEvents.PauseState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+
+		string resumed = host.Click("OnResumeButtonClicked");
+		Assert.DoesNotContain("[page PAUSE_PAGE]", resumed);
+		Assert.Contains("<BowlingInputArea>", resumed);
+		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+
+		host.Click("OnPauseButtonClicked");
+		Assert.Contains("<OnQuitMatchPopUpOkClicked>", host.Click("OnQuitToMenuButtonClicked"));
+		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnQuitMatchPopUpOkClicked"));
+		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
 	}
 }

@@ -103,6 +103,60 @@ public class ModesTests
 		Assert.Contains("m_MatchesWon: 1", table);
 	}
 
+	/// <summary>A World Cup match from the fixture page's Play, the user bowling first; the second innings ends at the ball limit, the user's 120 past the rival's 80.</summary>
+	static string WinWorldCupMatch(GameHost a_Host)
+	{
+		UnityEngine.Random.InitState(2);
+		Assert.Contains("<OnClickBowling>", a_Host.Click("PlayMatchClicked"));
+		a_Host.Click("OnClickBowling");
+		a_Host.Click("NextButtonPressed");
+		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
+		CGameSettings.ECurrentInning = CGameSettings.EMatchInnings.SecondInning;
+		score.m_OpponentMatchData.m_TotalScore = 80;
+		score.m_UserMatchData.m_TotalScore = 120;
+		score.m_UserMatchData.m_BallsBowled = CGameSettings.MaxBallToLoopAGame;
+		CGameFSM.ModuleHandler.MoveToNextBallLogic();
+		return a_Host.RunUntilIdle();
+	}
+
+	[Fact]
+	public void WorldCupRecordsEachResultBeforeTheSkipAndAWonFinalPaysTheCup()
+	{
+		GameHost host = MainMenu();
+		UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true;
+		host.Click("OnWorldCupButtonClicked");
+		host.Click("OnWorldCupButtonClicked");
+		host.Click("Team2");
+		host.Click("OnContinueButtonClicked");
+		int sriLanka = (int)CWorldCupTeamSelectPage.TeamNames.Sri_Lanka;
+		System.Collections.Generic.List<CFixtures> cup = CGameFSM.Instance.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures;
+		CWorldTourTeam game = cup[0].m_lstOfTeam[CGameFSM.Instance.m_CurrentMatchIndex];
+		Assert.Contains("[page RESULT_PAGE]", WinWorldCupMatch(host));
+		Assert.Equal(sriLanka, game.m_winningTeamID);
+		Assert.Equal(1, CGameFSM.Instance.m_UserNoOfMatchecsPlayed);
+		Assert.Contains("[page WORLD_TOUR_CUP_RESULTS_PAGE]", host.Click("OnClickSkip"));
+
+		// Every earlier game of the user's settled: the final against England comes next, and winning it wins the cup.
+		for (int f = 0; f < 3; f++)
+		{
+			foreach (CWorldTourTeam t in cup[f].m_lstOfTeam.Where(x => (x.m_team1ID == sriLanka || x.m_team2ID == sriLanka) && x.m_winningTeamID == -1))
+			{
+				t.m_winningTeamID = sriLanka;
+			}
+		}
+		cup[3].m_lstOfTeam[0].m_team1ID = sriLanka;
+		cup[3].m_lstOfTeam[0].m_team2ID = (int)CWorldCupTeamSelectPage.TeamNames.England;
+		CGameFSM.Instance.m_UserNoOfMatchecsPlayed = 8;
+		Assert.Contains("[page WORLD_CUP_FIXTURE_SELECT_PAGE]", host.Click("OnNextButtonClick"));
+		int gold = CUserInventory.Instance.UserProfile.Gold;
+		Assert.Contains("m_PopUpErrorInfoMessage: You Won The WorldCup", WinWorldCupMatch(host));
+		Assert.Equal(sriLanka, cup[3].m_lstOfTeam[0].m_winningTeamID);
+		Assert.True(CGameFSM.Instance.m_WorldCupWon);
+		host.Click("OnClickSkip");
+		Assert.Equal(1, CGameFSM.Instance.m_NoOfWorldCupWon);
+		Assert.Equal(gold + 300, CUserInventory.Instance.UserProfile.Gold);
+	}
+
 	[Fact]
 	public void BattingStarStaysLockedWhileBillingDeclinesThenPlaysTheFirstRungAndPaysItsWin()
 	{
@@ -140,6 +194,12 @@ public class ModesTests
 		Assert.Contains("m_RewardMatchGoldOrSilver: 15", result);
 		Assert.Equal(silver + 15, CUserInventory.Instance.UserProfile.Dust);
 		Assert.Equal(1, PlayerPrefs.GetInt("uae_won"));
+
+		// The won rung opens the next: back on the ladder, the UAE is played and Scotland waits.
+		string next = host.Click("OnClickSkip");
+		Assert.Equal(1, PlayerPrefs.GetInt("OnlyBattingLevel"));
+		Assert.Contains("[page ONLY_BATTING_TOURNAMENT_MAP_PAGE]", next);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(next, "CurrentStatus: Played"));
 	}
 
 	[Fact]
@@ -225,5 +285,23 @@ public class ModesTests
 
 		Assert.Contains("[page WDS_ENTRY_STATE]", host.Click("WdsButtonClicked"));
 		Assert.DoesNotContain("[page MAIN_MENU_PAGE]", GameHost.Screen());
+
+		// The entry page has no button and nothing of the game enters the progress state: the calls below are the
+		// ones the code joins next, made where the entry page would make them.
+		events.EventSelected(1, events.GetType(1));
+		Assert.Equal(1, events.GetCurrentEventId());
+		string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(App42Backend.DataFolder, "App42Backend.json"));
+		Assert.Contains("UserDataEventsProCricket", saved);
+		Assert.Contains("\\\"LastPlayedEvent\\\":1", saved);
+		Assert.Equal(20, events.GetEventRewards(eEventRewardsTypes.MatchWin).GetCurrency(GameCurrency.SILVER));
+		CEventRewards mainEvent = events.GetEventRewards(eEventRewardsTypes.MainEventWin);
+		Assert.Equal(700, mainEvent.GetCurrency(GameCurrency.GOLD));
+		Assert.Equal(1, mainEvent.GetMiscItemCount());
+
+		// No country is being played yet, so the progress state sends the player to the team select.
+		CGameFSM.Instance.TransitionTo(CGameState.StateEvents.EVENTS_PROGRESS_STATE, false);
+		CGameFSM.Instance.CurrentState.ProceedToNextScreen();
+		Assert.Contains("[page WDS_TEAM_SELECT_NEW]", host.RunUntilIdle());
+		Assert.Equal(CGameState.StateEvents.EVENTS_WDS_TEAM_SELECT_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
 	}
 }
