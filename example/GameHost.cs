@@ -220,6 +220,32 @@ public partial class GameHost
 		return RunUntilIdle();
 	}
 
+	/// <summary>An NGUI drag: press on the object at (a_X0, a_Y0), move the pointer to (a_X1, a_Y1) over the frames, release. Points are in the object's own space.</summary>
+	public string Drag(string a_Name, float a_X0, float a_Y0, float a_X1, float a_Y1, int a_Frames)
+	{
+		GameObject go = Find(a_Name);
+		if (go == null)
+		{
+			return "no object '" + a_Name + "' on screen\n";
+		}
+		UICamera.hoveredObject = go;
+		Vector3 point = go.transform.TransformPoint(new Vector3(a_X0, a_Y0, 0f));
+		for (int i = 0; i <= a_Frames; i++)
+		{
+			point = go.transform.TransformPoint(Vector3.Lerp(new Vector3(a_X0, a_Y0, 0f), new Vector3(a_X1, a_Y1, 0f), (float)i / Math.Max(1, a_Frames)));
+			UICamera.lastHit = new RaycastHit { collider = go.GetComponent<Collider>(), point = point };
+			EngineHost.SetPointer(point, true);
+			if (i == 0)
+			{
+				UICamera.Notify(go, "OnPress", true);
+			}
+			EngineHost.Step();
+		}
+		EngineHost.SetPointer(point, false);
+		UICamera.Notify(go, "OnPress", false);
+		return RunUntilIdle();
+	}
+
 	public string TypeText(string a_Name, string a_Text)
 	{
 		GameObject go = Find(a_Name);

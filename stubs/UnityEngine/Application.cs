@@ -136,7 +136,16 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition => Vector3.zero;
+		// The pointer the host moves: its position and whether button 0 is held, and the frame the button last changed.
+		static bool s_Down;
+		static int s_ChangeFrame = -1;
+		public static Vector3 mousePosition { get; private set; }
+		internal static void SetPointer(Vector3 a_Position, bool a_Down)
+		{
+			mousePosition = a_Position;
+			if (a_Down != s_Down) { s_Down = a_Down; s_ChangeFrame = Time.frameCount + 1; }
+		}
+		internal static void Reset() { mousePosition = Vector3.zero; s_Down = false; s_ChangeFrame = -1; }
 		public static Vector3 acceleration => Vector3.zero;
 		public static int touchCount => 0;
 		public static Touch[] touches => new Touch[0];
@@ -145,9 +154,9 @@ namespace UnityEngine
 		public static bool anyKey => false;
 		public static string inputString => string.Empty;
 		public static Touch GetTouch(int index) => throw new ArgumentOutOfRangeException(nameof(index));
-		public static bool GetMouseButton(int button) => false;
-		public static bool GetMouseButtonDown(int button) => false;
-		public static bool GetMouseButtonUp(int button) => false;
+		public static bool GetMouseButton(int button) => button == 0 && s_Down;
+		public static bool GetMouseButtonDown(int button) => button == 0 && s_Down && s_ChangeFrame == Time.frameCount;
+		public static bool GetMouseButtonUp(int button) => button == 0 && !s_Down && s_ChangeFrame == Time.frameCount;
 		public static bool GetKey(KeyCode key) => false;
 		public static bool GetKeyDown(KeyCode key) => false;
 		public static bool GetKeyUp(KeyCode key) => false;

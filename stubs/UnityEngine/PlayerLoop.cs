@@ -25,6 +25,7 @@ namespace UnityEngine
 		public static bool QuitRequested => Application.s_Quit;
 		public static IEnumerable<GameObject> AllGameObjects() => Engine.LiveObjects();
 		public static void Reset() => Engine.Reset();
+		public static void SetPointer(Vector3 a_Position, bool a_Down) => Input.SetPointer(a_Position, a_Down);
 	}
 
 	public static class Time
@@ -265,6 +266,7 @@ namespace UnityEngine
 			Invokes.Clear();
 			Scenes.Reset();
 			Time.Reset();
+			Input.Reset();
 			Application.s_Quit = false;
 			Random.Reset();
 			Resources.Clear();

@@ -94,4 +94,23 @@ public class MatchTests
 		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnQuitMatchPopUpOkClicked"));
 		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
 	}
+
+	[Fact]
+	public void ADragAcrossBothLinesOfThePitchSetsTheDeliveryAndStartsTheRunUp()
+	{
+		GameHost host = AtFirstDelivery();
+		// A tap on the input area only stops the length slider: no delivery yet.
+		string tap = host.Drag("BowlingInputArea", 0, -320, 0, -310, 2);
+		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		Assert.DoesNotContain("m_SpeedLabel", tap);
+
+		// From below the bowler's end line up across the bounce line: the drag's time gives the speed,
+		// its bend the angle, and the bowler starts the run-up with the no-ball control.
+		string runUp = host.Drag("BowlingInputArea", 0, -320, 20, 190, 12);
+		Assert.Equal(CInGameState.StateEvents.BowlingNoBallControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		Assert.True(CGameModuleHandler.Instance.BowlingData.BowlingAttributes.Speed > 0f);
+		Assert.Contains("m_SpeedLabel: ", runUp);
+		Assert.Contains("m_BallAngleLabel: Ball Angle:", runUp);
+		Assert.Contains("m_Overs: 0.0", runUp);
+	}
 }
