@@ -205,7 +205,7 @@ public partial class GameHost
 		return EngineHost.AllGameObjects().FirstOrDefault(x => x.name == a_Name && x.activeInHierarchy && IsShown(x));
 	}
 
-	/// <summary>An NGUI tap: press, release, then click, as NGUI sends them.</summary>
+	/// <summary>An NGUI tap: press, and a frame later release, then click, as NGUI sends them.</summary>
 	public string Click(string a_Name)
 	{
 		GameObject go = Find(a_Name);
@@ -213,10 +213,16 @@ public partial class GameHost
 		{
 			return "no object '" + a_Name + "' on screen\n";
 		}
-		UICamera.hoveredObject = go;
-		UICamera.Notify(go, "OnPress", true);
-		UICamera.Notify(go, "OnPress", false);
-		UICamera.Notify(go, "OnClick", null);
+		return Click(go);
+	}
+
+	public string Click(GameObject a_Object)
+	{
+		UICamera.hoveredObject = a_Object;
+		UICamera.Notify(a_Object, "OnPress", true);
+		EngineHost.Step();
+		UICamera.Notify(a_Object, "OnPress", false);
+		UICamera.Notify(a_Object, "OnClick", null);
 		return RunUntilIdle();
 	}
 

@@ -7,15 +7,6 @@ using Xunit;
 /// <summary>Jobs 26-32: daily objectives and achievements, XP and rewards, leaderboard, mailbox, sales, settings, profile.</summary>
 public class AroundTests
 {
-	/// <summary>A tap on one object where several on screen share its name (rows of a list).</summary>
-	static string Tap(GameHost a_Host, GameObject a_Object)
-	{
-		UICamera.Notify(a_Object, "OnPress", true);
-		UICamera.Notify(a_Object, "OnPress", false);
-		UICamera.Notify(a_Object, "OnClick", null);
-		return a_Host.RunUntilIdle();
-	}
-
 	/// <summary>The first start of a new user, as TestHost.StartAtMainMenu, with the backend's documents taken from a copy of the seed that a_Edit changes.</summary>
 	static GameHost StartAtMainMenuWithSeed(System.Action<string> a_Edit, string a_DataFolder = null)
 	{
@@ -69,12 +60,12 @@ public class AroundTests
 		CAchievementsGridElementData sell = rows.First(x => x.m_Id == 106);
 		Assert.Equal(CAchievementAndObjectiveManager.eObjectiveStatus.JustCompleted, sell.m_CurrentAchievementState);
 		int dust = Singleton<CUserInventory>.Instance.UserProfile.Dust;
-		Tap(host, sell.m_ClaimButton.gameObject);
+		host.Click(sell.m_ClaimButton.gameObject);
 		Assert.Equal(dust + 10, Singleton<CUserInventory>.Instance.UserProfile.Dust);
 		Assert.Equal(CAchievementAndObjectiveManager.eObjectiveStatus.Claimed, sell.m_CurrentAchievementState);
 		Assert.Contains("106,3", CUserProfileRC.Instance.UserObjectivesData.AchivementObjectToCSVJSON());
 		// a second tap pays nothing more
-		Tap(host, sell.m_ClaimButton.gameObject);
+		host.Click(sell.m_ClaimButton.gameObject);
 		Assert.Equal(dust + 10, Singleton<CUserInventory>.Instance.UserProfile.Dust);
 	}
 
@@ -106,8 +97,8 @@ public class AroundTests
 		int items = inventory.GetInventoryItemCount();
 		int dust = inventory.UserProfile.Dust;
 		CRewardSelectionPage picker = CRewardSelectionPage.Instance;
-		Tap(host, picker.m_lstFlipCards[1].gameObject);
-		Tap(host, picker.m_lstFlipCards[3].gameObject);
+		host.Click(picker.m_lstFlipCards[1].gameObject);
+		host.Click(picker.m_lstFlipCards[3].gameObject);
 		Assert.Equal(items + 2, inventory.GetInventoryItemCount());
 		int[] picked = picker.m_lstSelectedPlayerCards.Select(x => x.m_Id).ToArray();
 		Assert.Equal(new[] { picker.m_lstUISelectionCards[1].getPlayerData().m_Id, picker.m_lstUISelectionCards[3].getPlayerData().m_Id }, picked);
@@ -158,20 +149,20 @@ public class AroundTests
 		Assert.Contains("Player Card Received " + card.m_DisplayName + ".", screen);
 		Assert.Contains("Claim before : ", screen);
 
-		Tap(host, mails[0].transform.Find("OnButton0").gameObject);
+		host.Click(mails[0].transform.Find("OnButton0").gameObject);
 		CMailPage page = (CMailPage)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.MAILBOX_PAGE];
 		Assert.Equal(card.m_Id, page.m_PlayerCard.getPlayerData().m_Id);
 
 		// with no free slot the card stays in the mailbox
 		int slots = inventory.Inventory.InventorySlots;
 		inventory.Inventory.InventorySlots = items;
-		Assert.Contains("INVENTORY FULL", Tap(host, mails[0].transform.Find("OnButton1").gameObject));
+		Assert.Contains("INVENTORY FULL", host.Click(mails[0].transform.Find("OnButton1").gameObject));
 		Assert.Single(inventory.PendingGiftCards.Mails);
 		Assert.Equal(items, inventory.GetInventoryItemCount());
 		TestHost.ClickOnPage(host, CUIPage.EUIPageId.GENERIC_POPUP, "OnOkClicked");
 		inventory.Inventory.InventorySlots = slots;
 
-		Tap(host, mails[0].transform.Find("OnButton1").gameObject);
+		host.Click(mails[0].transform.Find("OnButton1").gameObject);
 		Assert.Empty(inventory.PendingGiftCards.Mails);
 		Assert.Equal(items + 1, inventory.GetInventoryItemCount());
 		Assert.Empty(CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.MAILBOX_PAGE].GetComponentsInChildren<MailItem>());
@@ -203,7 +194,7 @@ public class AroundTests
 		CUserInventory inventory = Singleton<CUserInventory>.Instance;
 		int dust = inventory.UserProfile.Dust;
 		int items = inventory.GetInventoryItemCount();
-		Tap(host, item.transform.Find("BuyDiscountItem").gameObject);
+		host.Click(item.transform.Find("BuyDiscountItem").gameObject);
 		Assert.Equal(dust - 100, inventory.UserProfile.Dust);
 		Assert.Equal(items + 1, inventory.GetInventoryItemCount());
 		Assert.Contains(inventory.Inventory.m_UserInventoryItems, x => x.m_Player.m_Id == 1001);

@@ -10,15 +10,6 @@ public class StoreTests
 
 	static List<CInventoryItem> Cards { get { return Singleton<CUserInventory>.Instance.Inventory.m_UserInventoryItems; } }
 
-	/// <summary>An NGUI tap on a card: press, a frame later release (a card takes a press and release in one frame as no tap).</summary>
-	static void Tap(GameHost a_Host, GameObject a_Card)
-	{
-		UICamera.Notify(a_Card, "OnPress", true);
-		a_Host.Frames(1);
-		UICamera.Notify(a_Card, "OnPress", false);
-		a_Host.RunUntilIdle();
-	}
-
 	/// <summary>The first card of my team whose level can be trained (the last level of each tier has no training cost).</summary>
 	static GameObject TrainableCard()
 	{
@@ -70,7 +61,7 @@ public class StoreTests
 		Assert.Equal(0, player.m_Tier);
 		dust = Profile.Dust;
 		cards = Cards.Count;
-		Tap(host, card);
+		host.Click(card);
 		host.Click("StoreBuyButtonClicked");
 
 		Assert.Equal(dust - player.CurrentBuyPrice, Profile.Dust);
@@ -152,7 +143,7 @@ public class StoreTests
 		GameObject card = TrainableCard();
 		CInventoryItem trained = card.GetComponent<CCardCDMHandler>().getInventoryItem();
 		int level = trained.m_Player.CurrentLevel;
-		Tap(host, card);
+		host.Click(card);
 		host.Click("OnTrainButtonClicked");
 		host.Click("PlayerOptionTrainConfirmOkClicked");
 
@@ -165,7 +156,7 @@ public class StoreTests
 		dust = Profile.Dust;
 		GameObject sold = GameHost.Find("card0");
 		CInventoryItem soldItem = sold.GetComponent<CCardCDMHandler>().getInventoryItem();
-		Tap(host, sold);
+		host.Click(sold);
 		host.Click("OnSellButtonClicked");
 		string screen = host.Click("PlayerOptionSellConfirmOkClicked");
 
@@ -180,7 +171,7 @@ public class StoreTests
 		CPlayerData player = bought.GetComponent<CCardData>().getPlayerData();
 		Assert.Equal(0, player.m_Tier);
 		dust = Profile.Dust;
-		Tap(host, bought);
+		host.Click(bought);
 		host.Click("BuyOkButtonClicked");
 		host.Click("PurchaseSuccessContinueButtonClicked");
 

@@ -171,12 +171,7 @@ public static class TestHost
 	/// <summary>A tap on a button of one page, where other pages on screen have a button of the same name.</summary>
 	public static string ClickOnPage(GameHost a_Host, CUIPage.EUIPageId a_PageId, string a_Name)
 	{
-		GameObject go = CUIManager.Instance.ActiveUIPageDictionary[a_PageId].GetComponentsInChildren<Transform>().First(x => x.name == a_Name).gameObject;
-		UICamera.hoveredObject = go;
-		UICamera.Notify(go, "OnPress", true);
-		UICamera.Notify(go, "OnPress", false);
-		UICamera.Notify(go, "OnClick", null);
-		return a_Host.RunUntilIdle();
+		return a_Host.Click(CUIManager.Instance.ActiveUIPageDictionary[a_PageId].GetComponentsInChildren<Transform>().First(x => x.name == a_Name).gameObject);
 	}
 
 	public static bool IsPageActive(CUIPage.EUIPageId a_PageId)
