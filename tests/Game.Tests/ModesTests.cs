@@ -235,10 +235,7 @@ public class ModesTests
 	static string TapLeaderboardRow(GameHost a_Host, int a_Rank)
 	{
 		GameObject row = EngineHost.AllGameObjects().First(x => x.name == "m_ThisButton" && x.activeInHierarchy && x.transform.parent.GetComponent<CMultiplayerLeaderBoardRecord>() != null && x.transform.parent.GetComponent<CMultiplayerLeaderBoardRecord>().m_Rank == a_Rank);
-		UICamera.Notify(row, "OnPress", true);
-		UICamera.Notify(row, "OnPress", false);
-		UICamera.Notify(row, "OnClick", null);
-		return a_Host.RunUntilIdle();
+		return a_Host.Click(row);
 	}
 
 	[Fact]
