@@ -118,7 +118,8 @@ namespace UnityEngine
 			if (v == null || v is string) return v;
 			if (v is Object o) return map.TryGetValue(o, out Object n) ? n : o;
 			Type t = v.GetType();
-			if (t.IsPrimitive || t.IsEnum || t.IsValueType) return v;
+			bool userStruct = t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && !Own(t) && !(t.Namespace ?? string.Empty).StartsWith("System");
+			if (t.IsPrimitive || t.IsEnum || t.IsValueType && !userStruct) return v;
 			if (depth > 7) return Skip;
 			if (v is Array a)
 			{
@@ -132,7 +133,7 @@ namespace UnityEngine
 				foreach (object x in (IList)v) { object e = CopyValue(x, map, depth + 1); r.Add(e == Skip ? null : e); }
 				return r;
 			}
-			if (UserSerializable(t))
+			if (UserSerializable(t) || userStruct)
 			{
 				object copy = s_MemberwiseClone.Invoke(v, null);
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

@@ -113,4 +113,21 @@ public class MatchTests
 		Assert.Contains("m_BallAngleLabel: Ball Angle:", runUp);
 		Assert.Contains("m_Overs: 0.0", runUp);
 	}
+
+	/// <summary>The first innings ends when its last legal ball is bowled: the score card shows the total, the target and a row for each batter.</summary>
+	[Fact]
+	public void TheFirstInningsEndShowsTheScoreCardWithTheTargetAndEachBatter()
+	{
+		GameHost host = AtFirstDelivery();
+		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
+		score.m_OpponentMatchData.m_TotalScore = 80;
+		score.m_UserMatchData.m_BallsBowled = CGameSettings.MaxBallToLoopAGame;
+		CGameFSM.ModuleHandler.MoveToNextBallLogic();
+		string card = host.RunUntilIdle();
+
+		Assert.Contains("[page SCORE_CARD_PAGE]", card);
+		Assert.Contains("m_lblTotalScore: 80/0", card);
+		Assert.Contains("m_lblTargetScoreNumber: 81", card);
+		Assert.Equal(score.m_OpponentMatchData.m_TeamData.Count, card.Split('\n').Count(x => x.StartsWith("  a_lblPlayerName: ")));
+	}
 }
