@@ -91,6 +91,8 @@ public partial class GameHost
 		CBowlingModuleHandler bowling = Node("CBowlingModuleHandler", t, typeof(CBowlingModuleHandler)).GetComponent<CBowlingModuleHandler>();
 		bowling.m_BowlerFSM = Machine<CBowlingFSM>("CBowlingFSM", bowling.transform, typeof(CBowlingState));
 		bowling.m_bowlerHolder = Node("BowlerHolder", bowling.transform);
+		// Above this height at the batsman a ball is called wide.
+		bowling.m_BallHeightForWideBall = 2.0f;
 		bowling.m_BowlingAIRegionData = Node("BowlingAIRegion", bowling.transform, typeof(CBowlingAIRegionData)).GetComponent<CBowlingAIRegionData>();
 
 		CBallModuleHandler ball = Node("CBallModuleHandler", t, typeof(CBallModuleHandler)).GetComponent<CBallModuleHandler>();

@@ -49,4 +49,15 @@ public class CBowler : CFielder
 	{
 		return (m_BodyTransform != null) ? m_BodyTransform : BowlerTransform;
 	}
+
+	/// <summary>
+	/// Animation event at the release frame of the run-up: the ball leaves the hand at the
+	/// bowling data's start position and the delivery starts.
+	/// </summary>
+	public void AnimEventReleaseBall()
+	{
+		CObjectBehaviourSingleton<CBallModuleHandler>.Instance.Ball.transform.position = CGameModuleHandler.Instance.BowlingData.startPosition;
+		CGameSettings.m_IsBallDetached = true;
+		CGameModuleHandler.Instance.StartBallDelivery();
+	}
 }

@@ -18,6 +18,8 @@ namespace UnityEngine
 		public WrapMode wrapMode { get; set; }
 		public bool legacy { get; set; } = true;
 		public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
+		// the root's motion per second while the clip runs, in the animated object's own space
+		public Vector3 averageSpeed { get; set; }
 	}
 
 	// An event calls functionName on the components of the animated object when the clip passes its time.
@@ -219,6 +221,7 @@ namespace UnityEngine
 			bool start = from == m_Fired;
 			m_ClipTime += a_DeltaTime * speed;
 			m_Fired = -1f;
+			if (applyRootMotion && from < clip.length) transform.position += transform.rotation * clip.averageSpeed * (Math.Min(m_ClipTime, clip.length) - from);
 			bool loop = clip.wrapMode == WrapMode.Loop;
 			foreach (AnimationEvent e in clip.events)
 				if (e.time <= (loop ? Math.Min(m_ClipTime, clip.length) : m_ClipTime) && (e.time > from || (e.time == from && start)))
