@@ -3,20 +3,19 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Works out a delivery's whole flight before it is bowled: from the release point to the bounce
-/// at the bowled speed under gravity, then off the pitch towards the expected end point (the turn
-/// is in that direction) with the pitch's friction and restitution, until past the keeper. The
-/// points, one per physics step and keyed by rising z, become the bowling trajectory the ball then
-/// follows.
+/// at the bowled speed under gravity, then off the pitch turned by the spin angle from its line of
+/// flight (the angle the bowling input draws at the bounce) with the pitch's friction and
+/// restitution, until past the keeper and back on the ground, or over the boundary. The points,
+/// one per physics step and keyed by rising z, become the bowling trajectory the ball then follows.
 /// </summary>
 public class CBowlingSimulation : MonoBehaviour
 {
 	public float m_Friction = 0.2f;
 	public float m_Restitution = 0.7f;
 	/// <summary>
-	/// The path ends once the ball is this far down the pitch (behind the keeper).
+	/// The path ends once the ball is on the ground this far down the pitch (behind the keeper), or stopped short of it.
 	/// </summary>
 	public float m_EndZ = 22.0f;
-	public float m_MaxTime = 4.0f;
 
 	public void PredictProjectileMotionPath(CBowlingData a_BowlingData)
 	{
@@ -52,21 +51,14 @@ public class CBowlingSimulation : MonoBehaviour
 		l_Position = l_Bounce;
 		AddPoint(l_Points, l_Position, l_Time, ref l_LastZ);
 
-		// Off the pitch, towards the expected end point.
-		Vector3 l_Direction = a_BowlingData.endPosition - l_Bounce;
-		l_Direction.y = 0.0f;
-		if (l_Direction.z <= 0.0f)
-		{
-			l_Direction = Vector3.forward;
-		}
-		l_Direction.Normalize();
+		// Off the pitch, turned from the line of flight.
 		Vector3 l_Horizontal = new Vector3(l_Velocity.x, 0.0f, l_Velocity.z);
+		Vector3 l_Direction = Quaternion.Euler(0.0f, a_BowlingData.SpinAngle, 0.0f) * l_Horizontal.normalized;
 		float l_VerticalSpeed = -l_Velocity.y * m_Restitution;
 		l_Velocity = l_Direction * (l_Horizontal.magnitude * (1.0f - m_Friction));
 		l_Velocity.y = l_VerticalSpeed;
 
-		float l_EndTime = l_Time + m_MaxTime;
-		while (l_Position.z < m_EndZ && l_Time < l_EndTime)
+		while ((l_Position.y > 0.0f || (l_Position.z < m_EndZ && l_Velocity.z > 0.01f)) && l_Position.magnitude < CGameSettings.m_BoundaryCheck)
 		{
 			l_Time += l_Step;
 			l_Velocity += CGameSettings.m_GravityVector * l_Step;

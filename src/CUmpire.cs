@@ -112,11 +112,9 @@ public class CUmpire : CIGPlayer
         m_umpireModuleHandler.AnimationCompleted(CUmpireState.StateEvents.NoBall);
     }
 
-    /// <summary>
-    /// Leg bye completion sends no callback, so a caller waiting on it is never notified.
-    /// </summary>
     private void AnimEventLegByeAnimationCompleted()
     {
+        m_umpireModuleHandler.AnimationCompleted(CUmpireState.StateEvents.Bye);
     }
 
     private void AnimEventWideBallAnimationCompleted()

@@ -104,14 +104,13 @@ public class MatchTests
 		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
 		Assert.DoesNotContain("m_SpeedLabel", tap);
 
-		// From below the bowler's end line up across the bounce line: the drag's time gives the speed,
-		// its bend the angle, and the bowler starts the run-up with the no-ball control.
-		string runUp = host.Drag("BowlingInputArea", 0, -320, 20, 190, 12);
-		Assert.Equal(CInGameState.StateEvents.BowlingNoBallControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
+		// From below the bowler's end line up across the bounce line, in line with the release point: the drag's time
+		// gives the speed and its bend the turn; the run-up carries the bowler to the crease and the ball is released there.
+		string ball = host.Drag("BowlingInputArea", -60, -320, -9, 190, 12);
 		Assert.True(CGameModuleHandler.Instance.BowlingData.BowlingAttributes.Speed > 0f);
-		Assert.Contains("m_SpeedLabel: ", runUp);
-		Assert.Contains("m_BallAngleLabel: Ball Angle:", runUp);
-		Assert.Contains("m_Overs: 0.0", runUp);
+		Assert.InRange(CGameModuleHandler.Instance.BowlingData.SpinAngle, -1f, 1f);
+		Assert.Equal(CGameModuleHandler.Instance.BowlingData.startPosition, CGameSettings.m_vBallStartPos);
+		Assert.Contains("m_BallAngleLabel: Ball Angle:", ball);
 	}
 
 	/// <summary>The first innings ends when its last legal ball is bowled: the score card shows the total, the target and a row for each batter.</summary>
