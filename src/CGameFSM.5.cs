@@ -186,10 +186,6 @@ public partial class CGameFSM : CFSM
         // Results from any mode other than World Tour are ignored entirely, including the reward.
         if (CurrentGameMode == CGameFSM.EGameMode.WorldTour)
         {
-            // The match reward is granted before the null checks below, so it is paid even if no
-            // season or fixture is in progress.
-            Singleton<CRewardSystem>.Instance.GetRewardWorldTourMatch(a_result);
-
             if (m_CurrentTourData.Tour.OnGoingSeason != null)
             {
                 CFixtures lFixtureCompleted = m_CurrentTourData.Tour.OnGoingSeason.OnGoingFixture;

@@ -47,6 +47,10 @@ public class CResultState : CInGameState
 				matchManager.MatchResult == CWorldTourTeam.EMatchStatus.WIN ? GameFSM.UserTeamID : (matchManager.MatchResult == CWorldTourTeam.EMatchStatus.LOSE ? GameFSM.OppositionTeamID : 0));
 			GameFSM.WorldCupSetMatchData();
 		}
+		else if (GameFSM.CurrentGameMode == CGameFSM.EGameMode.WorldTour)
+		{
+			Singleton<CRewardSystem>.Instance.GetRewardWorldTourMatch(matchManager.MatchResult);
+		}
 
 
 		setUpUI () ;
