@@ -364,6 +364,9 @@ public partial class CGameFSM : CFSM
                 SalePopup.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.SalesPopUp:
+				DailyBonusGrid.Instance.LoadData();
+				break;
+			case MasterBase.EMasterType.DailyBonusGrid:
 				ShowAdsData.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.Config:

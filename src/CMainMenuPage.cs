@@ -1111,7 +1111,8 @@ public class CMainMenuPage : CUIPage ,App42CallBack
             CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.GENERIC_POPUP, ShowNetworkLostPopup);
             return;
         }
-
+        CGameSettings.isDailyBonusFromMainMenu = true;
+        CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.DAILY_BONUS_GRID, null);
     }
     public void HowToPlayButtonClicked()
     {

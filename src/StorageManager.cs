@@ -461,6 +461,11 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
                 callBack = new NCBLoadConfigData(a_call);
 				break;
 			}
+            case NetworkCall.LoadDailyBonusGridData:
+            {
+                callBack = new NCBDailyBonusGrid(a_call);
+				break;
+			}
            
 			
 	        default:

@@ -161,7 +161,7 @@ public class AccountsTests
 	}
 
 	/// <summary>A first start that registers a team and opens its starter pack.</summary>
-	static GameHost CreateAccount(string a_Folder, string a_Team, string a_Password)
+	internal static GameHost CreateAccount(string a_Folder, string a_Team, string a_Password)
 	{
 		GameHost host = TestHost.Create(a_Folder);
 		host.Start(GameHost.BaseScene);
