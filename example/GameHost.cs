@@ -137,6 +137,7 @@ public partial class GameHost
 		}
 		Node("AdmofiAndroidManager", root.transform, typeof(AdmofiUnityPlugin), typeof(AdmofiAndroidManager), typeof(CAdsManager));
 		Node("UnityIAPManager", root.transform, typeof(UnityIAPManager));
+		Node("CLevelingModule", root.transform, typeof(CLevelingModule));
 		Node("GUIConsole", root.transform, types.Where(x => x.Namespace == "GUIConsole" && x.IsSubclassOf(typeof(MonoBehaviour))).Append(typeof(HelpCommand)).ToArray()).tag = "console";
 		GameObject states = Node("GameStates", root.transform);
 		foreach (Type t in types.Where(x => x.IsSubclassOf(typeof(CGameState)) && !x.IsAbstract && !s_StatesLeftOut.Contains(x)))

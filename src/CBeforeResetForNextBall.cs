@@ -472,6 +472,7 @@ public class CBeforeResetForNextBall : CInGameState
         {
             case eBeforeBallState.FourHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Four_Boundary);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
                         new DelayStep(){m_Delay = 0.0f, FunctionStarter = DelayCoroutineCreater},
 
@@ -484,6 +485,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.SixHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Six_Boundary);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
                         new DelayStep(){m_Delay = 0.0f, FunctionStarter = DelayCoroutineCreater},
 
@@ -496,6 +498,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketCaught:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Catch);
                     // The celebration starts now, while the 3 second delay lets it play before the
                     // popup.
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
@@ -511,6 +514,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketBowled:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Clean_Bowled);
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.bowled);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
@@ -555,6 +559,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WideBallWithFourHitFreeHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Four_Boundary);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.freehit);
                     // 5 is the 4 from the boundary plus 1 for the wide, passed as the runs this
                     // ball adds.
@@ -665,6 +670,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WideBallWithRunOut:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Runout);
                     GameFSM.PlayIngameEventSounds(SoundType.sfx_cricket_inGame_wideball_01);
 
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
@@ -679,6 +685,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WideBallWithFour:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Four_Boundary);
                     GameFSM.PlayIngameEventSounds(SoundType.sfx_cricket_inGame_wideball_01);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
                         new DelayStep(){m_Delay = 0.0f, FunctionStarter = DelayCoroutineCreater},
@@ -711,6 +718,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketLBW:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.LBW);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.lbw);
                     // The celebration is started separately after 3 seconds so that it lines up
                     // with the end of the first delay step. This coroutine is not tracked, so skip
@@ -728,6 +736,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketRunOut:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Runout);
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
 
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.runout);
@@ -764,6 +773,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.NoBallWithFourFreeHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Four_Boundary);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.freehit);
                     if (CheckGameEnd(5))
                     {
@@ -794,6 +804,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.NoBallWithFourFreeHitBye:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Four_Boundary);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.freehit);
                     if (CheckGameEnd(5))
                     {
@@ -838,6 +849,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.NoBallWithSixWithFreeHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Six_Boundary);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.freehit);
                     // 7 is the 6 from the boundary plus 1 for the no-ball.
                     if (CheckGameEnd(7))
@@ -873,6 +885,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.NoBallWithRunOutFreeHit:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Runout);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.runout);
                     if (CheckGameEnd(CGameSettings.ScoreScored + 1))
                     {
@@ -1061,6 +1074,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WideBallWithStumpingHatrick:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Wicket_Hatrick);
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.hattrick);
 
@@ -1077,6 +1091,8 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketLBWHatrick:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.LBW);
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Wicket_Hatrick);
                     StartCoroutine(PlayCelebrationAfterDelay(0.5f));
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.hattrick);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
@@ -1090,6 +1106,8 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketCaughtHatrick:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Catch);
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Wicket_Hatrick);
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.hattrick);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
@@ -1104,6 +1122,8 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketBowledHatrick:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Clean_Bowled);
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Wicket_Hatrick);
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
                     CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.hattrick);
                     m_arrayOfStepsToExecute = new BaseExecutionStep[]{
@@ -1120,6 +1140,7 @@ public class CBeforeResetForNextBall : CInGameState
                 }
             case eBeforeBallState.WicketStumpingHatrick:
                 {
+                    CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Wicket_Hatrick);
                     
                     CGameFSM.ModuleHandler.FieldingChangeStateTo(CFieldingState.StateEvents.FielderCelebrationState);
                      CGameFSM.Instance.PlayCommentary(CGameSoundManager.CommentaryType.hattrick);

@@ -358,6 +358,7 @@ public partial class CGameFSM : CFSM
 				EconomyValues.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.Economy:
+				CExperiencePointsSystem.p_ExperiencePointsInstance.LoadLevelAndEventPointsData("LevelAndEventPoints");
 				EventsData.Instance.LoadData();
 				break;
             case MasterBase.EMasterType.featuredPlayersData:

@@ -35,6 +35,15 @@ public class CResultState : CInGameState
 		GameFSM.p_SoundManagerInstance.StopSound(SoundType.sfx_cricket_inGame_crowd_01_lp);
 
 		matchManager.SetQuikMatchResult();
+		// A win is an event of the results page's experience panel; the match's points go to the
+		// level module and the profile.
+		if (matchManager.MatchResult == CWorldTourTeam.EMatchStatus.WIN)
+		{
+			CExperiencePointsSystem.p_ExperiencePointsInstance.AddExpPoints(e_EventTypes.Match_Won);
+		}
+		int l_iMatchXP = ExperienceCalculatorEvents.GetMatchExperiencePoints(GameFSM.UserTeamID, matchManager.MatchResult == CWorldTourTeam.EMatchStatus.WIN);
+		CGameModuleHandler.LevelModule.AddXP(l_iMatchXP);
+		CUserProfileRC.Instance.RCProfileData.GameXP += l_iMatchXP;
 		// A World Cup match is recorded here, before the result page pays its reward and the score
 		// card's skip reads m_WorldCupWon. The reward roll reads the matches played before this one;
 		// the user's tie stores 0 as its winner. A return here from team management finds the game
