@@ -358,12 +358,16 @@ public partial class CGameFSM : CFSM
 				EconomyValues.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.Economy:
+				CExperiencePointsSystem.p_ExperiencePointsInstance.LoadLevelAndEventPointsData("LevelAndEventPoints");
 				EventsData.Instance.LoadData();
 				break;
             case MasterBase.EMasterType.featuredPlayersData:
                 SalePopup.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.SalesPopUp:
+				DailyBonusGrid.Instance.LoadData();
+				break;
+			case MasterBase.EMasterType.DailyBonusGrid:
 				ShowAdsData.Instance.LoadData();
 				break;
 			case MasterBase.EMasterType.Config:
