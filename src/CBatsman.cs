@@ -525,6 +525,15 @@ public class CBatsman : CIGPlayer
 		return Animator.StringToHash(l_strType + a_Anim.ToString());
 	}
 
+	/// <summary>
+	/// Animation event at the end of the striker's walk-in: the batting side's entry is over.
+	/// </summary>
+	public void AnimEventBatsmanGameEntry()
+	{
+		CGameFSM.Instance.RemoveSkipPage();
+		CGameFSM.Instance.OnBattingEntryCompleted();
+	}
+
 	private void SetBool(int a_Hash)
 	{
 		m_CurrentBoolHash = a_Hash;

@@ -110,6 +110,48 @@ public partial class CGameFSM : CFSM
         CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.SKIP);
     }
 
+    /// <summary>
+    /// The batting side's entry is over, by the SKIP page or at the end of the striker's walk-in.
+    /// </summary>
+    public void OnBattingEntryCompleted()
+    {
+        int battingFTUE = PlayerPrefs.GetInt("rms_ftue_batting", 0);
+        // The first batting entry shows the tutorial instead of starting play; play is
+        // not started on this branch.
+        if (battingFTUE == 0)
+        {
+            CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.FTUE_BATTING);
+            if (CurrentGameMode == EGameMode.WorldTour)
+            {
+                Singleton<IXVANIAEventPost>.Instance.PostNavigationAction("FTUE", "UAE_batting", "2_batting_screen", string.Empty);
+            }
+            else
+            {
+                Singleton<IXVANIAEventPost>.Instance.PostNavigationAction("FTUE", "quickmatch_batting", "1_bowling_screen", string.Empty);
+            }
+            PlayerPrefs.SetInt("rms_ftue_batting", 1);
+
+            // This is read back after the write just above, so it becomes true on
+            // whichever tutorial is shown second, and FTUE completion is saved once at
+            // that point.
+            if (PlayerPrefs.GetInt("rms_ftue_batting", 0) == 1 && PlayerPrefs.GetInt("rms_ftue_bowling", 0) == 1) //if both are finished... completely the ftue
+            {
+                CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetStatus(CFTUEManager.eFTUEStatus.Complete);
+                CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetState(CFTUEManager.eFTUEState.Complete);
+                CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetStateStatus(CFTUEManager.eFTUEStateStatus.Complete);
+
+                CUserProfileRC.Instance.RCProfileData.SetFTUEStatus(CFTUEManager.eFTUEStatus.Complete);
+                Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserProfileForRC, true);
+                CUserProfileRC.Instance.SetFTUEStatus(CFTUEManager.eFTUEStatus.Complete, true);
+            }
+        }
+        else
+        {
+            GamePlayStartHandler();
+            MBSingleton<CPlayerStatsOnCardAtActionOrIdle>.Instance.RemovePage();
+        }
+    }
+
     public void OnSkipButtonClick()
     {
         PlayIngameEventSounds(SoundType.sfx_cricket_procricket_button_press1_03);
@@ -124,46 +166,12 @@ public partial class CGameFSM : CFSM
             case CInGameState.StateEvents.BattingEntryState:
 
                 CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.TEAM_STRENGTH_ON_ENTRY);
-                // Both flags are read before either is set, so the checks below see the stored
-                // values from before this press.
-                int battingFTUE = PlayerPrefs.GetInt("rms_ftue_batting", 0);
+                // The flag is read before it is set, so the check below sees the stored value
+                // from before this press.
                 int bowlingFTUE = PlayerPrefs.GetInt("rms_ftue_bowling", 0);
                 if (CGameSettings.IsPlayerBatting)
                 {
-                    // The first batting entry shows the tutorial instead of starting play; play is
-                    // not started on this branch.
-                    if (battingFTUE == 0)
-                    {
-                        CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.FTUE_BATTING);
-                        if (CurrentGameMode == EGameMode.WorldTour)
-                        {
-                            Singleton<IXVANIAEventPost>.Instance.PostNavigationAction("FTUE", "UAE_batting", "2_batting_screen", string.Empty);
-                        }
-                        else
-                        {
-                            Singleton<IXVANIAEventPost>.Instance.PostNavigationAction("FTUE", "quickmatch_batting", "1_bowling_screen", string.Empty);
-                        }
-                        PlayerPrefs.SetInt("rms_ftue_batting", 1);
-
-                        // This is read back after the write just above, so it becomes true on
-                        // whichever tutorial is shown second, and FTUE completion is saved once at
-                        // that point.
-                        if (PlayerPrefs.GetInt("rms_ftue_batting", 0) == 1 && PlayerPrefs.GetInt("rms_ftue_bowling", 0) == 1) //if both are finished... completely the ftue
-                        {
-                            CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetStatus(CFTUEManager.eFTUEStatus.Complete);
-                            CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetState(CFTUEManager.eFTUEState.Complete);
-                            CObjectBehaviourSingleton<CGameFSM>.Instance.FTUEManager.SetStateStatus(CFTUEManager.eFTUEStateStatus.Complete);
-
-                            CUserProfileRC.Instance.RCProfileData.SetFTUEStatus(CFTUEManager.eFTUEStatus.Complete);
-                            Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserProfileForRC, true);
-                            CUserProfileRC.Instance.SetFTUEStatus(CFTUEManager.eFTUEStatus.Complete, true);
-                        }
-                    }
-                    else
-                    {
-                        GamePlayStartHandler();
-                        MBSingleton<CPlayerStatsOnCardAtActionOrIdle>.Instance.RemovePage();
-                    }
+                    OnBattingEntryCompleted();
                 }
                 else
                 {
