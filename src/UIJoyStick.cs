@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The batting page's shot direction stick. The knob follows the drag within m_Radius of its rest
-/// point and tells m_Target (by default the CBattingControlPage it sits in) through
+/// point and tells m_Target (the CBattingControlPage it sits in) through
 /// OnPressJoystics, OnHowerJoystics and OnResetJoystics, passing the knob object.
 /// </summary>
 public class UIJoyStick : MonoBehaviour
@@ -37,20 +37,6 @@ public class UIJoyStick : MonoBehaviour
 
 	private void Send(string a_strMessage)
 	{
-		if (m_Target == null)
-		{
-			for (Transform l_Parent = transform.parent; l_Parent != null; l_Parent = l_Parent.parent)
-			{
-				if (l_Parent.GetComponent<CBattingControlPage>() != null)
-				{
-					m_Target = l_Parent.gameObject;
-					break;
-				}
-			}
-		}
-		if (m_Target != null)
-		{
-			m_Target.SendMessage(a_strMessage, gameObject, SendMessageOptions.DontRequireReceiver);
-		}
+		m_Target.SendMessage(a_strMessage, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
