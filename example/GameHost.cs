@@ -206,28 +206,32 @@ public partial class GameHost
 		return EngineHost.AllGameObjects().FirstOrDefault(x => x.name == a_Name && x.activeInHierarchy && IsShown(x));
 	}
 
-	/// <summary>An NGUI tap: press, and a frame later release, then click, as NGUI sends them.</summary>
-	public string Click(string a_Name)
+	/// <summary>An NGUI tap: press, and a frame later release, then click, as NGUI sends them. It runs until idle, or a_Frames frames when given (a run called while the ball is in play).</summary>
+	public string Click(string a_Name, int a_Frames = -1)
 	{
 		GameObject go = Find(a_Name);
 		if (go == null)
 		{
 			return "no object '" + a_Name + "' on screen\n";
 		}
-		return Click(go);
+		return Click(go, a_Frames);
 	}
 
-	public string Click(GameObject a_Object)
+	public string Click(GameObject a_Object, int a_Frames = -1)
 	{
 		UICamera.hoveredObject = a_Object;
 		UICamera.Notify(a_Object, "OnPress", true);
 		EngineHost.Step();
 		UICamera.Notify(a_Object, "OnPress", false);
 		UICamera.Notify(a_Object, "OnClick", null);
-		return RunUntilIdle();
+		return a_Frames < 0 ? RunUntilIdle() : Frames(a_Frames);
 	}
 
-	/// <summary>An NGUI drag: press on the object at (a_X0, a_Y0), move the pointer to (a_X1, a_Y1) over the frames, release. Points are in the object's own space.</summary>
+	/// <summary>
+	/// An NGUI drag: press on the object at (a_X0, a_Y0), move the pointer to (a_X1, a_Y1) over the frames, each step's move
+	/// sent as OnDrag, release. Points are in the object's own space at the press. It returns at the release, so the next
+	/// command comes while what the drag started plays on (a run-up, a ball in flight).
+	/// </summary>
 	public string Drag(string a_Name, float a_X0, float a_Y0, float a_X1, float a_Y1, int a_Frames)
 	{
 		GameObject go = Find(a_Name);
@@ -236,21 +240,21 @@ public partial class GameHost
 			return "no object '" + a_Name + "' on screen\n";
 		}
 		UICamera.hoveredObject = go;
-		Vector3 point = go.transform.TransformPoint(new Vector3(a_X0, a_Y0, 0f));
+		Vector3 from = go.transform.TransformPoint(new Vector3(a_X0, a_Y0, 0f));
+		Vector3 to = go.transform.TransformPoint(new Vector3(a_X1, a_Y1, 0f));
+		Vector3 point = from;
 		for (int i = 0; i <= a_Frames; i++)
 		{
-			point = go.transform.TransformPoint(Vector3.Lerp(new Vector3(a_X0, a_Y0, 0f), new Vector3(a_X1, a_Y1, 0f), (float)i / Math.Max(1, a_Frames)));
+			Vector3 last = point;
+			point = Vector3.Lerp(from, to, (float)i / Math.Max(1, a_Frames));
 			UICamera.lastHit = new RaycastHit { collider = go.GetComponent<Collider>(), point = point };
 			EngineHost.SetPointer(point, true);
-			if (i == 0)
-			{
-				UICamera.Notify(go, "OnPress", true);
-			}
+			UICamera.Notify(go, i == 0 ? "OnPress" : "OnDrag", i == 0 ? (object)true : (Vector2)(point - last));
 			EngineHost.Step();
 		}
 		EngineHost.SetPointer(point, false);
 		UICamera.Notify(go, "OnPress", false);
-		return RunUntilIdle();
+		return Screen();
 	}
 
 	public string TypeText(string a_Name, string a_Text)
@@ -301,7 +305,7 @@ public partial class GameHost
 				{
 					text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " ")).Append('\n');
 				}
-				if (go.GetComponent<UIButtonMessage>() != null || go.GetComponent<UIButton>() != null || go.GetComponent<UIInput>() != null)
+				if (go.GetComponent<UIButtonMessage>() != null || go.GetComponent<UIButton>() != null || go.GetComponent<UIInput>() != null || go.GetComponent<UIJoyStick>() != null)
 				{
 					text.Append("  <").Append(go.name).Append(">\n");
 				}

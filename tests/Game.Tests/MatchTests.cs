@@ -100,13 +100,15 @@ public class MatchTests
 	{
 		GameHost host = AtFirstDelivery();
 		// A tap on the input area only stops the length slider: no delivery yet.
-		string tap = host.Drag("BowlingInputArea", 0, -320, 0, -310, 2);
+		host.Drag("BowlingInputArea", 0, -320, 0, -310, 2);
+		string tap = host.RunUntilIdle();
 		Assert.Equal(CInGameState.StateEvents.BowlingControlState, CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent);
 		Assert.DoesNotContain("m_SpeedLabel", tap);
 
 		// From below the bowler's end line up across the bounce line, in line with the release point: the drag's time
 		// gives the speed and its bend the turn; the run-up carries the bowler to the crease and the ball is released there.
-		string ball = host.Drag("BowlingInputArea", -60, -320, -9, 190, 12);
+		host.Drag("BowlingInputArea", -60, -320, -9, 190, 12);
+		string ball = host.RunUntilIdle();
 		Assert.True(CGameModuleHandler.Instance.BowlingData.BowlingAttributes.Speed > 0f);
 		Assert.InRange(CGameModuleHandler.Instance.BowlingData.SpinAngle, -1f, 1f);
 		Assert.Equal(CGameModuleHandler.Instance.BowlingData.startPosition, CGameSettings.m_vBallStartPos);
