@@ -78,6 +78,8 @@ public partial class GameHost
 		batting.m_StrikerFSM = Machine<CStrikerFSM>("CStrikerFSM", batting.transform, typeof(CStrikerState));
 		batting.m_NonStrikerFSM = Machine<CNonStrikerFSM>("CNonStrikerFSM", batting.transform, typeof(CNonStrikerState));
 		batting.m_BatsmanHolder = Node("BatsmanHolder", batting.transform);
+		// The cut, in percent, of an early shot's timing in each quarter of the early window: none.
+		batting.TweakValuesForTiming = new float[4];
 
 		CStumpsModuleHandler stumps = Node("CStumpsModuleHandler", t, typeof(CStumpsModuleHandler)).GetComponent<CStumpsModuleHandler>();
 		stumps.m_StumpsStrikerFSM = Machine<CStumpsStrikerFSM>("CStumpsStrikerFSM", stumps.transform, typeof(CStumpsStrikerState));

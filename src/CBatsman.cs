@@ -43,7 +43,8 @@ public class CBatsman : CIGPlayer
 	private bool m_bMovingToCrease = false;
 	private float m_fSlideSpeed = 0.0f;
 	private float m_fSlideTime = 0.0f;
-	private Quaternion m_StrikerRotation = Quaternion.identity;
+	// The striker stands facing the bowler, down the pitch.
+	private Quaternion m_StrikerRotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 
 	#region Properties
 	public float Strength { get { return m_fStrength; } set { m_fStrength = value; } }
@@ -75,14 +76,6 @@ public class CBatsman : CIGPlayer
 	#endregion
 
 	#region Setup
-	/// <summary>
-	/// The model is made facing the bowler, as the striker stands.
-	/// </summary>
-	void Awake()
-	{
-		m_StrikerRotation = transform.rotation;
-	}
-
 	protected override void OnStart()
 	{
 		base.OnStart();
@@ -218,6 +211,11 @@ public class CBatsman : CIGPlayer
 		if (a_bSetRegions)
 		{
 			SelectShot(-1);
+			PerfectRegionAnimationElement l_Perfect = GetPerfectRegionElement();
+			if (l_Perfect != null)
+			{
+				CHitRegionInUse.Instance.SetAllRegions(m_currentShotData, l_Perfect, Ability);
+			}
 		}
 	}
 
@@ -306,8 +304,7 @@ public class CBatsman : CIGPlayer
 	/// <summary>
 	/// Takes the shot made for this grid cell and region (and shot type, if one fits), else one
 	/// for the region from another cell, else the first shot of the cell. BallAndShotInSameRegion
-	/// says whether the shot was made for this cell. The timing regions and the contact point follow
-	/// the shot.
+	/// says whether the shot was made for this cell. The contact point follows the shot.
 	/// </summary>
 	private void SelectShot(int a_Region)
 	{
@@ -339,12 +336,6 @@ public class CBatsman : CIGPlayer
 		}
 		CGameSettings.BallAndShotInSameRegion = (l_Shot != null) || (a_Region < 0 && l_SameCell != null);
 		m_currentShotData = l_Shot ?? l_SameRegion ?? l_SameCell ?? l_lstShots[0];
-
-		PerfectRegionAnimationElement l_Perfect = GetPerfectRegionElement();
-		if (l_Perfect != null)
-		{
-			CHitRegionInUse.Instance.SetAllRegions(m_currentShotData, l_Perfect, Ability);
-		}
 		Vector3 l_Contact = transform.position + transform.rotation * m_currentShotData.m_HitPosition;
 		CGameSettings.m_ShotWorldContactPoint = CGameModuleHandler.Instance.GetBallPositionAsPerBatingGrid(l_Contact.z);
 	}
@@ -532,6 +523,14 @@ public class CBatsman : CIGPlayer
 	{
 		CGameFSM.Instance.RemoveSkipPage();
 		CGameFSM.Instance.OnBattingEntryCompleted();
+	}
+
+	/// <summary>
+	/// Animation event at the hit frame of a shot: the bat reaches the ball.
+	/// </summary>
+	public void AnimEventBallInBatZone()
+	{
+		CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallInBatZone();
 	}
 
 	private void SetBool(int a_Hash)
