@@ -505,7 +505,7 @@ public class CBatsman : CIGPlayer
 		if (Animator != null)
 		{
 			SetAnimatorParameter(CGameFSM.Instance.AnimationHashIDs.BT_BlendTreeWeight, m_ShotAnimationWeight);
-			SetAnimatorSpeed(CGameSettings.m_BatsmanAnimationTargetSpeed > 0.0f ? CGameSettings.m_BatsmanAnimationTargetSpeed : 1.0f);
+			SetAnimatorSpeed(CGameSettings.m_BatsmanAnimationTargetSpeed);
 		}
 		CGameSettings.m_bShotAnimationPlayed = true;
 	}
