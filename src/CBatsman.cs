@@ -280,6 +280,8 @@ public class CBatsman : CIGPlayer
 		CGameSettings.m_ShotAngle = l_fAngle;
 		m_ShotDirection = new Vector3(Mathf.Cos(l_fAngle * Mathf.Deg2Rad), 0.0f, Mathf.Sin(l_fAngle * Mathf.Deg2Rad));
 		CGameSettings.InlineFeedback = GetShotSelectionFeedback(l_Region);
+		// As on the user's path, the ball can be hit unless it is going to be a wide.
+		CGameSettings.BallCanBeHit = !CGameSettings.m_GoingToBeWideBall;
 	}
 
 	private int GetRegionIndex(float a_fAngle)
