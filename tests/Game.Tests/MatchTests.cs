@@ -115,6 +115,34 @@ public class MatchTests
 		Assert.Contains("m_BallAngleLabel: Ball Angle:", ball);
 	}
 
+	/// <summary>
+	/// Batting first: the openers' walk-in ends in the batting tutorial; then each ball is the user's: the joystick aims
+	/// and starts the bowler, a lofted shot tapped as the ball comes to its timing window meets it at the bat, and the
+	/// HUD's score and overs move before the next ball.
+	/// </summary>
+	[Fact]
+	public void BattingFirstTheJoystickStartsEachBallAndALoftedShotInTimeScores()
+	{
+		GameHost host = AtToss(2);
+		host.Click("OnClickBatting");
+		Assert.Contains("[page FTUE_BATTING]", host.Click("OnNextButtonPressed"));
+		string hud = host.Click("onClickButtonSkip_Back");
+		Assert.Contains("<Joystick>", hud);
+		for (int ball = 1; ball <= 3; ball++)
+		{
+			host.Drag("Joystick", 0, 0, 0, -80, 10);
+			// The tap lands a frame after the press, so it is pressed just before the perfect window.
+			while (CBallModuleHandler.Instance.Ball.transform.position.z < CHitRegionInUse.Instance.m_RegionPerfect.m_ZMin - 0.5f)
+			{
+				host.Frames(1);
+			}
+			string next = host.Click("OnLoftShotSelection");
+			Assert.Contains("m_Overs: 0." + ball, next);
+			Assert.NotEqual(hud.Split('\n').First(x => x.Contains("m_Score: ")), next.Split('\n').First(x => x.Contains("m_Score: ")));
+			hud = next;
+		}
+	}
+
 	/// <summary>The first innings ends when its last legal ball is bowled: the score card shows the total, the target and a row for each batter.</summary>
 	[Fact]
 	public void TheFirstInningsEndShowsTheScoreCardWithTheTargetAndEachBatter()
