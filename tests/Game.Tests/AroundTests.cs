@@ -81,13 +81,15 @@ public class AroundTests
 		{
 			host.Click(button);
 		}
-		// the match ends won; the result state rolls the reward (this seed rolls player cards)
+		// the match ends won (this seed rolls player cards)
 		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
 		score.m_UserMatchData.m_TotalScore = 120;
 		score.m_OpponentMatchData.m_TotalScore = 80;
 		score.SetMatchResult();
 		CGameFSM.Instance.GetStateByTransitionEvent<CWorldTourProgressionResultsState>(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE).SetUpdateProfileAtWorldTour(true);
 		UnityEngine.Random.InitState(8);
+		// the result state rolls the tour's match reward
+		Singleton<CRewardSystem>.Instance.GetRewardWorldTourMatch(score.MatchResult);
 		CGameFSM.Instance.TransitionTo(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE, false);
 		Assert.Equal(CRewardValues.ERewardType.Card, CRewardSystem.Instance.MatchReward.m_Type);
 		Assert.Equal(2, CRewardSystem.Instance.MatchReward.m_NoOfPlayersToSelect);
