@@ -5,9 +5,13 @@ using Xunit;
 public class MatchTests
 {
 	/// <summary>Main menu → quick match → favourite team → set-up page with the free overs chosen → toss.</summary>
-	static GameHost AtToss(int a_Seed)
+	static GameHost AtToss(int a_Seed, string a_ConsoleCommand = null)
 	{
 		GameHost host = TestHost.StartAtMainMenu();
+		if (a_ConsoleCommand != null)
+		{
+			UnityEngine.GameObject.FindGameObjectWithTag("console").GetComponent<GUIConsole.ConsoleGUI>().Submit(a_ConsoleCommand);
+		}
 		Assert.Contains("[page WHATS_YOUR_FAV_TEAM_PAGE]", host.Click("OnClickQuickMatch"));
 		string setup = host.Click("Team1");
 		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", setup);
@@ -20,6 +24,56 @@ public class MatchTests
 		UnityEngine.Random.InitState(a_Seed);
 		Assert.Contains("[page TossSelectionPage]", host.Click("OnNextButtonClicked10"));
 		return host;
+	}
+
+	/// <summary>The buttons that go on between balls: batsman exit and entry, skip, the score card's next, the order pages, a tutorial card.</summary>
+	static readonly string[] s_GoOn = { "OnSkip", "OnSkipButtonClick", "OnClickSkip", "OnCloseButtonClicked", "NextButtonPressed", "OnNextButtonPressed", "onClickButtonSkip_Back" };
+
+	/// <summary>The user's next step: a delivery in line with the release point, a lofted shot tapped as the ball comes to its timing window, or the button that goes on.</summary>
+	static string PlayOn(GameHost a_Host)
+	{
+		a_Host.RunUntilIdle();
+		if (GameHost.Find("BowlingInputArea") != null)
+		{
+			a_Host.Drag("BowlingInputArea", -60, -320, -9, 190, 12);
+			return UntilTheUsersTurn(a_Host);
+		}
+		if (GameHost.Find("Joystick") != null)
+		{
+			a_Host.Drag("Joystick", 0, 0, 0, -80, 10);
+			// The tap lands a frame after the press, so it is pressed just before the perfect window.
+			while (CBallModuleHandler.Instance.Ball.transform.position.z < CHitRegionInUse.Instance.m_RegionPerfect.m_ZMin - 0.5f)
+			{
+				a_Host.Frames(1);
+			}
+			a_Host.Click("OnLoftShotSelection");
+			return UntilTheUsersTurn(a_Host);
+		}
+		string button = s_GoOn.FirstOrDefault(x => GameHost.Find(x) != null);
+		Assert.True(button != null, GameHost.Screen());
+		return a_Host.Click(button);
+	}
+
+	/// <summary>A ball in play can fly or roll unseen for longer than the host's idle wait: run on until the user has something to do.</summary>
+	static string UntilTheUsersTurn(GameHost a_Host)
+	{
+		string screen = a_Host.RunUntilIdle();
+		for (int i = 0; i < 60 && !new[] { "BowlingInputArea", "Joystick" }.Concat(s_GoOn).Any(x => GameHost.Find(x) != null); i++)
+		{
+			screen = a_Host.Frames(60);
+		}
+		return screen;
+	}
+
+	static string PlayUntil(GameHost a_Host, CUIPage.EUIPageId a_Page)
+	{
+		string screen = GameHost.Screen();
+		for (int i = 0; i < 80 && !TestHost.IsPageActive(a_Page); i++)
+		{
+			screen = PlayOn(a_Host);
+		}
+		Assert.True(TestHost.IsPageActive(a_Page), screen);
+		return screen;
 	}
 
 	[Fact]
@@ -130,33 +184,67 @@ public class MatchTests
 		Assert.Contains("<Joystick>", hud);
 		for (int ball = 1; ball <= 3; ball++)
 		{
-			host.Drag("Joystick", 0, 0, 0, -80, 10);
-			// The tap lands a frame after the press, so it is pressed just before the perfect window.
-			while (CBallModuleHandler.Instance.Ball.transform.position.z < CHitRegionInUse.Instance.m_RegionPerfect.m_ZMin - 0.5f)
-			{
-				host.Frames(1);
-			}
-			string next = host.Click("OnLoftShotSelection");
+			string next = PlayOn(host);
 			Assert.Contains("m_Overs: 0." + ball, next);
 			Assert.NotEqual(hud.Split('\n').First(x => x.Contains("m_Score: ")), next.Split('\n').First(x => x.Contains("m_Score: ")));
 			hud = next;
 		}
 	}
 
-	/// <summary>The first innings ends when its last legal ball is bowled: the score card shows the total, the target and a row for each batter.</summary>
+	/// <summary>
+	/// Bowling first, each straight delivery is played out: released at the crease, met or missed by the AI batsman,
+	/// fielded, kept or bowled, signalled; the HUD's balls and score move and the next ball waits for the user's drag.
+	/// </summary>
 	[Fact]
-	public void TheFirstInningsEndShowsTheScoreCardWithTheTargetAndEachBatter()
+	public void BowlingFirstEachDeliveryIsPlayedOutAndTheNextWaitsForTheBowler()
 	{
 		GameHost host = AtFirstDelivery();
-		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
-		score.m_OpponentMatchData.m_TotalScore = 80;
-		score.m_UserMatchData.m_BallsBowled = CGameSettings.MaxBallToLoopAGame;
-		CGameFSM.ModuleHandler.MoveToNextBallLogic();
-		string card = host.RunUntilIdle();
+		string hud = GameHost.Screen();
+		for (int ball = 1; ball <= 3; ball++)
+		{
+			string next = PlayOn(host);
+			while (GameHost.Find("BowlingInputArea") == null)
+			{
+				next = PlayOn(host);
+			}
+			// a legal ball moves the overs, a wide or a no-ball the score
+			Assert.NotEqual(HudLine(hud, "m_Score: ") + HudLine(hud, "m_Overs: "), HudLine(next, "m_Score: ") + HudLine(next, "m_Overs: "));
+			hud = next;
+		}
+		Assert.DoesNotContain("m_Overs: 0.0", hud);
+	}
 
-		Assert.Contains("[page SCORE_CARD_PAGE]", card);
-		Assert.Contains("m_lblTotalScore: 80/0", card);
-		Assert.Contains("m_lblTargetScoreNumber: 81", card);
-		Assert.Equal(score.m_OpponentMatchData.m_TeamData.Count, card.Split('\n').Count(x => x.StartsWith("  a_lblPlayerName: ")));
+	static string HudLine(string a_Screen, string a_Label)
+	{
+		return a_Screen.Split('\n').First(x => x.Contains(a_Label));
+	}
+
+	/// <summary>
+	/// A quick match at the fewest free overs, shortened by the console's over command, is played to its end: the first
+	/// innings' score card shows the total, the target and a row per batter; the sides change and the target is chased;
+	/// the result page says who won; back at the menu, the profile holds the match's experience.
+	/// </summary>
+	[Fact]
+	public void AQuickMatchIsPlayedToItsResultAndItsExperienceReachesTheMenu()
+	{
+		GameHost host = AtToss(2, "over 2");
+		int xp = CUserProfileRC.Instance.RCProfileData.GameXP;
+		host.Click("OnClickBowling");
+		string card = PlayUntil(host, CUIPage.EUIPageId.SCORE_CARD_PAGE);
+		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
+		Assert.Equal(2, score.m_UserMatchData.m_BallsBowled);
+		Assert.Contains("m_lblTotalScore: " + score.m_OpponentMatchData.m_TotalScore + "/" + score.m_OpponentMatchData.m_TotalWickets, card);
+		Assert.Contains("m_lblTargetScoreNumber: " + (score.m_OpponentMatchData.m_TotalScore + 1), card);
+		Assert.All(score.m_OpponentMatchData.m_TeamData, x => Assert.Contains("a_lblPlayerName: " + x.ModelPlayer.m_strPlayerName, card));
+
+		string result = PlayUntil(host, CUIPage.EUIPageId.RESULT_PAGE);
+		Assert.True(CGameSettings.IsPlayerBatting);
+		Assert.True(score.m_UserMatchData.m_TotalScore > score.m_OpponentMatchData.m_TotalScore, result);
+		Assert.Equal(CWorldTourTeam.EMatchStatus.WIN, score.MatchResult);
+		Assert.Contains("WinLoseText: India won by 10 wickets", result);
+		// the result page goes on to the next match's set-up, whose back button leads home
+		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", host.Click("OnClickSkip"));
+		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnBackButtonClicked"));
+		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
 	}
 }
