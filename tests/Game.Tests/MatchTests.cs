@@ -26,8 +26,8 @@ public class MatchTests
 		return host;
 	}
 
-	/// <summary>The buttons that go on between balls: batsman exit and entry, skip, the score card's next, the order pages, a tutorial card.</summary>
-	static readonly string[] s_GoOn = { "OnSkip", "OnSkipButtonClick", "OnClickSkip", "OnCloseButtonClicked", "NextButtonPressed", "OnNextButtonPressed", "onClickButtonSkip_Back" };
+	/// <summary>The buttons that go on between balls: batsman exit and entry, skip, the score card's next, the order pages, a tutorial card, the toss.</summary>
+	static readonly string[] s_GoOn = { "OnSkip", "OnSkipButtonClick", "OnClickSkip", "OnCloseButtonClicked", "NextButtonPressed", "OnNextButtonPressed", "onClickButtonSkip_Back", "OnClickPlay", "OnClickBowling" };
 
 	/// <summary>The user's next step: a delivery in line with the release point, a lofted shot tapped as the ball comes to its timing window, or the button that goes on.</summary>
 	static string PlayOn(GameHost a_Host)
@@ -246,5 +246,50 @@ public class MatchTests
 		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", host.Click("OnClickSkip"));
 		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnBackButtonClicked"));
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
+	}
+
+	/// <summary>Declining the login starts the tutorial match: the user bats its over and bowls the next, and the match ends on its result page.</summary>
+	[Fact]
+	public void TheTutorialMatchIsPlayedToItsResult()
+	{
+		GameHost host = TestHost.Create();
+		host.Start(GameHost.BaseScene);
+		UnityEngine.Random.InitState(2);
+		host.Click("OnHomeBackButtonClicked");
+		string result = PlayUntil(host, CUIPage.EUIPageId.RESULT_PAGE);
+		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
+		Assert.Equal(6, score.m_UserMatchData.m_BallsBowled);
+		Assert.True(score.m_OpponentMatchData.m_BallsBowled > 0);
+		Assert.Contains(score.MatchResult, new[] { CWorldTourTeam.EMatchStatus.WIN, CWorldTourTeam.EMatchStatus.LOSE, CWorldTourTeam.EMatchStatus.DRAW });
+	}
+
+	/// <summary>
+	/// A World Tour match is played to its result page, which shows the tour's match reward and the experience events
+	/// the match earned (a boundary, the win); the tour's map then shows the grown XP.
+	/// </summary>
+	[Fact]
+	public void AWorldTourMatchShowsItsResultAndTheExperienceItEarned()
+	{
+		GameHost host = TestHost.StartAtMainMenu();
+		if (TestHost.IsPageActive(CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY))
+		{
+			TestHost.ClickOnPage(host, CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY, "OnCloseButtonClicked");
+		}
+		UnityEngine.GameObject.FindGameObjectWithTag("console").GetComponent<GUIConsole.ConsoleGUI>().Submit("over 2");
+		int xp = CUserProfileRC.Instance.RCProfileData.GameXP;
+		UnityEngine.Random.InitState(2);
+		foreach (string button in new[] { "OnWorldTourClick", "India", "Trophy0", "OnPlayClicked", "WorldTourPlayClick" })
+		{
+			host.Click(button);
+		}
+		string result = PlayUntil(host, CUIPage.EUIPageId.RESULT_PAGE);
+		Rewards reward = CRewardSystem.Instance.MatchReward;
+		Assert.Contains("m_RewardMatchGoldOrSilver: " + (reward.m_SilverAmt + reward.m_GoldAmt), result);
+		Assert.Contains("m_XpEventName: Match Won", result);
+		Assert.Contains("m_XpEventName: " + (result.Contains("Six Boundary") ? "Six Boundary" : "Four Boundary"), result);
+		string map = host.Click("OnNextButtonClick");
+		Assert.Contains("[page WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE]", map);
+		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
+		Assert.Contains("m_XP_Label: XP " + CUserProfileRC.Instance.RCProfileData.GameXP, map);
 	}
 }
