@@ -248,7 +248,7 @@ public class MatchTests
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
 	}
 
-	/// <summary>Declining the login starts the tutorial match: the user bats its over and bowls the next, and the match ends on its result page.</summary>
+	/// <summary>Declining the login starts the tutorial match: the user bats its over and bowls the next, the match ends on its result page, and the way goes on home.</summary>
 	[Fact]
 	public void TheTutorialMatchIsPlayedToItsResult()
 	{
@@ -261,6 +261,8 @@ public class MatchTests
 		Assert.Equal(6, score.m_UserMatchData.m_BallsBowled);
 		Assert.True(score.m_OpponentMatchData.m_BallsBowled > 0);
 		Assert.Contains(score.MatchResult, new[] { CWorldTourTeam.EMatchStatus.WIN, CWorldTourTeam.EMatchStatus.LOSE, CWorldTourTeam.EMatchStatus.DRAW });
+		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", host.Click("OnClickSkip"));
+		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnBackButtonClicked"));
 	}
 
 	/// <summary>
