@@ -150,8 +150,10 @@ public class AroundTests
 		Assert.Single(inventory.PendingGiftCards.Mails);
 		Assert.Contains("Player Card Received " + card.m_DisplayName + ".", screen);
 		Assert.Contains("Claim before : ", screen);
+		Assert.DoesNotContain("<ClaimCardClickedFromViewPopup>", screen);
 
-		host.Click(mails[0].transform.Find("OnButton0").gameObject);
+		// the viewed card shows in its popup with the popup's claim button
+		Assert.Contains("<ClaimCardClickedFromViewPopup>", host.Click(mails[0].transform.Find("OnButton0").gameObject));
 		CMailPage page = (CMailPage)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.MAILBOX_PAGE];
 		Assert.Equal(card.m_Id, page.m_PlayerCard.getPlayerData().m_Id);
 
@@ -164,10 +166,11 @@ public class AroundTests
 		TestHost.ClickOnPage(host, CUIPage.EUIPageId.GENERIC_POPUP, "OnOkClicked");
 		inventory.Inventory.InventorySlots = slots;
 
-		host.Click(mails[0].transform.Find("OnButton1").gameObject);
+		host.Click("ClaimCardClickedFromViewPopup");
 		Assert.Empty(inventory.PendingGiftCards.Mails);
 		Assert.Equal(items + 1, inventory.GetInventoryItemCount());
 		Assert.Empty(CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.MAILBOX_PAGE].GetComponentsInChildren<MailItem>());
+		Assert.DoesNotContain("<ClaimCardClickedFromViewPopup>", host.Click("CloseViewCardPopup"));
 	}
 
 	[Fact]

@@ -77,8 +77,7 @@ public class StoreTests
 		int cards = Cards.Count;
 
 		Assert.Contains("INSUFFICIENT SILVER", host.Click("BuySilverCoins"));
-		host.Click("OnPopOkMail");
-		host.Click("OnStoreButtonClicked");
+		host.Click("OnPopOkButtonClicked");
 		host.Click("Tab1");
 		string screen = host.Click("m_buyButton");
 
@@ -165,9 +164,17 @@ public class StoreTests
 		Assert.Equal(cards - 1, Cards.Count);
 		Assert.Contains("m_Inventory_Label: " + (cards - 1) + " / ", screen);
 
+		// a second copy of a card of my team at its tier's last level, the level an upgrade starts from
 		host.Click("CardcatalougeButton");
 		host.Click("Bronze");
-		GameObject bought = GameHost.Find("card0");
+		GameObject bought = null;
+		CInventoryItem owned = null;
+		for (int i = 0; owned == null; i++)
+		{
+			bought = GameHost.Find("card" + i);
+			CPlayerData p = bought.GetComponent<CCardData>().getPlayerData();
+			owned = Cards.FirstOrDefault(x => x.m_Player.m_Id == p.m_Id && x.m_Player.CurrentLevel == p.CurrentLevel && (p.CurrentLevel + 1) % 3 == 0);
+		}
 		CPlayerData player = bought.GetComponent<CCardData>().getPlayerData();
 		Assert.Equal(0, player.m_Tier);
 		dust = Profile.Dust;
@@ -177,6 +184,36 @@ public class StoreTests
 
 		Assert.Equal(dust - player.CurrentBuyPrice, Profile.Dust);
 		Assert.Equal(cards, Cards.Count);
-		Assert.Equal(player.m_Id, Cards.Last().m_Player.m_Id);
+		CInventoryItem copy = Cards.Last();
+		Assert.Equal(player.m_Id, copy.m_Player.m_Id);
+
+		// the two copies are upgraded: the upgrade popup centres the copy, the card goes to the next tier's first level
+		// and upgrades for the train time of its level, the copy is used up
+		host.Click("MyTeamButton");
+		level = owned.m_Player.CurrentLevel;
+		host.Click(Enumerable.Range(0, cards).Select(i => GameHost.Find("card" + i)).First(x => x.GetComponent<CCardCDMHandler>().getInventoryItem() == owned));
+		host.Click("OnUpgradeButtonClicked");
+		CGameTimer timer = MBSingleton<CGameTimer>.Instance;
+		Assert.Contains("m_TimeForUpgradeLabel: " + timer.GetTimeString(economy.TrainTime[level]), host.Click("PlayerOptionUpgradeConfirmOkClicked"));
+		host.Click("OnConfirmUpgradeClicked");
+
+		Assert.Equal(CUserInventory.CardProcessor.Upgrade, owned.m_process);
+		Assert.Equal(level + 1, owned.m_Player.CurrentLevel);
+		Assert.Equal(1, owned.m_Player.m_Tier);
+		Assert.Equal(economy.TrainTime[level], owned.m_endTimeStamp - owned.m_startTimeStamp);
+		Assert.DoesNotContain(copy, Cards);
+		Assert.Equal(cards - 1, Cards.Count);
+		Assert.Contains(owned, timer.m_inventoryCallBackList);
+
+		// the server's clock runs on to the upgrade's end: the timer ends it, the upgraded card stays in my team
+		System.Reflection.FieldInfo clock = typeof(CGameTimer).GetField("lastServerTimeStamp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		clock.SetValue(timer, (long)clock.GetValue(timer) + timer.GetSecondsRemainingLeft(owned.m_endTimeStamp) + 1);
+		host.Frames(2);
+
+		Assert.Equal(CUserInventory.CardProcessor.None, owned.m_process);
+		Assert.DoesNotContain(owned, timer.m_inventoryCallBackList);
+		Assert.Contains(owned, Cards);
+		Assert.Equal(level + 1, owned.m_Player.CurrentLevel);
+		Assert.Equal(CUserInventory.CardProcessor.Train, trained.m_process);
 	}
 }
