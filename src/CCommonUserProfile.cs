@@ -19,7 +19,7 @@ public class CCommonUserProfile : CUserProfile
 	}
 
 	/// <summary>
-	/// A new user's wallet starts with the economy's initial silver and gold.
+	/// A new user's wallet starts with the economy's initial silver and gold, and the daily bonus's one spin.
 	/// </summary>
 	public CCommonUserProfile(bool a_bNewUser)
 	{
@@ -27,6 +27,7 @@ public class CCommonUserProfile : CUserProfile
 		{
 			m_iDust = Singleton<CMasterTables>.Instance.EconomyValuesInstance.InitialDustValue;
 			m_iGold = Singleton<CMasterTables>.Instance.EconomyValuesInstance.InitialGoldValue;
+			m_iSpins = 1;
 			m_fPreviousDust = m_iDust;
 			m_fPreviousGold = m_iGold;
 		}

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -8,19 +7,8 @@ public class DailyBonusAndXPTests
 	[Fact]
 	public void DailyBonusBoardOpensFromTheMainMenuAndTheClaimedCellPaysItsReward()
 	{
-		// the backend grants the account one ticket; a new device restores it at login
-		string folder = TestHost.NewDataFolder();
-		AccountsTests.CreateAccount(folder, "Lions", "secret1");
-		string backend = Path.Combine(folder, "backend", "App42Backend.json");
-		File.WriteAllText(backend, File.ReadAllText(backend).Replace("\"pro1\": \"2075,50,0,", "\"pro1\": \"2075,50,1,"));
-		Directory.Delete(Path.Combine(folder, "persistent"), true);
-		GameHost host = TestHost.Create(folder);
-		host.Start(GameHost.BaseScene);
-		host.Click("OnLoginButtonClicked");
-		host.TypeText("EmailInputContainer", "Lions");
-		host.TypeText("PasswordInputLabel", "secret1");
-		host.Click("OnOkClicked");
-
+		// a new guest's wallet holds the board's one spin
+		GameHost host = TestHost.StartAtMainMenu();
 		string screen = TestHost.ClickOnPage(host, CUIPage.EUIPageId.MAIN_MENU_PAGE, "DailyBonus");
 		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.DAILY_BONUS_GRID), screen);
 		Assert.Contains("SpinCount: x1", screen);
