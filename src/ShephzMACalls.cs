@@ -8,7 +8,7 @@ using com.shephertz.app42.paas.sdk.csharp.util;
 
 using System.Collections.Generic;
 
-public class ShephzMACalls : Singleton<ShephzMACalls>, App42CallBack {
+public class ShephzMACalls : Singleton<ShephzMACalls>, ISingleton, App42CallBack {
 
 	#region Variables
 
@@ -30,7 +30,7 @@ public class ShephzMACalls : Singleton<ShephzMACalls>, App42CallBack {
 
 	#region Event_Methods
 	public void OnInstanceCreated() {
-
+		EnableShepzMAEventService();
 	}
 
 	//! Send IAP Event

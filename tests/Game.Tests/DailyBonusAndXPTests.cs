@@ -31,5 +31,6 @@ public class DailyBonusAndXPTests
 		};
 		int[] after = { profile.Dust, profile.Gold, profile.Spins, Singleton<CUserInventory>.Instance.GetInventorySlots(), Singleton<CUserInventory>.Instance.GetInventoryItemCount() };
 		Assert.Equal(expected, after.Zip(before, (a, b) => a - b));
+		Assert.Contains("event ACTIVITY: Daily_Bonus=Claim", App42Backend.Records);
 	}
 }

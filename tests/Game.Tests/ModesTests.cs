@@ -153,6 +153,7 @@ public class ModesTests
 		Assert.Equal(sriLanka, cup[3].m_lstOfTeam[0].m_winningTeamID);
 		Assert.True(CGameFSM.Instance.m_WorldCupWon);
 		host.Click("OnClickSkip");
+		Assert.All(new[] { "vip(Clone)", "world_cup(Clone)" }, x => Assert.NotNull(GameObject.Find(x)));
 		Assert.Equal(1, CGameFSM.Instance.m_NoOfWorldCupWon);
 		Assert.Equal(gold + 300, CUserInventory.Instance.UserProfile.Gold);
 	}
