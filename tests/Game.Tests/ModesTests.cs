@@ -154,6 +154,9 @@ public class ModesTests
 		Assert.True(CGameFSM.Instance.m_WorldCupWon);
 		host.Click("OnClickSkip");
 		Assert.All(new[] { "vip(Clone)", "world_cup(Clone)" }, x => Assert.NotNull(GameObject.Find(x)));
+		// the fielders' ceremony clip ends the ceremony by itself
+		Assert.Contains("[page WORLD_TOUR_CUP_RESULTS_PAGE]", host.RunUntilIdle());
+		Assert.Null(GameObject.Find("vip(Clone)"));
 		Assert.Equal(1, CGameFSM.Instance.m_NoOfWorldCupWon);
 		Assert.Equal(gold + 300, CUserInventory.Instance.UserProfile.Gold);
 	}
