@@ -279,7 +279,7 @@ public class MatchTests
 		}
 		UnityEngine.GameObject.FindGameObjectWithTag("console").GetComponent<GUIConsole.ConsoleGUI>().Submit("over 2");
 		int xp = CUserProfileRC.Instance.RCProfileData.GameXP;
-		UnityEngine.Random.InitState(2);
+		UnityEngine.Random.InitState(1);
 		foreach (string button in new[] { "OnWorldTourClick", "India", "Trophy0", "OnPlayClicked", "WorldTourPlayClick" })
 		{
 			host.Click(button);
@@ -289,6 +289,12 @@ public class MatchTests
 		Assert.Contains("m_RewardMatchGoldOrSilver: " + (reward.m_SilverAmt + reward.m_GoldAmt), result);
 		Assert.Contains("m_XpEventName: Match Won", result);
 		Assert.Contains("m_XpEventName: " + (result.Contains("Six Boundary") ? "Six Boundary" : "Four Boundary"), result);
+		// Both sides' totals, as runs/wickets.
+		CNewWinLose page = (CNewWinLose)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.RESULT_PAGE];
+		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
+		Assert.Contains(page.UserTotalScore.name + ": " + score.m_UserMatchData.m_TotalScore + "/" + score.m_UserMatchData.m_TotalWickets, result);
+		Assert.Contains(page.OpponentTotalScore.name + ": " + score.m_OpponentMatchData.m_TotalScore + "/" + score.m_OpponentMatchData.m_TotalWickets, result);
+		Assert.True(score.m_UserMatchData.m_TotalScore > score.m_OpponentMatchData.m_TotalScore);
 		string map = host.Click("OnNextButtonClick");
 		Assert.Contains("[page WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE]", map);
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
