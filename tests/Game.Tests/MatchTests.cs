@@ -295,8 +295,10 @@ public class MatchTests
 		Assert.Contains(page.UserTotalScore.name + ": " + score.m_UserMatchData.m_TotalScore + "/" + score.m_UserMatchData.m_TotalWickets, result);
 		Assert.Contains(page.OpponentTotalScore.name + ": " + score.m_OpponentMatchData.m_TotalScore + "/" + score.m_OpponentMatchData.m_TotalWickets, result);
 		Assert.True(score.m_UserMatchData.m_TotalScore > score.m_OpponentMatchData.m_TotalScore);
+		Assert.Contains("[page WORLD_TOUR_CUP_RESULTS_PAGE]", host.Click("OnClickSkip"));
 		string map = host.Click("OnNextButtonClick");
 		Assert.Contains("[page WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE]", map);
+		Assert.Contains("m_TrophyPlayed: 1/3", map);
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
 		Assert.Contains("m_XP_Label: XP " + CUserProfileRC.Instance.RCProfileData.GameXP, map);
 	}
