@@ -19,6 +19,8 @@ public class MatchTests
 		Assert.Contains("m_Overs: 2 OVERS", setup);
 		Assert.Contains("<Buy2>", setup);
 		Assert.DoesNotContain("<OnNextButtonClicked2>", setup);
+		// a locked team's unlock is confirmed in its popup, which opens from the team's lock
+		Assert.DoesNotContain("<Purchaseokclicked>", setup);
 		host.Click("SelectNextOver");
 		Assert.Contains("<OnNextButtonClicked10>", host.Click("SelectNextOver"));
 		UnityEngine.Random.InitState(a_Seed);

@@ -191,6 +191,8 @@ public class ModesTests
 		CGameFSM.ModuleHandler.MoveToNextBallLogic();
 		string result = host.RunUntilIdle();
 		Assert.Contains("[page RESULT_PAGE]", result);
+		// training the shown card is confirmed in a popup that its train button opens
+		Assert.DoesNotContain("<PlayerOptionTrainConfirmOkClicked>", result);
 		Assert.Contains("m_RewardMatchGoldOrSilver: 15", result);
 		Assert.Equal(silver + 15, CUserInventory.Instance.UserProfile.Dust);
 		Assert.Equal(1, PlayerPrefs.GetInt("uae_won"));
@@ -246,6 +248,8 @@ public class ModesTests
 		Assert.Contains("[page MULTIPLAYER]", league);
 		Assert.Contains("m_matchFee: 50", league);
 		Assert.Contains("m_TeamNameLable: paceattack", league);
+		// the rival's team popup, with its play button, opens from the rival's row
+		Assert.DoesNotContain("<OnPlayClick>", league);
 		int silver = CUserInventory.Instance.UserProfile.Dust;
 
 		Assert.Contains("opponentNameText: PaceAttack", TapLeaderboardRow(host, 4));
