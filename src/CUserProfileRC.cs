@@ -109,9 +109,14 @@ public class CUserProfileRC
 		}
 	}
 
+	/// <summary>
+	/// The favourite team is also the quick match's home team, kept as the favourite-team page keeps it.
+	/// </summary>
 	public void SetFavouriteTeam(int a_iTeamId)
 	{
 		m_RCProfileData.SetFAVTeamID(a_iTeamId);
+		CGameFSM.Instance.UserHomeFavTeamsId = a_iTeamId;
+		UnityEngine.PlayerPrefs.SetInt("UserHomeFavTeamsId", a_iTeamId);
 		SaveAllData(false);
 	}
 

@@ -47,9 +47,9 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
     int TempAttributeValue;
 
     /// <summary>
-    /// Entry point. It caps the lineup at 11 and the condition checks at 5. It hides both card
-    /// widgets until a condition chooses one, rebuilds the selected lineup from saved PlayerPrefs,
-    /// and then renders the tip.
+    /// Entry point. It caps the lineup at 11 and the condition checks at 5. It holds no card and
+    /// hides both card widgets until a condition chooses one, rebuilds the selected lineup from
+    /// saved PlayerPrefs, and then renders the tip.
     /// </summary>
     public void LoadInitialDetails()
     {
@@ -58,6 +58,7 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
         m_SmallCard.SetActive(false);
         m_CardPack.SetActive(false);
         m_CurrentConditionIs = ConditionIs.none;
+        m_InventoryItem = null;
         m_ListOfTotalInventoryCards = Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.None, -1, -1);
         m_ListOfSelectedPlayerInventory = new List<CInventoryItem>();
 

@@ -17,12 +17,12 @@ public class SalePopup : MasterBase
 	}
 	
 	/// <summary>
-	/// Fills fields only when online and ForceLoadLocal is false; otherwise the object keeps its
-	/// field defaults and m_iVersion is left at zero.
+	/// Fills fields only when online, from the server or the local copy; otherwise the object keeps
+	/// its field defaults and m_iVersion is left at zero.
 	/// </summary>
 	public SalePopup (JSON a_objJSON)
 	{
-		if (NetworkManager.Instance.IsOnline && !ForceLoadLocal) {
+		if (NetworkManager.Instance.IsOnline) {
 			m_masterType = EMasterType.SalesPopUp;
 			m_iVersion = -1;
 			this.m_disclaimerText = (string)a_objJSON["disclaimerText"];

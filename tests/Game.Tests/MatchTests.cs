@@ -248,7 +248,11 @@ public class MatchTests
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
 	}
 
-	/// <summary>Declining the login starts the tutorial match: the user bats its over and bowls the next, the match ends on its result page, and the way goes on home.</summary>
+	/// <summary>
+	/// Declining the login starts the tutorial match: the user bats its over and bowls the next, the match ends on its result
+	/// page, and the way goes on to the next match's set-up with the tutorial's favourite team at home, then home to the
+	/// main menu with its top bar.
+	/// </summary>
 	[Fact]
 	public void TheTutorialMatchIsPlayedToItsResult()
 	{
@@ -261,8 +265,19 @@ public class MatchTests
 		Assert.Equal(6, score.m_UserMatchData.m_BallsBowled);
 		Assert.True(score.m_OpponentMatchData.m_BallsBowled > 0);
 		Assert.Contains(score.MatchResult, new[] { CWorldTourTeam.EMatchStatus.WIN, CWorldTourTeam.EMatchStatus.LOSE, CWorldTourTeam.EMatchStatus.DRAW });
-		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", host.Click("OnClickSkip"));
-		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnBackButtonClicked"));
+		Assert.Contains("WinLoseText: " + score.MatchResultDescription, result);
+		string setup = host.Click("OnClickSkip");
+		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", setup);
+		// of the home teams only the favourite, India, is open; the rest are locked
+		Assert.Contains("m_Overs: 2 OVERS", setup);
+		Assert.Equal(13, setup.Split("<LockPanel>").Length - 1);
+		host.Click("SelectNextOver");
+		Assert.Contains("<OnNextButtonClicked10>", host.Click("SelectNextOver"));
+		string home = host.Click("OnBackButtonClicked");
+		Assert.True(TestHost.IsPageActive(CUIPage.EUIPageId.MAIN_MENU_PAGE), home);
+		Assert.Contains("m_XP_Label: XP " + CUserProfileRC.Instance.RCProfileData.GameXP, home);
+		Assert.Contains("m_Dust_Label: " + CUserInventory.Instance.UserProfile.Dust, home);
+		Assert.Contains("m_Gold_Label: " + CUserInventory.Instance.UserProfile.Gold, home);
 	}
 
 	/// <summary>
