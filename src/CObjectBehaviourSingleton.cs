@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// A scene behaviour reached through Instance: the object registers itself when it wakes, and
-/// Instance looks it up in the scene if asked before that.
+/// Instance looks it up in the scene if asked before that. The instance is kept until the next
+/// one wakes, so the managers that call it every frame still reach it while its scene is swapped.
 /// </summary>
 public class CObjectBehaviourSingleton<T> : CObjectBehaviour where T : CObjectBehaviour
 {
@@ -13,7 +14,7 @@ public class CObjectBehaviourSingleton<T> : CObjectBehaviour where T : CObjectBe
     {
         get
         {
-            if (s_Instance == null)
+            if ((object)s_Instance == null)
             {
                 s_Instance = (T)Object.FindObjectOfType(typeof(T));
             }
