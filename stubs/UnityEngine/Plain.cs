@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: rendering, camera, physics, audio, particles, Android bridge and attributes, as plain kept state.
+// Stand-in for the Unity engine: rendering, camera, physics (kept state, and the step that moves a body that is not kinematic), audio, particles, Android bridge and attributes, as plain kept state.
 using System;
 using System.Collections.Generic;
 
@@ -281,6 +281,18 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+		// the physics step: a body that is not kinematic goes on with its velocity, under gravity where it uses it (no contacts)
+		internal static void Step()
+		{
+			foreach (GameObject go in Engine.s_Objects.ToArray())
+				if (!go.m_Destroyed && !go.m_IsAsset && go.activeInHierarchy)
+					foreach (Component c in go.m_Components)
+						if (c is Rigidbody rb && !rb.isKinematic)
+						{
+							if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
+							rb.transform.position += rb.velocity * Time.fixedDeltaTime;
+						}
+		}
 		public static bool Raycast(Vector3 origin, Vector3 direction) => false;
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => false;
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => false;

@@ -229,7 +229,7 @@ namespace UnityEngine
 				{
 					Time.s_FixedTime += Time.fixedDeltaTime;
 					Time.s_InFixed = true;
-					try { CallAll("FixedUpdate", true); Coroutines.Run(Coroutine.Wait.Fixed); Triggers.Step(); }
+					try { CallAll("FixedUpdate", true); Physics.Step(); Coroutines.Run(Coroutine.Wait.Fixed); Triggers.Step(); }
 					finally { Time.s_InFixed = false; }
 				}
 				CallAll("Update", true);
