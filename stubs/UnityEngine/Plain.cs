@@ -284,14 +284,12 @@ namespace UnityEngine
 		// the physics step: a body that is not kinematic goes on with its velocity, under gravity where it uses it (no contacts)
 		internal static void Step()
 		{
-			foreach (GameObject go in Engine.s_Objects.ToArray())
-				if (!go.m_Destroyed && !go.m_IsAsset && go.activeInHierarchy)
-					foreach (Component c in go.m_Components)
-						if (c is Rigidbody rb && !rb.isKinematic)
-						{
-							if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
-							rb.transform.position += rb.velocity * Time.fixedDeltaTime;
-						}
+			foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
+				if (!rb.isKinematic)
+				{
+					if (rb.useGravity) rb.velocity += gravity * Time.fixedDeltaTime;
+					rb.transform.position += rb.velocity * Time.fixedDeltaTime;
+				}
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction) => false;
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => false;
