@@ -305,6 +305,7 @@ public class MatchTests
 		Rewards reward = CRewardSystem.Instance.MatchReward;
 		Assert.Contains("m_RewardMatchGoldOrSilver: " + (reward.m_SilverAmt + reward.m_GoldAmt), result);
 		Assert.Contains("m_XpEventName: Match Won", result);
+		Assert.DoesNotContain("<OnNextButtonClick>", result);
 		Assert.Contains("m_XpEventName: " + (result.Contains("Six Boundary") ? "Six Boundary" : "Four Boundary"), result);
 		// Both sides' totals, as runs/wickets.
 		CNewWinLose page = (CNewWinLose)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.RESULT_PAGE];

@@ -142,7 +142,9 @@ public class StoreTests
 		GameObject card = TrainableCard();
 		CInventoryItem trained = card.GetComponent<CCardCDMHandler>().getInventoryItem();
 		int level = trained.m_Player.CurrentLevel;
-		host.Click(card);
+		string options = host.Click(card);
+		Assert.Contains("m_TrainCostlabel: " + economy.CostToTrain[level], options);
+		Assert.Contains("m_SellGainLabel: " + economy.CardSellValue[level], options);
 		host.Click("OnTrainButtonClicked");
 		host.Click("PlayerOptionTrainConfirmOkClicked");
 
@@ -163,6 +165,22 @@ public class StoreTests
 		Assert.DoesNotContain(soldItem, Cards);
 		Assert.Equal(cards - 1, Cards.Count);
 		Assert.Contains("m_Inventory_Label: " + (cards - 1) + " / ", screen);
+
+		// a card at its tier's last level is not trained, and without a copy it is not upgraded
+		GameObject last = Enumerable.Range(0, cards - 1).Select(i => GameHost.Find("card" + i)).First(x => (x.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.CurrentLevel + 1) % 3 == 0);
+		int tier = last.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.m_Tier;
+		options = host.Click(last);
+		Assert.DoesNotContain("<OnTrainButtonClicked>", options);
+		Assert.DoesNotContain("<OnUpgradeButtonClicked>", options);
+		Assert.Contains("m_UpgradeDisablerLabel: You need to have two Level " + (tier + 1) * 3 + " cards of this player to upgrade it.", options);
+		host.Click("OnCloseButtonClicked");
+
+		// a hold on a card opens its details
+		CPlayerData held = GameHost.Find("card3").GetComponent<CCardData>().getPlayerData();
+		string details = host.Drag("card3", 0, 0, 0, 0, 90);
+		Assert.Contains("m_PlayerName: " + held.m_PlayerName.ToUpper(), details);
+		Assert.Contains("m_BattingPower: " + held.p_CurrentBattingPower, details);
+		host.Click("OnCloseButtonClicked");
 
 		// a second copy of a card of my team at its tier's last level, the level an upgrade starts from
 		host.Click("CardcatalougeButton");
