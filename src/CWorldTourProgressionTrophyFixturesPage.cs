@@ -46,9 +46,10 @@ public class CWorldTourProgressionTrophyFixturesPage : CUIPage
 		}
 		for (int i = 0; fixture.m_lstOfTeam != null && i < fixture.m_lstOfTeam.Count; i++)
 		{
-			if (m_ListOpponentNameLabels != null && i < m_ListOpponentNameLabels.Count && fixture.m_lstOfTeam[i].Team != null)
+			CIGTeam team = GameFSM.TeamData.GetTeamByID(fixture.m_lstOfTeam[i].m_iID);
+			if (m_ListOpponentNameLabels != null && i < m_ListOpponentNameLabels.Count && team != null)
 			{
-				m_ListOpponentNameLabels[i].text = fixture.m_lstOfTeam[i].Team.m_strTeamName;
+				m_ListOpponentNameLabels[i].text = team.m_strTeamName;
 			}
 		}
 	}

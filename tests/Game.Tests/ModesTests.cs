@@ -33,7 +33,9 @@ public class ModesTests
 		Assert.Contains("m_PlayButtonTextLabel: PLAY", map);
 
 		Assert.Contains("Name: India Silver Trophy", host.Click("India"));
-		Assert.Contains("m_TrophyNameLabel: India Bronze Trophy", host.Click("Trophy0"));
+		string fixtures = host.Click("Trophy0");
+		Assert.Contains("m_TrophyNameLabel: India Bronze Trophy", fixtures);
+		Assert.Contains("Opponent0: India North", fixtures);
 		string teamSelect = host.Click("OnPlayClicked");
 		// The starter squad holds one Indian card: India asks for one player from India and ten from elsewhere.
 		Assert.Contains("m_SelectedCountryPlayers: 1 / 1", teamSelect);
