@@ -10,14 +10,13 @@ public class StoreTests
 
 	static List<CInventoryItem> Cards { get { return Singleton<CUserInventory>.Instance.Inventory.m_UserInventoryItems; } }
 
-	/// <summary>The first card of my team whose level can be trained (the last level of each tier has no training cost).</summary>
-	static GameObject TrainableCard()
+	/// <summary>The first card on screen in my team whose inventory item matches.</summary>
+	static GameObject MyTeamCard(System.Func<CInventoryItem, bool> a_Match)
 	{
-		int[] cost = Singleton<CMasterTables>.Instance.EconomyValuesInstance.CostToTrain;
 		for (int i = 0; ; i++)
 		{
 			GameObject card = GameHost.Find("card" + i);
-			if (cost[card.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.CurrentLevel] > 0)
+			if (a_Match(card.GetComponent<CCardCDMHandler>().getInventoryItem()))
 			{
 				return card;
 			}
@@ -139,7 +138,8 @@ public class StoreTests
 		int dust = Profile.Dust;
 		int cards = Cards.Count;
 
-		GameObject card = TrainableCard();
+		// a card whose level can be trained (the last level of each tier has no training cost)
+		GameObject card = MyTeamCard(x => economy.CostToTrain[x.m_Player.CurrentLevel] > 0);
 		CInventoryItem trained = card.GetComponent<CCardCDMHandler>().getInventoryItem();
 		int level = trained.m_Player.CurrentLevel;
 		string options = host.Click(card);
@@ -167,7 +167,7 @@ public class StoreTests
 		Assert.Contains("m_Inventory_Label: " + (cards - 1) + " / ", screen);
 
 		// a card at its tier's last level is not trained, and without a copy it is not upgraded
-		GameObject last = Enumerable.Range(0, cards - 1).Select(i => GameHost.Find("card" + i)).First(x => (x.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.CurrentLevel + 1) % 3 == 0);
+		GameObject last = MyTeamCard(x => (x.m_Player.CurrentLevel + 1) % 3 == 0);
 		int tier = last.GetComponent<CCardCDMHandler>().getInventoryItem().m_Player.m_Tier;
 		options = host.Click(last);
 		Assert.DoesNotContain("<OnTrainButtonClicked>", options);
@@ -209,7 +209,7 @@ public class StoreTests
 		// and upgrades for the train time of its level, the copy is used up
 		host.Click("MyTeamButton");
 		level = owned.m_Player.CurrentLevel;
-		host.Click(Enumerable.Range(0, cards).Select(i => GameHost.Find("card" + i)).First(x => x.GetComponent<CCardCDMHandler>().getInventoryItem() == owned));
+		host.Click(MyTeamCard(x => x == owned));
 		host.Click("OnUpgradeButtonClicked");
 		CGameTimer timer = MBSingleton<CGameTimer>.Instance;
 		Assert.Contains("m_TimeForUpgradeLabel: " + timer.GetTimeString(economy.TrainTime[level]), host.Click("PlayerOptionUpgradeConfirmOkClicked"));
