@@ -146,20 +146,26 @@ public class StoreTests
 		Assert.Contains("m_TrainCostlabel: " + economy.CostToTrain[level], options);
 		Assert.Contains("m_SellGainLabel: " + economy.CardSellValue[level], options);
 		host.Click("OnTrainButtonClicked");
-		host.Click("PlayerOptionTrainConfirmOkClicked");
+		string screen = host.Click("PlayerOptionTrainConfirmOkClicked");
 
 		Assert.Equal(dust - economy.CostToTrain[level], Profile.Dust);
 		Assert.Equal(level + 1, trained.m_Player.CurrentLevel);
 		Assert.Equal(CUserInventory.CardProcessor.Train, trained.m_process);
 		Assert.Equal(economy.TrainTime[level], trained.m_endTimeStamp - trained.m_startTimeStamp);
 		Assert.Contains(trained, MBSingleton<CGameTimer>.Instance.m_inventoryCallBackList);
+		// the top bar counts down to the profile's silver; only the card in training shows a process, and finishing it
+		// now costs more silver than there is
+		Assert.Contains("m_Dust_Label: " + Profile.Dust + "\n", screen);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "m_processingLabel: "));
+		Assert.Contains("INSUFFICIENT SILVER", host.Click(card.GetComponent<CCardCDMHandler>().m_processingObject));
+		host.Click("BurnCards");
 
 		dust = Profile.Dust;
 		GameObject sold = GameHost.Find("card0");
 		CInventoryItem soldItem = sold.GetComponent<CCardCDMHandler>().getInventoryItem();
 		host.Click(sold);
 		host.Click("OnSellButtonClicked");
-		string screen = host.Click("PlayerOptionSellConfirmOkClicked");
+		screen = host.Click("PlayerOptionSellConfirmOkClicked");
 
 		Assert.Equal(dust + economy.CardSellValue[soldItem.m_Player.CurrentLevel], Profile.Dust);
 		Assert.DoesNotContain(soldItem, Cards);
@@ -223,15 +229,26 @@ public class StoreTests
 		Assert.Equal(cards - 1, Cards.Count);
 		Assert.Contains(owned, timer.m_inventoryCallBackList);
 
-		// the server's clock runs on to the upgrade's end: the timer ends it, the upgraded card stays in my team
-		System.Reflection.FieldInfo clock = typeof(CGameTimer).GetField("lastServerTimeStamp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		clock.SetValue(timer, (long)clock.GetValue(timer) + timer.GetSecondsRemainingLeft(owned.m_endTimeStamp) + 1);
-		host.Frames(2);
+		// finishing the upgrade now costs the silver its overlay shows
+		CCardCDMHandler upgrading = MyTeamCard(x => x == owned).GetComponent<CCardCDMHandler>();
+		int cost = int.Parse(upgrading.m_deviationGoldLabel.text);
+		dust = Profile.Dust;
+		host.Click(upgrading.m_processingObject);
 
+		Assert.Equal(dust - cost, Profile.Dust);
 		Assert.Equal(CUserInventory.CardProcessor.None, owned.m_process);
 		Assert.DoesNotContain(owned, timer.m_inventoryCallBackList);
-		Assert.Contains(owned, Cards);
 		Assert.Equal(level + 1, owned.m_Player.CurrentLevel);
-		Assert.Equal(CUserInventory.CardProcessor.Train, trained.m_process);
+
+		// the server's clock runs on to the training's end: the timer ends it, the trained card stays in my team
+		level = trained.m_Player.CurrentLevel;
+		System.Reflection.FieldInfo clock = typeof(CGameTimer).GetField("lastServerTimeStamp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		clock.SetValue(timer, (long)clock.GetValue(timer) + timer.GetSecondsRemainingLeft(trained.m_endTimeStamp) + 1);
+		host.Frames(2);
+
+		Assert.Equal(CUserInventory.CardProcessor.None, trained.m_process);
+		Assert.DoesNotContain(trained, timer.m_inventoryCallBackList);
+		Assert.Contains(trained, Cards);
+		Assert.Equal(level, trained.m_Player.CurrentLevel);
 	}
 }
