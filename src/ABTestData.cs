@@ -104,7 +104,7 @@ class ABTestData : MasterBase
         {
             DebugUtils.Log("Dictionary tmpDic : " + ABTestInfo.ToString(), 3);
 
-            m_dicABTestInfo = new Dictionary<string , object>();
+            Instance.m_dicABTestInfo = new Dictionary<string , object>();
             SaveLocally();
             PostLoadData();
         }
