@@ -192,8 +192,8 @@ public class AdmofiAndroid
             return;
         }
 
-        Debug.Log("Inside AdmofiAndroid Show Interstitial");
-        _plugin.Call("showInterstitalAd", new object[] { adUnitId });
+        Debug.Log("Inside AdmofiAndroid Show Incentivise");
+        _plugin.Call("showIncentiviseAd", new object[] { adUnitId });
     }
 
     public static void onAdmAdLoadedEvent(string appID)
