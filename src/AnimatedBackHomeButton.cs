@@ -195,6 +195,9 @@ public class AnimatedBackHomeButton : UIButton
 		// below fires the real handlers.
 		OnClick();
 
+		// The animation has finished, so any pending delayed reset is no longer needed.
+		StopAllCoroutines();
+
 		// A release after dragging off the button plays the animation but never fires the click.
 		if (dragInsideButton) {
 			buttonInUse = null;

@@ -182,6 +182,9 @@ public class AnimatedButtonMainMenuButtons : UIButton
 		// listeners.
 		OnClick();
 
+		// The animation has finished, so any pending delayed reset is no longer needed.
+		StopAllCoroutines();
+
 		// Click fires only when the pointer is still inside the button.
 		if (dragInsideButton) {
 			buttonInUse = null;
