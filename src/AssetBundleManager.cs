@@ -745,7 +745,7 @@ public class AssetBundleManager : Singleton<AssetBundleManager>, ISingleton {
 		
 		if(m_bPlayerImagesLoaded && m_texPlayerIcons!=null && m_texPlayerIcons.Count>0)
 		{
-			return m_texPlayerIcons.FirstOrDefault(item =>item.name.Equals(a_strPlayerID));
+			return m_texPlayerIcons.FirstOrDefault(item =>item != null && item.name.Equals(a_strPlayerID));
 		}
 		else
 		{
