@@ -14,6 +14,7 @@ public class CAchievementsPage : CUIPage
 
     List<CObjectiveNode> m_ListOfAchivements;
 	List<CAchievementsGridElementData> m_ListOfAchievementGrid;
+	bool m_ClaimListenersAdded;
 
 	public UILabel m_BackHomeButtonText;
 
@@ -101,14 +102,17 @@ public class CAchievementsPage : CUIPage
             }
             iEquipmentGridElement.UpdateStripElements();
 
-            // This runs on every page start, so reused rows gain one more claim listener each
-            // visit and a single tap can call AchievementClaimed several times.
-            EventDelegate hEventDelegate = new EventDelegate (this, "AchievementClaimed");
-            hEventDelegate.parameters [0] = new EventDelegate.Parameter (iEquipmentGridElement, "m_Instance");
-            iEquipmentGridElement.AddEventDelegate (hEventDelegate);
+            // This runs on every page start, but rows are reused, so the claim listener is
+            // attached only on the first pass.
+            if (!m_ClaimListenersAdded) {
+                EventDelegate hEventDelegate = new EventDelegate (this, "AchievementClaimed");
+                hEventDelegate.parameters [0] = new EventDelegate.Parameter (iEquipmentGridElement, "m_Instance");
+                iEquipmentGridElement.AddEventDelegate (hEventDelegate);
+            }
 
 			index++;
 		}
+		m_ClaimListenersAdded = true;
 	}
 
     /// <summary>
