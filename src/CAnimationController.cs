@@ -258,9 +258,9 @@ public class CAnimationController : MonoBehaviour {
     void PlayAnimationAdditional(string aAnimName, float aPercentage, float aTime)
     {
         m_lstOfAnimationStatus.Sort();
-        // 100 / (1 + count) is integer division; with 150 or more active states the divisor
-        // becomes 0 and the float result is infinity or NaN.
-        float lWeight = aPercentage / (100 / (1 + m_currentAnimationAdditional.Count));
+        // The requested percentage is shared evenly between the main state and every active
+        // additional state.
+        float lWeight = (aPercentage / 100f) / (1 + m_currentAnimationAdditional.Count);
        
         if (PresentInList(aAnimName))
         {
@@ -377,11 +377,12 @@ public class CAnimationController : MonoBehaviour {
     //Remove last animation
     void RemoveLastAnimation()
     {
-        // After sorting the last entry has the highest use count, so that clip is removed from the
-        // component and the cache.
-        m_animationComponent.RemoveClip(m_lstOfAnimationStatus[m_lstOfAnimationStatus.Count - 1].m_clip.name);
-        m_lstOfAnimationStatus[m_lstOfAnimationStatus.Count - 1].m_clip = null;
-        m_lstOfAnimationStatus.RemoveAt(m_lstOfAnimationStatus.Count - 1);
+        // After sorting the first entry has the lowest use count and oldest use, so that clip is
+        // removed from the component and the cache.
+        m_lstOfAnimationStatus.Sort();
+        m_animationComponent.RemoveClip(m_lstOfAnimationStatus[0].m_clip.name);
+        m_lstOfAnimationStatus[0].m_clip = null;
+        m_lstOfAnimationStatus.RemoveAt(0);
 
         // Decreasing every remaining count lets older heavy use fade so newer clips can stay
         // cached.
