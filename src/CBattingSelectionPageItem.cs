@@ -268,8 +268,8 @@ using UnityEngine;
 		}
 		
 		/// <summary>
-		/// This overload always adds the handler, so calling it again on the same row makes one
-		/// click fire more than once.
+		/// This overload only adds the handler when the list is empty, so calling it again on the
+		/// same row never adds a duplicate.
 		/// </summary>
 		internal void FillData (int serialNumber, string name, bool isCaptain, bool isBatsman,bool isBowler, bool isLeftHander, bool isDisabled, EventDelegate aEventDelegate, float aPower, float aPower_Bonus, float aElevation, float aElevation_Bonus, float aTiming, float aTiming_Bonus, float aInline, float aInline_Bonus, int aPlayerBattingLevel, CIGModelPlayer.EPlayerTier aPlayerTier)
 		{
@@ -355,7 +355,10 @@ using UnityEngine;
 				GetComponent<UIButton>().enabled = true;
 			}
 		
-			m_button.onClick.Add(aEventDelegate);
+			if(m_button.onClick.Count == 0)
+			{
+				m_button.onClick.Add(aEventDelegate);
+			}
 		}
 		
 		internal void SetColorToSelected()
