@@ -86,9 +86,9 @@ public class CBlendingAnimations : MonoBehaviour {
 	/// </summary>
 	void PlayAnimation(string a_AnimName) {
 		GetComponent<Animation>().Play(a_AnimName);
-		// The wait uses the default clip's length, not the length of the clip just played, so the
-		// second animation starts when the default clip would end.
-		StartCoroutine(PlaySecondAnimation(GetComponent<Animation>().clip.length));
+		// The wait uses the length of the clip just played, so the
+		// second animation starts when that clip would end.
+		StartCoroutine(PlaySecondAnimation(GetComponent<Animation>()[a_AnimName].length));
 	}
 
 	/// <summary>
