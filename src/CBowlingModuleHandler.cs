@@ -124,7 +124,8 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
     {
 		// NONE counts as fast here, so a missing animation entry takes the fast or medium speed
 		// path in SetBowlingSpeed.
-		if(CurrentBowlingAnimData.m_Animation == CAnimationEnums.BowlerAnimation.NONE ||
+		if(CurrentBowlingAnimData == null ||
+			CurrentBowlingAnimData.m_Animation == CAnimationEnums.BowlerAnimation.NONE ||
 			CurrentBowlingAnimData.m_Animation == CAnimationEnums.BowlerAnimation.Fast_Bowler_Left || 
             CurrentBowlingAnimData.m_Animation == CAnimationEnums.BowlerAnimation.Fast_Bowler_Right ||
             CurrentBowlingAnimData.m_Animation == CAnimationEnums.BowlerAnimation.MEDIUM_START ||
@@ -682,7 +683,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
 		{
 			Bowler.BowlerPosition = Vector3.zero;
 			Bowler.m_Transform.rotation = Quaternion.identity;
-			Bowler.BowlerPosition = CurrentBowlingAnimData.m_StartPositionOverWicket;
+			Bowler.BowlerPosition = CurrentBowlingAnimData != null ? CurrentBowlingAnimData.m_StartPositionOverWicket : CGameSettings.m_vecOverWicketStart;
 		}
 	}
 
