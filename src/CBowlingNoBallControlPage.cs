@@ -42,6 +42,8 @@ public class CBowlingNoBallControlPage : CUIPage
 
 	public void OnControlPress()
 	{
+		// The press sets the pointer; later values must not move it while the page stays open.
+		m_bStopUpdate = true;
 	}
 	public override void Initialize()
 	{
