@@ -168,6 +168,11 @@ public class CBowlingNoBallControlState : CInGameState
 		case InternalState.Green:
 
 			m_BowlerPosition = CGameModuleHandler.Instance.GetBowlerFootPosition();
+			if ( m_BowlerPosition.z > m_greenEndDepth )
+			{
+				m_state = InternalState.Red;
+				goto case InternalState.Red;
+			}
 			if ( m_page != null )
 			{
 				m_page.UpdatePointer( 3 ,GetPercentage( 3, m_BowlerPosition.z ));
