@@ -24,6 +24,7 @@ public class CCameraBattingState : CCameraState
 		m_BallRef = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.Ball.transform;
 		m_CameraRef = CCameraFSM.Instance.m_CameraRef;
 		m_BatBallHitData = CCameraFSM.Instance.m_BatBallHitData;
+		m_CameraDetails = null;
 		GetCameraDetails ();
 		m_startTime = 0;
 	}
@@ -48,8 +49,8 @@ public class CCameraBattingState : CCameraState
 
 	/// <summary>
 	/// Picks camera position entry 1 when the hit direction has a positive x, otherwise entry 2.
-	/// The data is loaded only while m_CameraDetails is still null, so the first entry chosen is
-	/// kept on every later entry into this state.
+	/// The data is loaded only while m_CameraDetails is null; OnEnter clears it so each entry
+	/// into this state picks the entry for the current hit.
 	/// </summary>
 	private void GetCameraDetails()
 	{
