@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Xml.Serialization;
 using System.IO;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// XML root CameraData; each camera is a Camera element inside CameraPosArray.
@@ -133,9 +134,9 @@ public class CCameraPosition
     {
         get
         {
-            // float.Parse uses the current culture, so on devices using a decimal comma values
-            // with a dot may be misread or fail; a missing attribute throws.
-            m_VPosition = new Vector3(float.Parse(posX), float.Parse(posY), float.Parse(posZ));
+            // Parsed with the invariant culture to match the dot decimals stored in the XML;
+            // a missing attribute throws.
+            m_VPosition = new Vector3(float.Parse(posX, CultureInfo.InvariantCulture), float.Parse(posY, CultureInfo.InvariantCulture), float.Parse(posZ, CultureInfo.InvariantCulture));
             return m_VPosition;
         }
     }
@@ -158,7 +159,7 @@ public class CCameraRotation
     {
         get
         {
-            // Same culture-dependent parsing as Position.
+            // Parsing here uses the current culture.
             m_VRotation = new Vector3(float.Parse(rotX), float.Parse(rotY), float.Parse(rotZ));
             return m_VRotation;
         }
