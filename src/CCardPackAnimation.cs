@@ -262,7 +262,7 @@ public class CCardPackAnimation : MonoBehaviour {
 		NGUITools.SetActive(m_CardContainer.gameObject, true);
         // In the store, unless the Hot Deals tab is open, the button belongs to the store page's
         // container; otherwise the singleton container is used.
-        if (CGameFSM.Instance.CurrentState.m_stateEvent == CGameState.StateEvents.STORE_STATE && CStorePage_new.Instance.m_SelectedTabId != CStorePage_new.EStoreTabId.HotDeals)
+        if (CGameFSM.Instance.CurrentState.m_stateEvent == CGameState.StateEvents.STORE_STATE && CStorePage_new.Instance != null && CStorePage_new.Instance.m_SelectedTabId != CStorePage_new.EStoreTabId.HotDeals)
         {
             if (CStorePage_new.Instance != null)
             {
