@@ -318,6 +318,14 @@ public class CDailyBonusGridUI : CUIPage
 		if (AlreadyCalimedTable.Count >= 24) {
 			for (int i=0; i<m_Grid.transform.childCount; i++) {
 				m_Grid.transform.GetChild(i).GetComponent<UISprite>().alpha = 1f;
+				DailyBonusGridCell resetCell = m_Grid.transform.GetChild(i).GetComponent<DailyBonusGridCell>();
+				resetCell.m_CellData = DailyBonusGrid.Instance.GetCellData(resetCell.x, resetCell.y);
+				resetCell.m_RewardValue.text = resetCell.m_CellData.RewardValue.ToString ();
+				if(resetCell.m_CellData.RewardType == "Spin"){
+					resetCell.m_RewardValue.text = resetCell.m_CellData.RewardValue > 1 ? "FREE TICKETS" : "FREE TICKET";
+					resetCell.m_FreeSpin.text = "x"+resetCell.m_CellData.RewardValue.ToString();
+				}
+				resetCell.m_milestone.SetActive(false);
 			}
 			PlayerPrefs.SetString ("AlreadyCalimedTable", string.Empty);
 			PlayerPrefs.SetString ("MileStoneGrids", string.Empty);
@@ -436,7 +444,7 @@ public class CDailyBonusGridUI : CUIPage
 		UpgradeCellProbability = ShuffleDictionary (UpgradeCellProbability);
 		string selectedCell = GetCellForSelect (UpgradeCellProbability);
 		Transform milstoneCell = m_Grid.transform.FindChild (selectedCell);
-		if (!mileStoneGrids.Contains (milstoneCell.name)) {
+		if (milstoneCell != null && !mileStoneGrids.Contains (milstoneCell.name)) {
 			mileStoneGrids.Add(milstoneCell.name);
 			UpgradeCellProbability.Remove(selectedCell);		
 		}
@@ -452,7 +460,9 @@ public class CDailyBonusGridUI : CUIPage
 			cell = milestoneCell.GetComponent<DailyBonusGridCell>();
 
 			// Upgraded cells show their upgraded value. This runs on every open, because the cells
-			// are rebuilt from config each time.
+			// are rebuilt from config each time. The cell takes its own copy, so the config keeps
+			// the normal value for the next board.
+			cell.m_CellData = cell.m_CellData.Copy();
 			cell.m_CellData.RewardValue = cell.m_CellData.UpgradedRewardValue;
 			cell.m_RewardValue.text = cell.m_CellData.RewardValue.ToString ();
 			if(!AlreadyCalimedTable.ContainsKey(milestoneCell.name)){
@@ -885,6 +895,13 @@ public class CDailyBonusGridUI : CUIPage
 		yield return new WaitForSeconds(0.1f);
 		
 		Transform milstoneCell = SetMilstoneGridCell ();
+		if (milstoneCell == null) {
+			ClaimBtn.isEnabled = true;
+			if (noOfSpinAvailable > 0) {
+				SpinStart();
+			}
+			yield break;
+		}
 		m_ParticalTweenUpgaradeCell.worldSpace = true;
 		m_ParticalTweenUpgaradeCell.to = milstoneCell.position;
 		m_ParticalTweenUpgaradeCell.from = m_ParticalUpgaradeCell.transform.position;

@@ -278,4 +278,9 @@ public class BoardConfig
 	public int UpgradedRewardValue;
 	public int UpgradeProbability;
 	#endregion Member Variables
+
+	public BoardConfig Copy()
+	{
+		return (BoardConfig)MemberwiseClone();
+	}
 }
