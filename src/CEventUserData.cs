@@ -474,6 +474,7 @@ public class CEventUserData {
         if (iSaveIndex !=-1)
         {
             m_SaveData.RemoveAt(iSaveIndex);
+            bValue = true;
         }
         return bValue;
     }
