@@ -93,8 +93,8 @@ public class CFTUEBlackoutHighlightsPage : CUIPage
 
                     NGUITools.SetLayer(GameFSM.UIRoot.gameObject, 10);
                     
-                    // Parents are stored only for non-null items, so a null in the returned list
-                    // moves later parents to a lower index.
+                    // Each parent is stored at the same index as its item; a null item gets a
+                    // null parent entry so later indices stay paired.
                     m_OriginalParentList.Add(item.transform.parent);
                    
                     // Reparenting under m_ParentHolder places the widget in the overlay's
@@ -110,6 +110,10 @@ public class CFTUEBlackoutHighlightsPage : CUIPage
                             item1.depth += m_depthRaise;
                         }
                     }
+                }
+                else
+                {
+                    m_OriginalParentList.Add(null);
                 }
             }
 
