@@ -360,9 +360,9 @@ public class CFielder : CIGPlayer
     {
         if (CGameSettings.m_bBatsmanRunningStarted)
         {
-            // Only the non-striker area picks the back or front stumping clip, even when the
-            // stumping is at the striker end.
-            if (CGameSettings.m_NonStrikerStumpingBallHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
+            // The area stored for the stumping end picks the back or front stumping clip.
+            CGameSettings.ENonStrikerStumpingBallHitArea a_StumpingHitArea = (m_StumpingPostion == CFieldingModuleHandler.EStumpingPosition.STRIKER_END) ? CGameSettings.m_StrikerStumpingBallHitArea : CGameSettings.m_NonStrikerStumpingBallHitArea;
+            if (a_StumpingHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
             {
                 PlayAnimation(CAnimationEnums.FielderAnimation.fielder_stumping_back);
             }
@@ -396,7 +396,8 @@ public class CFielder : CIGPlayer
 
         // Back-area stumping puts the ball in the left hand; every other area uses the right-hand
         // transform.
-        if (CGameSettings.m_NonStrikerStumpingBallHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
+        CGameSettings.ENonStrikerStumpingBallHitArea a_StumpingHitArea = (m_StumpingPostion == CFieldingModuleHandler.EStumpingPosition.STRIKER_END) ? CGameSettings.m_StrikerStumpingBallHitArea : CGameSettings.m_NonStrikerStumpingBallHitArea;
+        if (a_StumpingHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
         {
             CBallModuleHandler.Instance.ChangeStateTo(CBallState.StateEvents.FielderInHand, m_FielderLeftHandTransform);
         }
@@ -999,6 +1000,7 @@ public class CFielder : CIGPlayer
     public void ActivateIKAfterThisTimeForLeftHand(float WaitTime,float a_lerpTime,float a_ReverseLerpTime)
     {
         ResetIKParameters();
+        m_IKForRightHandOnly = false;
         m_IKForLeftHandOnly = true;
         m_IsIKForBallTransform = false;
         m_LerpTime = a_lerpTime;
