@@ -24,7 +24,7 @@ public class CFielderResetState : CFieldingState
     {
         base.OnEnter();
 
-        m_lstOfFielders = CFieldingFSM.Instance.ListOfFielder;
+        m_lstOfFielders = new List<CFielder>(CFieldingFSM.Instance.ListOfFielder);
 
         if (FielderIDs == null)
         {
@@ -48,8 +48,8 @@ public class CFielderResetState : CFieldingState
         FielderIDs.Clear();
         FielderIDs = null;
 
-        // This clears the list shared by CFieldingFSM.Instance, not a copy, emptying ListOfFielder
-        // for every state that reads it.
+        // This clears this state's own copy, leaving ListOfFielder on CFieldingFSM.Instance
+        // intact for every state that reads it.
         m_lstOfFielders.Clear();
         m_lstOfFielders = null;
     }
