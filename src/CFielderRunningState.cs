@@ -359,6 +359,7 @@ public class CFielderRunningState:CFieldingState
 		newFielder.m_StartPos = newFielder.transform.position;
 
 		m_FielderRunningSpeed = newFielder.m_RunningSpeed;
+		m_AnimatorSpeed = CGameModuleHandler.Instance.GetNormalisedFielderRunningAnimationSpeed(m_FielderRunningSpeed);
 	}
 	//-----------------------------------------------------------------------------------
 	void StartSecondNearestFielderRunning()
