@@ -105,9 +105,9 @@ public class CFielderSkidRunState : CFieldingState
         if (requiredTimeToReach < m_RunningTime)
         {
             // A speed of distance divided by time makes requiredTimeToReach equal m_RunningTime.
-            // With a distance of 0, the speed is 0 and the time is NaN.
+            // With a distance of 0, the speed is 0 and the time is still m_RunningTime.
             m_FielderRunningSpeed = distanceBetweenFielder / m_RunningTime;
-            requiredTimeToReach = distanceBetweenFielder / m_FielderRunningSpeed;
+            requiredTimeToReach = m_RunningTime;
 
             StartRunningAnimation();
         }
@@ -115,7 +115,7 @@ public class CFielderSkidRunState : CFieldingState
         else
         {
             m_FielderRunningSpeed = distanceBetweenFielder / m_RunningTime;
-            requiredTimeToReach = distanceBetweenFielder / m_FielderRunningSpeed;
+            requiredTimeToReach = m_RunningTime;
             StartRunningAnimation();
         }
     }
