@@ -273,6 +273,10 @@ public class CFieldingAI : CObjectBehaviour
 			{
 				//fielder id
 				m_FielderIDNearerNotCatchingTheBall = GetClosestFielder();	
+				if (m_dictFieldingFielders.Count > 0)
+				{
+					m_BallFielderDistance = m_dictFieldingFielders[m_FielderIDNearerNotCatchingTheBall];
+				}
 				
 				BOUNDARY_RUN_TYPE typeBoundryRun = BOUNDARY_RUN_TYPE.NONE;	
 
@@ -329,6 +333,7 @@ public class CFieldingAI : CObjectBehaviour
 			if (m_dictFieldingFielders.Count > 0)
 			{
 				int fielderID = GetClosestFielder();
+				m_BallFielderDistance = m_dictFieldingFielders[fielderID];
 				int fielderID2 = FindSecondNearestFielder(m_vecBallPositionAtT,fielderID);
 				m_slNearestRunningFielders.Clear();
 				m_slNearestRunningFielders.Add(0.0f, fielderID2);
