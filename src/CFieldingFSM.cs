@@ -122,7 +122,7 @@ public class CFieldingFSM : CFSM
 	{
 		CUtility.NullAssert(a_state, "Nul state provided to fsm: "+name);
 
-		if(m_currentState != null)
+		if(m_currentState != null && m_currentState != a_state)
 		{
 			m_currentState.OnExit();
 		}
