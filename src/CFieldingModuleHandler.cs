@@ -1111,8 +1111,8 @@ public class CFieldingModuleHandler : CBaseModuleHandler
             }
             else
             {
-                // This call is scheduled on this handler, so CancelNonStrikerStumpingInvokes,
-                // which calls CancelInvoke on the fielders, does not cancel it.
+                // This call is scheduled on this handler, and CancelNonStrikerStumpingInvokes
+                // cancels it by name.
                 Invoke("InvokePlayFielderStrikerEndStumpingAnimation", _time);
             }
         }
@@ -1304,6 +1304,8 @@ public class CFieldingModuleHandler : CBaseModuleHandler
             m_FielderGoingToStrikerStumpsForStumping.CancelInvoke();
         }
 
+        CancelInvoke("InvokePlayFielderNonStrikerStumpingAnimation");
+        CancelInvoke("InvokePlayFielderStrikerEndStumpingAnimation");
         m_FielderGoingToStrikerStumpsForStumping = null;
         m_FielderGoingToNonStrikerStumpsForStumping = null;
     }
