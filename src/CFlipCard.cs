@@ -56,6 +56,16 @@ public class CFlipCard : MonoBehaviour
 		Start();
 	}
 
+	private void OnDisable()
+	{
+		// A flip stopped part way no longer holds the shared flag.
+		if (isAnimationProcessing)
+		{
+			isAnimationProcessing = false;
+			isAnimDone = true;
+		}
+	}
+
 	public void Reset()
 	{
 		isFaceUp = false;
