@@ -71,6 +71,7 @@ public partial class CGameFSM : CFSM
 			UserTeamID = a_UserTeamID;
 			OppositionTeamID = a_OppentTeamID;
 			MatchID = a_iMatchID;
+			m_bRetryScoreAdded = false;
 			CGameSettings.CurrentStadiumID = a_StadiumId; 
 
 			if(CDebugSettings.Instance.m_bOneBallOver)
@@ -757,6 +758,8 @@ public partial class CGameFSM : CFSM
 
 	}
 
+	private bool m_bRetryScoreAdded = false;
+
     IEnumerator ShowRetryLoading( CGenericPopupPage aPage)
 	{
 		aPage.m_RetryLoading.SetActive(true);
@@ -774,11 +777,12 @@ public partial class CGameFSM : CFSM
 		{
 			if(CurrentGameMode == EGameMode.WorldTour)
 			{
-				if(Singleton<UserManager>.Instance.IsLoggedin)
+				if(Singleton<UserManager>.Instance.IsLoggedin && !m_bRetryScoreAdded)
 				{
 					// On a tour result, a retry adds the match score to the local total only when
-					// logged in. It runs on every retry, so repeated retries add the score again.
+					// logged in. It is added once per tour match, however many retries follow.
 					Singleton<ScoreManager>.Instance.UserLocalScore += Singleton<ScoreManager>.Instance.Score;
+					m_bRetryScoreAdded = true;
 				}
 			}else if(CurrentGameMode == EGameMode.WorldCup)
             {
