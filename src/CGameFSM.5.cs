@@ -538,10 +538,10 @@ public partial class CGameFSM : CFSM
 
         foreach (CPlayerData itPlayerData in lListOfPlayerData)
         {
-            // This lookup runs even when m_TeamData is null, unlike the roster step above. Only
+            // This lookup is skipped when m_TeamData is null, as in the roster step above. Only
             // players whose team is International are marked as part of the catalog; an unknown
             // team gives false.
-            CIGTeam lCurrenntTeam = m_TeamData.GetTeamByID(itPlayerData.m_TeamId);
+            CIGTeam lCurrenntTeam = (m_TeamData != null) ? m_TeamData.GetTeamByID(itPlayerData.m_TeamId) : null;
             if (lCurrenntTeam != null && lCurrenntTeam != null && lCurrenntTeam.m_ModeType == CIGTeam.ETeamModeType.International)
             {
                 itPlayerData.IsPartOfCatalog = true;
