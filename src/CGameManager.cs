@@ -101,7 +101,7 @@ public class CGameManager : CObjectBehaviour
 	
 	protected override void OnFixGameUpdate(float a_fDeltaTime)
     {
-	    base.OnLateGameUpdate(a_fDeltaTime);
+	    base.OnFixGameUpdate(a_fDeltaTime);
 	    
 	    if(null != m_lstAllManager)
 	    {
