@@ -2846,6 +2846,7 @@ public class CGameModuleHandler : CObjectBehaviour
             if (originalWicketKeeper == null || originalWicketKeeper == null)
             {
                 DebugUtils.LogError("Wicketkeeper not found in the fielder list, something went very wrong");
+                return;
             }
 
             CWicketKeeper currentWicketKeeper = CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper;
