@@ -52,7 +52,7 @@ public class CGameSoundManager : CIGGameManager {
 
     public static CGameSoundManager s_SoundManager;
 
-    public List<Sound> m_Sounds;
+    public List<Sound> m_Sounds = new List<Sound>();
     private List<Sound> m_SoundsBGnAmbient = new List<Sound>();
 
     /// <summary>
@@ -125,7 +125,11 @@ public class CGameSoundManager : CIGGameManager {
     {
         if (s_SoundManager == null)
         {
-            s_SoundManager = new CGameSoundManager();
+            s_SoundManager = FindObjectOfType<CGameSoundManager>();
+            if (s_SoundManager == null)
+            {
+                s_SoundManager = new GameObject("CGameSoundManager").AddComponent<CGameSoundManager>();
+            }
         }
         return s_SoundManager;
     }
