@@ -184,10 +184,11 @@ public class CGameTimer : MBSingleton<CGameTimer>, ISingleton, com.shephertz.app
 	void FetchServerTime_App42()
 	{
         // The service is null when the app started offline. In that case the App42 fetch is
-        // skipped and the timestamps keep their previous values.
+        // skipped and the device clock is used instead.
         if (this.timerServiceApp42 == null)
         {
 			DebugUtils.Warning("App42 Timer service could not be created");
+			FetchServerTime_LocalDevice();
             return;
         }
 		this.timerServiceApp42.GetCurrentTime(this);
@@ -217,9 +218,9 @@ public class CGameTimer : MBSingleton<CGameTimer>, ISingleton, com.shephertz.app
     {
 		if(serverTimeService != ServerTimeService.APP42){ return; }
 		
-		// Every failure requests the time again right away. There is no limit on retries and no
-		// delay between them.
-		FetchServerTime_App42();
+		// A failure falls back to the device clock. The server time is requested again the next
+		// time the app regains focus.
+		ServerTimeFetchFallBack();
     }
 
 	//====================
