@@ -298,9 +298,11 @@ public class CHashIds : CObjectBehaviour
         BT_bH2_BackfootLegGlanceBlending = Animator.StringToHash("BT_bH2_BackfootLegGlanceBlending");
         BT_bH2_FrontfootPullBlending = Animator.StringToHash("BT_bH2_FrontfootPullBlending");
 		// BT_bH2_FrontfootStraightDriveBlending, BT_bH2_FrontfootStraightCoverDriveBlending and
-		// BT_bH2_FrontfootStraightSquareCutBlending are never assigned here and stay 0. Passing 0
-		// to an Animator setter matches no parameter named by these strings.
+		// BT_bH2_FrontfootStraightSquareCutBlending are assigned after the on-drive id.
 		BT_bH2_FrontfootOnDriveBlending = Animator.StringToHash("BT_bH2_FrontfootOnDriveBlending");
+        BT_bH2_FrontfootStraightDriveBlending = Animator.StringToHash("BT_bH2_FrontfootStraightDriveBlending");
+        BT_bH2_FrontfootStraightCoverDriveBlending = Animator.StringToHash("BT_bH2_FrontfootStraightCoverDriveBlending");
+        BT_bH2_FrontfootStraightSquareCutBlending = Animator.StringToHash("BT_bH2_FrontfootStraightSquareCutBlending");
         
 		// Head 1 - Length
 		BT_bH1_FrontfootStraightDriveBlending = Animator.StringToHash("BT_bH1_FrontfootStraightDriveBlending");
