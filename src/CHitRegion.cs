@@ -186,9 +186,9 @@ public class CHitRegion : CObjectBehaviour
         }
         else if (aBallZDepth >= m_RegionLate.m_ZMin && aBallZDepth < m_RegionLate.m_ZMax)
         {
-            // The late band maps 0..100 from its start at the perfect edge, so a score of 70 or
-            // more means close to the late edge. No tweak is applied on this side.
-            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, m_RegionLate.m_ZMin, m_RegionLate.m_ZMax, 0, 100);
+            // The late band maps 100..0 from its start at the perfect edge, so a score of 70 or
+            // more means close to the perfect edge. No tweak is applied on this side.
+            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, m_RegionLate.m_ZMin, m_RegionLate.m_ZMax, 100, 0);
             CGameSettings.m_ShotTiming = l_ShotOutputValue.ToString();
             if (l_ShotOutputValue >= 70)
             {
@@ -249,7 +249,7 @@ public class CHitRegion : CObjectBehaviour
 		}
 		else if(aBallZDepth >= m_RegionLate.m_ZMin && aBallZDepth < m_RegionLate.m_ZMax)
 		{
-			l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, m_RegionLate.m_ZMin, m_RegionLate.m_ZMax, 0, 100);
+			l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, m_RegionLate.m_ZMin, m_RegionLate.m_ZMax, 100, 0);
 		}
 		else if(aBallZDepth >= m_RegionLateEdge.m_ZMin && aBallZDepth < m_RegionLateEdge.m_ZMax)
 		{
