@@ -68,8 +68,8 @@ public class CHitRegionInUse : Singleton<CHitRegionInUse>, ISingleton
         float l_PercPerfect = ((a_PerfectRegionData.m_Late - a_PerfectRegionData.m_Perfect) * 100) / 21;
         float l_PercLate = ((a_PerfectRegionData.m_LateEdge - a_PerfectRegionData.m_Late) * 100) / 21;
 
-        // The final band covers from m_LateMiss to frame 21: 18 gives (21-18)*100/21 ≈ 14.3%.
-        float l_PercLateEndFrame = ((21 - a_PerfectRegionData.m_LateMiss)*100) / 21;
+        // The late edge band covers the gap from m_LateEdge to m_LateMiss.
+        float l_PercLateEndFrame = ((a_PerfectRegionData.m_LateMiss - a_PerfectRegionData.m_LateEdge)*100) / 21;
 
         // Ability 30..150 maps from the data's own perfect width up to the debug tweak percentage,
         // so ability 30 leaves the bands unchanged.
@@ -88,7 +88,7 @@ public class CHitRegionInUse : Singleton<CHitRegionInUse>, ISingleton
         float l_EarlyValue = SetValueToZeroIfLessThanZero(l_PercEarly) * l_TotalDistanceFromContactPoint / 100;
         float l_PerfectValue = SetValueToZeroIfLessThanZero(l_PercPerfect) * l_TotalDistanceFromContactPoint / 100;
         float l_LateValue = SetValueToZeroIfLessThanZero(l_PercLate) * l_TotalDistanceFromContactPoint / 100;
-        // The late edge band is sized from the frames left after m_LateMiss, not from m_LateEdge.
+        // The late edge band is sized from the frames between m_LateEdge and m_LateMiss.
         float l_LateMissEndValue = SetValueToZeroIfLessThanZero(l_PercLateEndFrame) * l_TotalDistanceFromContactPoint / 100;
 
         //Settings row values to be plotted.
@@ -176,7 +176,7 @@ public class CHitRegionInUse : Singleton<CHitRegionInUse>, ISingleton
         }
         else if (aBallZDepth >= this.m_RegionLate.m_ZMin && aBallZDepth < this.m_RegionLate.m_ZMax)
         {
-            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, this.m_RegionLate.m_ZMin, this.m_RegionLate.m_ZMax, 0, 100);
+            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, this.m_RegionLate.m_ZMin, this.m_RegionLate.m_ZMax, 100, 0);
             CGameSettings.m_ShotTiming = l_ShotOutputValue.ToString();
             if (l_ShotOutputValue >= 70)
             {
@@ -236,7 +236,7 @@ public class CHitRegionInUse : Singleton<CHitRegionInUse>, ISingleton
         }
         else if (aBallZDepth >= this.m_RegionLate.m_ZMin && aBallZDepth < this.m_RegionLate.m_ZMax)
         {
-            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, this.m_RegionLate.m_ZMin, this.m_RegionLate.m_ZMax, 0, 100);
+            l_ShotOutputValue = CUtilities.NormaliseInRange(aBallZDepth, this.m_RegionLate.m_ZMin, this.m_RegionLate.m_ZMax, 100, 0);
         }
         else if (aBallZDepth >= this.m_RegionLateEdge.m_ZMin && aBallZDepth < this.m_RegionLateEdge.m_ZMax)
         {
