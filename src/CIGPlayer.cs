@@ -483,13 +483,13 @@ public class CIGPlayer : CObjectBehaviour
 
 
 	/// <summary>
-	/// Unlike the other builders, this team name is only trimmed and lowercased, so inner spaces
-	/// remain in the body asset name.
+	/// Like the other builders, this team name has its spaces removed and is lowercased for the
+	/// body asset name.
 	/// </summary>
 	public void MakeBowlerPlayer(string a_teamName,CIGModelPlayer.EPlayerTier a_tierType,bool a_userTeam)
     {
 		string l_strAssets = "AssetsBowler";
-		string type = a_teamName.Trim().ToLower();
+		string type = a_teamName.Replace(" ", string.Empty).ToLower();
         DebugUtils.Log("teamname " + type);
 
         CPlayerModel l_model = m_IGPlayer.PlayerModelDetail;
