@@ -186,9 +186,9 @@ public class CLeaderBoardPage : CUIPage
         theScoreListTemp = a_Game.GetScoreList().ToList<Game.Score>();
 
         //Creating Strips.
-        if (m_ListOfStrips.Count <= 0)
+        if (m_ListOfStrips.Count < theScoreListTemp.Count)
         {
-            for (int i = 0; i < theScoreListTemp.Count; i++)
+            for (int i = m_ListOfStrips.Count; i < theScoreListTemp.Count; i++)
             {
                 m_ListOfStrips.Add(NGUITools.AddChild(m_GridLeaderBoard.gameObject, m_StripLeaderBoard).GetComponent<CLeaderBoardStrip>());
             }
