@@ -90,6 +90,8 @@ public class CLoginPage : CUIPage
 
         m_ErrorEnterEmail.SetActive(false);
         m_ErrorEnterPassword.SetActive(false);
+        m_UserTeamName = string.Empty;
+        m_UserPassword = string.Empty;
         
 		if (UserTeamName != null ||
             UserTeamName != string.Empty)
