@@ -102,6 +102,7 @@ public class CChallengersTeamInfo : MasterBase
     /// </summary>
     public override void LoadDataCallBack(String a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<CChallengersTeamInfo>(a_strData, ref m_objCCChallangersPlayingTeam,
                                    CChallengersTeamInfo => ConstructorMethod_JSON(CChallengersTeamInfo));
     }

@@ -241,12 +241,14 @@ public class CCurrentLeagueInformation : MasterBase
 
     public override void LoadDataCallBack(String a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<CCurrentLeagueInformation>(a_strData, ref m_objCCurrentLeagueInformation,
                                    CCurrentLeagueInformation => ConstructorMethod_JSON(CCurrentLeagueInformation));
     }
 
     public override void LoadData()
     {
+        base.m_masterType = m_masterType;
         Load<CCurrentLeagueInformation>(ref m_objCCurrentLeagueInformation, VersionData.Instance.LeagueDataVersion,
                                    CCurrentLeagueInformation => ConstructorMethod_JSON(CCurrentLeagueInformation));
     }

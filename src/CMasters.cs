@@ -124,11 +124,13 @@ public class EventsData : MasterBase
 	/// </summary>
 	public override void LoadData()
 	{
+		base.m_masterType = m_masterType;
 		Load(ref m_objEventsData, VersionData.Instance.EventsDataVersion, ConstructorMethod_JSON);
 	}
 
 	public override void LoadDataCallBack(string a_strData)
 	{
+		base.m_masterType = m_masterType;
 		LoadCallBack(a_strData, ref m_objEventsData, ConstructorMethod_JSON);
 	}
 
@@ -475,11 +477,13 @@ public class MasterTableData : MasterBase
 	/// </summary>
 	public override  void LoadData()
 	{
+		base.m_masterType = m_masterType;
 		Load(ref m_objMasterTableData, VersionData.Instance.MasterTableDataVersion, ConstructorMethod_JSON);
 	}
 	
 	public override  void LoadDataCallBack(string a_strData)
 	{
+		base.m_masterType = m_masterType;
 		LoadCallBack(a_strData, ref m_objMasterTableData, ConstructorMethod_JSON);
 	}
 
@@ -572,11 +576,13 @@ public class PromotionData : MasterBase
 	/// </summary>
 	public override void LoadData()
 	{
+		base.m_masterType = m_masterType;
 		Load(ref m_objPromotionData, VersionData.Instance.PromotionDataVersion, ConstructorMethod_JSON);
 	}
 	
 	public override void LoadDataCallBack(string a_strData)
 	{
+		base.m_masterType = m_masterType;
 		LoadCallBack(a_strData, ref m_objPromotionData, ConstructorMethod_JSON);
 	}
 	
@@ -670,11 +676,13 @@ public class StoreTabData : MasterBase
 	/// </summary>
 	public override void LoadData()
 	{
+		base.m_masterType = m_masterType;
 		Load(ref m_objStoreTabData, VersionData.Instance.StoreUIDataVersion, ConstructorMethod_JSON);
 	}
 	
 	public override void LoadDataCallBack(string a_strData)
 	{
+		base.m_masterType = m_masterType;
 		LoadCallBack(a_strData, ref m_objStoreTabData, ConstructorMethod_JSON);
 	}
 	

@@ -65,6 +65,7 @@ public class CMultiplayerReward : MasterBase {
 
     public override void LoadDataCallBack(string a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<CMultiplayerReward>(a_strData, ref m_objCMultiplayerReward, delegate(JSON json) { return ConstructorMethod_JSON(json); });
     }
 
@@ -72,6 +73,7 @@ public class CMultiplayerReward : MasterBase {
     {
         // Loading is keyed by the multiplayer reward version from VersionData, so a changed
         // version number decides which data gets loaded.
+        base.m_masterType = m_masterType;
         base.Load<CMultiplayerReward>(ref m_objCMultiplayerReward, VersionData.Instance.M_iMultiplayerRewardVersion, delegate(JSON json) { return ConstructorMethod_JSON(json); });
     }
 

@@ -149,11 +149,13 @@ public class CSuperStarOfTheDayValue : MasterBase {
 	
 	public override void LoadData ()
 	{
+		base.m_masterType = m_masterType;
 		this.Load<CSuperStarOfTheDayValue> (ref m_objCSuperStarOfTheDayValue, VersionData.Instance.FeaturedPlayersDataVersion, ConstructorMethod_JSON);
 	}
 	
 	public override void LoadDataCallBack (string a_strData)
 	{
+		base.m_masterType = m_masterType;
 		this.LoadCallBack<CSuperStarOfTheDayValue> (a_strData, ref m_objCSuperStarOfTheDayValue, ConstructorMethod_JSON);
 	}
 	

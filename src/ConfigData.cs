@@ -99,12 +99,14 @@ public class ConfigData : MasterBase
     /*! \internal Forward delegate method data loading. */
     public override void LoadData()
     {
+        base.m_masterType = m_masterType;
         Load<ConfigData>(ref m_objConfig, VersionData.Instance.ConfigVersion, ConstructorMethod_JSON);
     }
 
     /*! \internal Forward delegate method data loading. */
     public override void LoadDataCallBack(string a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<ConfigData>(a_strData, ref m_objConfig, ConstructorMethod_JSON);
     }
     /*! \internal Forward delegate method for data loading. */

@@ -309,12 +309,14 @@ public class EconomyValues : MasterBase
     /*! \endinternal */
     public override void LoadData()
     {
+        base.m_masterType = m_masterType;
         Load<EconomyValues>(ref m_objEconomyValues, VersionData.Instance.EconomyDataVersion, ConstructorMethod_JSON);
     }
 
     /*! \internal Forward delegate method data loading. */
     public override void LoadDataCallBack(string a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<EconomyValues>(a_strData, ref m_objEconomyValues, ConstructorMethod_JSON);
     }
 

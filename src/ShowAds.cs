@@ -126,11 +126,13 @@ public class ShowAdsData : MasterBase
 
     public override void LoadData()
     {
+        base.m_masterType = m_masterType;
         Load<ShowAdsData>(ref m_objShowAds, VersionData.Instance.ShowAdsVersion, ConstructorMethod_JSON);
     }
 
     public override void LoadDataCallBack(string a_strData)
     {
+        base.m_masterType = m_masterType;
         LoadCallBack<ShowAdsData>(a_strData, ref m_objShowAds, ConstructorMethod_JSON);
     }
 
