@@ -210,6 +210,7 @@ public class CMultiplayerTeamSelectPage : CUIPage
 				m_ListCardDetails = new List<CCardData>(); 
 			}
 			
+			bool useSavedIds = m_PreviousSelectedCardsList != null && m_PreviousSelectedCardsList.Count > 0;
 			for(int d = 0 ; d <lstInventoryItems.Count;d++)
 			{
 				// Only cards with m_process 0 get a grid element. cardsCount indexes
@@ -223,10 +224,13 @@ public class CMultiplayerTeamSelectPage : CUIPage
 					{	
 						cardHandler.setInventoryItem(lstInventoryItems[d], null);
 						cardHandler.ShowProcessing(lstInventoryItems[d].m_process);	
-						// Each loaded card is marked as the selected card and then run through
-						// IdSelected. For this reason the handler must be set before the call.
-						cardHandler.OnSelectedThis();
-						IdSelected(m_ListCardDetails[cardsCount].getPlayerData());
+						// Each saved card (or every card when none are saved) is marked as the selected
+						// card and then run through IdSelected. For this reason the handler must be set before the call.
+						if(!useSavedIds || m_PreviousSelectedCardsList.Contains(lstInventoryItems[d].m_PlaceHolderId))
+						{
+							cardHandler.OnSelectedThis();
+							IdSelected(m_ListCardDetails[cardsCount].getPlayerData());
+						}
 					}
 					cardsCount++;
 				}
@@ -408,7 +412,10 @@ public class CMultiplayerTeamSelectPage : CUIPage
 		{
 			DebugUtils.Log("place holder id already exists "+a_placeHolder, 8, DebugCategory.ALL);
 		}
-		m_PreviousSelectedCardsList.Add(a_Card.PlaceHolderId);
+		if(!m_PreviousSelectedCardsList.Contains(a_Card.PlaceHolderId))
+		{
+			m_PreviousSelectedCardsList.Add(a_Card.PlaceHolderId);
+		}
 		AddStats(a_Card);
 	}
 	
