@@ -71,6 +71,7 @@ public class CNonStrikerRunState : CNonStrikerState
             if (CGameSettings.m_bCancelTheRunNow)
             {
                 m_EndPosition = m_StrikerEndPosition;
+                NonStriker.ERunningStatus = CBatsmanRunningState.ERunningStatus.RunningForStrikerEnd;
                 m_EndPosition.z = 10.06f;
                 if (m_FootStepPos.z >= 5.004f)
                 {
