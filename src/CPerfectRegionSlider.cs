@@ -49,9 +49,12 @@ public class CPerfectRegionSlider : MonoBehaviour {
 	{
 		if(m_DragUp)
 		{
-			// Uses the pointer's horizontal screen pixel value as a local x, with y and z pinned
-			// to 0.
-			m_DragObject.transform.localPosition = new Vector3(Input.mousePosition.x,0,0);	
+			// Converts the pointer's screen position into the parent's local space and uses its x,
+			// with y and z pinned to 0.
+			Camera cam = NGUITools.FindCameraForLayer(m_DragObject.layer);
+			Vector3 world = cam.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 local = m_DragObject.transform.parent.InverseTransformPoint(world);
+			m_DragObject.transform.localPosition = new Vector3(local.x,0,0);	
 		}
 	}
 
