@@ -58,9 +58,7 @@ public class CPlayerCardPage : CUIPage
         m_timingSlider.value = ((float.Parse(CGameSettings.SelectedPlayer.timing) + float.Parse(CGameSettings.SelectedPlayer.efficiency)) * 100f / 200f) / 100f;
         m_shotsSlider.value = (float.Parse(CGameSettings.SelectedPlayer.shots)) / 100f;
 
-        // Uses elevation, not accuracy, alongside running speed, so this slider moves when the
-        // power stats change.
-        m_speedORspinSlider.value = ((float.Parse(CGameSettings.SelectedPlayer.runningSpeed) + int.Parse(CGameSettings.SelectedPlayer.elevation)) * 100f / 200f) / 100f;
+        m_speedORspinSlider.value = (float.Parse(CGameSettings.SelectedPlayer.runningSpeed)) / 100f;
         // Variety has no stat behind it and always shows empty.
         m_varietySlider.value = 0;
         m_accuracySlider.value = (float.Parse(CGameSettings.SelectedPlayer.accuracy)) / 100f;
@@ -108,9 +106,6 @@ public class CPlayerCardPage : CUIPage
         int intVal = Mathf.RoundToInt(m_speedORspinSlider.value * 100f);
         CPlayer player = CGameSettings.PlayersList[CGameSettings.SelectedPlayerIndex];
         player.runningSpeed = string.Empty + intVal;
-        // Elevation is also set by the power slider, so whichever of the two sliders moved last
-        // decides it.
-        player.elevation = string.Empty + intVal;
     }
 
     public void OnVarietyValueChange()
