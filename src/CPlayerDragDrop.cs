@@ -32,10 +32,11 @@ public class CPlayerDragDrop : UIDragDropItem {
 			player.Area = CPlayer.EArea.Playing11;
 		
 		UIDragScrollView scrollView = NGUITools.FindInParents<UIDragScrollView>(UICamera.hoveredObject);
-		// Turns off the drag scroll view under the drop point so the release does not also scroll
-		// the list.
+		// Turns off the drag scroll view under the drop point while the release is handled so the
+		// release does not also scroll the list.
 		if (scrollView != null) scrollView.enabled = false;		
 		base.OnDragDropRelease (surface);
+		if (scrollView != null) scrollView.enabled = true;
 	}
 	
 }
