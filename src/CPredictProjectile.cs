@@ -99,9 +99,9 @@ public class CPredictProjectile {
     Vector3 _directionOfVelocity = (m_IntialSavedVelocity/_magnitudeOfVelocity);
     float _ySpeed = m_IntialSavedVelocity.y ;
     float _factorForBounce = 0; 
-    // The landing vy is negative, so its normalized input is at or below the range's low end; the
-    // curve sees that value.
-    _factorForBounce = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(_ySpeed, 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1));
+    // The landing vy is negative, so its absolute value is normalized against the range; the
+    // curve sees the impact speed.
+    _factorForBounce = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(Mathf.Abs(_ySpeed), 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1));
     // Extra friction applies only to grounded shots, and only for the first 7 bounces.
     if((CGameSettings.ShotType == CGameSettings.EShotType.Grounded)&&(bounceCount < 7)){
         _factorForBounce *= CGameSettings.m_FrictionForGroundedShot;

@@ -216,7 +216,7 @@ public class CThirdProjectileState : CBallState {
 
         // The vertical rebound comes from a curve of the normalised downward speed; multiplying by
         // -1 flips the ball to move upward.
-        change = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(yVelocity, 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1.0f));
+        change = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(Mathf.Abs(yVelocity), 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1.0f));
         // Grounded shots lose extra bounce on each of their first seven bounces.
         if (CGameSettings.ShotType == CGameSettings.EShotType.Grounded && bounceCount < 7)
         {
