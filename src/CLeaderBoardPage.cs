@@ -145,10 +145,10 @@ public class CLeaderBoardPage : CUIPage
     public void UserRankFetched(Game a_Game)
     {
 
-        if (a_Game != null)
+        if (a_Game != null && a_Game.GetScoreList().Count > 0)
         {
             // Only the first score entry is used as the player's own ranking. The state moves to
-            // list fetching only when a Game is returned.
+            // list fetching only when a Game with a score is returned.
             Game.Score theScore = a_Game.GetScoreList()[0];
 
             m_UserRank = int.Parse(theScore.GetRank());

@@ -174,9 +174,9 @@ public class CProfilePage : CUIPage
     {
         m_ExperiencePoints.text = a_ExperiencePoints.ToString();
         float earnedPoints = Singleton<CMasterTables>.Instance.EconomyValuesInstance.GetPlayerLevel(Mathf.RoundToInt(a_ExperiencePoints));
-        // Rounding rather than truncating makes fractions of .5 or more negative, e.g. 4.7 gives
-        // -0.3; Abs then shows 0.3.
-        earnedPoints -= Mathf.RoundToInt(earnedPoints);
+        // Truncating keeps the fraction as the progress into the current level, e.g. 4.7 gives
+        // 0.7.
+        earnedPoints -= Mathf.FloorToInt(earnedPoints);
         // Rounding through a two-decimal string limits the bar to steps of 0.01.
         string slider = earnedPoints.ToString("0.00");
         float sliderValue = float.Parse(slider);
@@ -280,8 +280,14 @@ public class CProfilePage : CUIPage
 
     public void UserAllTimeRankFetched(com.shephertz.app42.paas.sdk.csharp.game.Game a_Game)
     {
-        // Takes the first score only; an empty list throws here.
-        com.shephertz.app42.paas.sdk.csharp.game.Game.Score score = a_Game.GetScoreList()[0];
+        // Takes the first score only; an empty list just fills the page.
+        IList<com.shephertz.app42.paas.sdk.csharp.game.Game.Score> scoreList = a_Game.GetScoreList();
+        if (scoreList == null || scoreList.Count == 0)
+        {
+            SetUpPage();
+            return;
+        }
+        com.shephertz.app42.paas.sdk.csharp.game.Game.Score score = scoreList[0];
         string appRank = "0";
         // An empty rank is treated as 0, and a rank of 0 or less is shown as a dash.
         if (!string.IsNullOrEmpty(score.GetRank()))
