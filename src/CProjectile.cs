@@ -428,7 +428,7 @@ public class CProjectile : MonoBehaviour
         // Rounds lob up to whole physics ticks so the arc lines up with fixed-step integration.
         float numTicks = Mathf.Ceil(lob / tickTime);
 
-        float tickTimeLob = lob * numTicks;
+        float tickTimeLob = numTicks;
         Vector3 tickTimeTickTimeGravity = (tickTime * tickTime) * gravity;
 
         Vector3 newVelocity = (startingPosition + (tickTimeLob + (tickTimeLob * tickTimeLob)) * tickTimeTickTimeGravity / 2 - targetPosition) * (-1) / tickTimeLob;
