@@ -169,7 +169,7 @@ public class CProjectileSimulation : MonoBehaviour {
     // upward.
     m_IntialSavedVelocity = m_IntialSavedVelocity + (tempGravity * m_CurrentProjectileTime);
     float _factor = 0; 
-    _factor = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(m_IntialSavedVelocity.y, 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1));
+    _factor = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.m_BounceFactorThirdProjectile.Evaluate(CUtilities.NormaliseInRange(Mathf.Abs(m_IntialSavedVelocity.y), 0, CGameSettings.m_MaxSpeedUPDirectionParameterForThirdProjectile, 0, 1));
     m_IntialSavedVelocity.y = m_IntialSavedVelocity.y * -1 * _factor;
     Vector3 direction = Quaternion.Euler(new Vector3(m_elevationAngle, 0.0f, 0.0f)) * m_DirectionOfShot.normalized;
     direction.y = direction.y < 0 ? -1 * direction.y : direction.y;        
