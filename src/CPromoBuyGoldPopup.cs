@@ -262,9 +262,9 @@ public class CPromoBuyGoldPopup : CObjectBehaviour
         if (m_productList_IAP != null)
         {
             IAPProduct productItem = null;
-            // The store list is indexed before a_ProductID is compared, so a list shorter than
-            // a_ProductID + 1 throws even for gold-priced packs.
-            if (m_productList_IAP[a_ProductID] != null && a_ProductID == 4)
+            // a_ProductID is compared first, and the store list is indexed only when it holds
+            // more than a_ProductID entries.
+            if (a_ProductID == 4 && m_productList_IAP.Count > a_ProductID && m_productList_IAP[a_ProductID] != null)
             {
                 productItem = m_productList_IAP[a_ProductID];
                 if (productItem != null)

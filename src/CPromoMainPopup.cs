@@ -268,7 +268,7 @@ public class CPromoMainPopup : CObjectBehaviour
             IAPProduct productItem = null;
             // Only id 4 is a real-money product, priced from the store list; ids 0 to 3 use gold
             // prices from row a_ProductID of the price table.
-            if (m_productList_IAP[a_ProductID] != null && a_ProductID == 4)
+            if (a_ProductID == 4 && m_productList_IAP.Count > a_ProductID && m_productList_IAP[a_ProductID] != null)
             {
                 productItem = m_productList_IAP.FirstOrDefault(item => item.productId == "10100_1");
                 if (productItem != null)

@@ -208,9 +208,9 @@ public class CPromoPurchaseConfirmPopup : MonoBehaviour
 		if (m_productList_IAP != null)
 		{
 			IAPProduct l_product = null; 
-			// The list is indexed before a_ProductID is checked, so it must hold more than
-			// a_ProductID entries even for gold-priced packs.
-			if (m_productList_IAP[a_ProductID] !=null && a_ProductID == 4)
+			// a_ProductID is checked first, and the list is indexed only when it holds more than
+			// a_ProductID entries.
+			if (a_ProductID == 4 && m_productList_IAP.Count > a_ProductID && m_productList_IAP[a_ProductID] !=null)
 			{
 				l_product = m_productList_IAP.FirstOrDefault(item => item.productId == "10100_1");
 				if (l_product!=null)
