@@ -162,9 +162,9 @@ public class CRewardValues : ScriptableObject
             k++;
         }
 
-        // The loop stops before the last index, so the last level is never picked here and any
-        // roll past the earlier totals gives 0. With totals 50, 80, 100 a roll of 90 gives index
-        // 0, not 2.
+        // The loop stops before the last index and the second test picks the next index, so the
+        // last level is reachable and any roll past all totals gives 0. With totals 50, 80, 100 a
+        // roll of 90 gives index 2.
         for (cnt = 0; cnt < m_iLvl.Count - 1; cnt++)
         {
             if (m_iLvl[cnt] >= soll)
@@ -174,7 +174,7 @@ public class CRewardValues : ScriptableObject
             }
             if (m_iLvl[cnt] > 0 && m_iLvl[cnt] < soll && soll <= m_iLvl[cnt + 1])
             {
-                num = cnt;
+                num = cnt + 1;
                 break;
             }
         }
