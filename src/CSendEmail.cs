@@ -85,12 +85,12 @@ public class CSendEmail:CObjectBehaviour
 	
 	public void SendMail()
 	{
-		// The subject and body are concatenated without URL encoding, so spaces, '&' or '?' in
-		// them change how the mail client reads the link.
+		// The subject and body are URL encoded, so spaces, '&' or '?' in
+		// them do not change how the mail client reads the link.
 		Application.OpenURL("mailto:" 
 						+ m_EmailAddress 						
-						+ "?subject=" + m_EmailSubject 
-						+ "&body=" + m_EmailBody);
+						+ "?subject=" + Uri.EscapeDataString(m_EmailSubject ?? string.Empty) 
+						+ "&body=" + Uri.EscapeDataString(m_EmailBody ?? string.Empty));
 	}
 	
 }
