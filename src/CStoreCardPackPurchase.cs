@@ -120,8 +120,11 @@ public class CStoreCardPackPurchase : MonoBehaviour
 		// campaign asks for it.
 		m_OfferTagHandlerScript.DeactivateOfferTag();
 
-		m_PackTypeLabel.text = a_TabContentVal.m_Name;
-		m_CardGuaranteedLabel.text = a_TabContentVal.m_Discription;
+		if (a_TabContentVal != null)
+		{
+			m_PackTypeLabel.text = a_TabContentVal.m_Name;
+			m_CardGuaranteedLabel.text = a_TabContentVal.m_Discription;
+		}
 		m_UnlocksAtLevelLabel.text = "LEVEL"+a_UnlockLevel.ToString();
 		// CardpackType must hold an entry for every card index passed in, or this line throws.
 		m_DownSpriteCardPack.sprite2D = CardpackType[a_CardIndex];
