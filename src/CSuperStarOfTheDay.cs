@@ -245,8 +245,13 @@ public class CSuperStarOfTheDay : CUIPage
     private void LateUpdate()
     {
 
+        if (dt == default(DateTime))
+        {
+            return;
+        }
+
         bool response;
-        // Refreshed every frame. A false response means no time is left, so the timer is hidden
+        // Refreshed every frame once dt is set. A false response means no time is left, so the timer is hidden
         // and the buy button is moved to x = 0.
         m_Timer.text = " " + MBSingleton<CGameTimer>.Instance.GetTimeLeftForSOTD(dt.ToUniversalTime(), out response);
 
