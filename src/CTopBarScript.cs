@@ -574,13 +574,13 @@ public class CTopBarScript : MonoBehaviour {
   }
 
   /// <summary>
-  /// Shows the fractional part of the level value. Rounding, not flooring, is subtracted, and then
-  /// the absolute value is taken. 3.25 gives 0.25, 3.70 gives |3.70 - 4| = 0.30. The result is
+  /// Shows the fractional part of the level value. Flooring is subtracted, and then the absolute
+  /// value is taken. 3.25 gives 0.25, 3.70 gives 0.70. The result is
   /// formatted to two decimals and parsed back. a_ProgressValue is not read.
   /// </summary>
   public void UpdateXPFillBar( int a_ProgressValue = 0) {
     float f = Singleton<CMasterTables>.Instance.EconomyValuesInstance.GetPlayerLevel(CUserProfileRC.Instance.RCProfileData.GameXP);
-    f -= Mathf.RoundToInt(f);
+    f -= Mathf.FloorToInt(f);
     string LocalResult = f.ToString("0.00");
     float result = float.Parse(LocalResult);
     m_XPFillBar.value = Mathf.Abs(result);
