@@ -50,6 +50,7 @@ public class CTossPage : CUIPage
         base.OnStart();
 		
 		NGUITools.SetActive(m_TossWin, false);
+		NGUITools.SetActive(m_TossLoose, false);
 			
 		m_isUserBatting = false;
 		
