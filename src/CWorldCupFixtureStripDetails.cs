@@ -91,6 +91,10 @@ public class CWorldCupFixtureStripDetails : CObjectBehaviour
 			{
 				m_MatchOutcomeText.text = "TBD";
 			}
+			else if (a_Team.m_winningTeamID == 0)
+			{
+				m_MatchOutcomeText.text = "Match Tied";
+			}
 			else
 			{
 				if (null != CGameFSM.Instance.TeamData.GetTeamByID(a_Team.m_winningTeamID))
