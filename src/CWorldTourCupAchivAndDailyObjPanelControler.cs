@@ -54,7 +54,7 @@ public class CWorldTourCupAchivAndDailyObjPanelControler : CObjectBehaviour
 			m_PanelHeadingText.text = "ACHIEVEMENTS";
 		}
 
-		else if (m_ListOfAchievements.Count > 0)
+		else if (m_ListOfAchievements != null && m_ListOfAchievements.Count > 0)
 		{
 			m_PanelHeadingText.text = "ACHIEVEMENTS AND OBJECTIVES";
 		}
