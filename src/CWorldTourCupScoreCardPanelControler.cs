@@ -200,7 +200,6 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
 
                 m_SmallCard.SetActive(true);
                 m_CardPack.SetActive(false);
-                m_InventoryItem = LoadAGenericCondition();
                 if (m_InventoryItem != null)
                 {
                     m_CardDataScriptInstance.SetDataToCard(m_InventoryItem.m_Player, 0);
@@ -231,8 +230,8 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
                         break;
                 }
 
-                // The player name also comes from the card widget, so it reflects the generic pick
-                // made just above.
+                // The player name also comes from the card widget, so it reflects the duplicate card
+                // found by CheckForDuplicateCards.
                 m_InfoText2.text = string.Format("You have two {0} {1} cards in your inventory. Go to Manage Team and upgrade them now.", m_CardDataScriptInstance.m_PlayerNameLabel.text, TempCardType);
                 CGameSettings.m_TourCupResultsPanelCheckGenericCondtion = false;
                 m_InfoText.gameObject.SetActive(false);
@@ -318,8 +317,7 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
                 break;
             case 3:
                 // Besides picking the condition, this overwrites m_InventoryItem. The
-                // DuplicateCard branch of LoadEndResultsScreen then replaces it again with
-                // LoadAGenericCondition's pick.
+                // DuplicateCard branch of LoadEndResultsScreen then shows this card.
                 m_InventoryItem = CheckForDuplicateCards();
                 if (m_InventoryItem != null)
                 {
@@ -463,8 +461,8 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
                     || (iUnit.m_Player.m_PlayerType == 3)))
                     {
                         DebugUtils.Log("1 - Step 4");
-                        TempValues[0] = TempValues[0] + iUnit.m_Player.p_CurrentBattingAbility;
-                        TempValues[1] = TempValues[1] + iUnit.m_Player.p_CurrentBattingAccuracy;
+                        TempValues[0] = TempValues[0] + iUnit.m_Player.p_CurrentBattingAccuracy;
+                        TempValues[1] = TempValues[1] + iUnit.m_Player.p_CurrentBattingAbility;
                         TempValues[2] = TempValues[2] + iUnit.m_Player.p_CurrentBattingElevation;
                         TempValues[3] = TempValues[3] + iUnit.m_Player.p_CurrentBattingPower;
 
@@ -500,9 +498,8 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
 
             switch (TempPosHolder)
             {
-                // Index 0 is the sum of p_CurrentBattingAbility, yet the card here is ranked by
-                // p_CurrentBattingAccuracy. Index 1 below uses the reverse. The message labels
-                // follow the case, not the sum.
+                // Index 0 is the sum of p_CurrentBattingAccuracy, and the card here is ranked by
+                // the same stat. Index 1 below uses p_CurrentBattingAbility for both.
                 case 0:   //Highest Skill or Lowest Skill
 
                     if (TempIndex2 < 1)
@@ -741,17 +738,14 @@ public class CWorldTourCupScoreCardPanelControler : CObjectBehaviour
                         TempCardInstance = filterdInventoryUnitList.OrderBy(x => x.m_Player.p_CurrentBowlingAccuracy).FirstOrDefault();
                     }
 
-                    // In this case the strongest flag is set again from the attribute choice,
-                    // after the card choice. The flag that LoadAGenericCondition reads follows
-                    // TempBool here, not TempIndex2.
+                    // As in the other cases, the flag that LoadAGenericCondition reads follows
+                    // TempIndex2, the card choice.
                     if (TempBool)
                     {
-                        boolSelectedStrongestCard = true;
                         TempInfoMessageAttributeName = "Your teams weakest bowling attribute is 'Accuracy'. Accuracy determines the level of precision your bowlers can achieve while pitching the ball .";
                     }
                     else
                     {
-                        boolSelectedStrongestCard = false;
                         TempInfoMessageAttributeName = "Your teams strongest bowling attribute is 'Accuracy'. Accuracy determines the level of precision your bowlers can achieve while pitching the ball .";
                     }
 
