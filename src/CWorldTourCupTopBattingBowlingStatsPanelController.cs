@@ -38,10 +38,11 @@ public class CWorldTourCupTopBattingBowlingStatsPanelController : CObjectBehavio
 		m_UserTeamBattingData = m_UserTeamBattingData.OrderByDescending(item => item.m_RunsScored).ToList<CTeamDataVO>();
 		// LINQ ordering is stable, so each later sort keeps the order of the one before for ties.
 		// Bowlers end up ranked by wickets, highest first, and equal wickets keep the order left
-		// by the runs-given sort and the reverse.
+		// by the runs-given sort and the reverse, fewest runs first, with those who bowled no ball last.
 		m_UserTeamBowlingData = m_UserTeamBowlingData.OrderBy(item => item.m_BallsBowled).ToList<CTeamDataVO>();
-		m_UserTeamBowlingData = m_UserTeamBowlingData.OrderBy(item => item.m_RunsGiven).ToList<CTeamDataVO>();
+		m_UserTeamBowlingData = m_UserTeamBowlingData.OrderByDescending(item => item.m_RunsGiven).ToList<CTeamDataVO>();
 		m_UserTeamBowlingData.Reverse();
+		m_UserTeamBowlingData = m_UserTeamBowlingData.OrderBy(item => item.m_BallsBowled == 0).ToList<CTeamDataVO>();
 		m_UserTeamBowlingData = m_UserTeamBowlingData.OrderByDescending(item => item.m_WicketsGained).ToList<CTeamDataVO>();
 
 		LoadBattingStats ();
