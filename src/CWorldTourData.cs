@@ -31,7 +31,7 @@ public class CWorldTourData : ScriptableObject
         if (Tour == null)
             Tour = new CWorldTour();
 
-        if (SerializedSave.FileExist("WorldToursData"))
+        if (SerializedSave.FileExist("WorldTourData"))
         {
             bool bCheckPreviousFixturePlayed = false;
 
