@@ -32,6 +32,8 @@ public class CZoomInOutAnimation : CUIPage
 	
 	void OnButtonPressed()
 	{
+		CancelInvoke("InvokeTriggerScaleAnimationOver");
+		CancelInvoke("InvokeFinishAnimation");
 		InitialiseZoomInAnimation();
 	}
 	
