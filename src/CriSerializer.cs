@@ -102,6 +102,7 @@ public class CBinarySerializer
 
     public void SerializePrimitiveList<T>(List<T> a_lstItems) where T : IConvertible
     {
+        bool countWritten = false;
 
         try
         {
@@ -112,6 +113,7 @@ public class CBinarySerializer
                     //first we will write the count of items in the list and as we will write them and during the 
                     //deserialization we will first take this count and initialize the count of items.
                     Writer.Write(a_lstItems.Count);
+                    countWritten = true;
                     //now we will write only the objects based on the type they are held with but we cannot directly create an enumeration instance 
                     //why because we never know the type we are holding.
                     switch (Type.GetTypeCode(typeof(T)))
@@ -140,7 +142,7 @@ public class CBinarySerializer
                         case TypeCode.String:
                             // Strings are written length-prefixed by BinaryWriter, which
                             // ReadString expects.
-                            a_lstItems.ForEach(i => { Writer.Write(i.ToString()); });
+                            a_lstItems.ForEach(i => { Writer.Write(i == null ? string.Empty : i.ToString()); });
                             break;
                         case TypeCode.Single:
                             a_lstItems.ForEach(i => { Writer.Write(i.ToSingle(null)); });
@@ -164,9 +166,10 @@ public class CBinarySerializer
         catch (Exception exp)
         {
             Debug.LogError("Exception While Writing list of primitive data types" + exp.Message);
-            // On failure a 0 is written after whatever was already written; if Writer itself is
+            // On failure before the count is written, a 0 is written; if Writer itself is
             // null, this line throws out of the method.
-            Writer.Write(0);
+            if (!countWritten)
+                Writer.Write(0);
         }
     }
 
@@ -214,7 +217,13 @@ public class CBinarySerializer
         {
             if (Writer != null)
             {
-                // Uses the runtime type of the value, so a null value throws and is only logged.
+                // Uses the runtime type of the value; a null string is written as empty, any other
+                // null value throws and is only logged.
+                if (null == a_obj && typeof(T) == typeof(string))
+                {
+                    Writer.Write(string.Empty);
+                    return;
+                }
                 switch (Type.GetTypeCode(a_obj.GetType()))
                 {
                     case TypeCode.Int16:
