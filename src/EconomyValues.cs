@@ -133,9 +133,9 @@ public class EconomyValues : MasterBase
         m_probPlatinumCardPack = a_objJSON["probPlatinumCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
         m_probLegendaryCardPack = a_objJSON["probLegendaryCardPack"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
 
-        m_xpPts = a_objJSON["xpPts"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToDouble).ToArray(); ;
+        m_xpPts = a_objJSON["xpPts"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); ;
         m_trainTime = a_objJSON["trainTime"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
-        m_devGoldCost = a_objJSON["devGoldCost"].ToString().Replace("\"", string.Empty).Split(',').Select(System.Convert.ToDouble).ToArray(); ;
+        m_devGoldCost = a_objJSON["devGoldCost"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray(); ;
 
         m_cardBuyValue = a_objJSON["cardBuyValue"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
         m_cardSellValue = a_objJSON["cardSellValue"].ToString().Replace("\"", string.Empty).Split(',').Select(s => System.Convert.ToInt32(s)).ToArray(); ;
