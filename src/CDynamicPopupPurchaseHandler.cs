@@ -651,7 +651,7 @@ public class CDynamicPopupPurchaseHandler : MBSingleton<CDynamicPopupPurchaseHan
                                 l_Index++;
                             }
                         }
-                        l_price = float.Parse(l_product.price.Substring(l_Index));
+                        l_price = float.Parse(l_product.price.Substring(l_Index), System.Globalization.CultureInfo.InvariantCulture);
                         break;
                     }
                 }

@@ -285,7 +285,7 @@ public class IXVANIAEventPost : Singleton<IXVANIAEventPost>,ISingleton
 			
 			try 
 			{
-				l_price = float.Parse(toConvert);
+				l_price = float.Parse(toConvert, System.Globalization.CultureInfo.InvariantCulture);
 				l_bSuccessInConversting = true;
 				break;
 			}
