@@ -32,8 +32,8 @@ internal class NCBCreateUserInventory : IGNetworkCallBack
             CGameFSM.Instance.LocalLastSavedTimeUserData);
         PlayerPrefs.SetString("UpdatedOnUserDataLocal_" + CGameFSM.Instance.LastLoggedInUser,
             jsonDocList[0].GetUpdatedAt());
-        // This JSON is built from the document id, not from the document body.
-        CGameFSM.Instance.savedJsonResponseFromProfile = new JSON(jsonDocList[0].GetDocId().ToString());
+        // This JSON is built from the document body.
+        CGameFSM.Instance.savedJsonResponseFromProfile = new JSON(jsonDocList[0].GetJsonDoc());
         ResetStorageData();
     }
 
