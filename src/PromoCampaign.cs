@@ -116,9 +116,9 @@ public class PromoCampaign
                 m_buttonText = camp.m_buttonText;
 
                 m_imageURLs = new List<string>();
-                // This assigns camp's list itself, so the copy and camp share one image list and
-                // editing either one changes both. The new list from the line above is dropped.
-                m_imageURLs = camp.m_imageURLs;
+                // This copies camp's entries into a list of its own, so editing the copy does not
+                // change camp.
+                m_imageURLs = camp.m_imageURLs == null ? null : new List<string>(camp.m_imageURLs);
 
                 m_mainMenuStoreStickerText = camp.m_mainMenuStoreStickerText;
                 m_inStoreStickerHeaderText = camp.m_inStoreStickerHeaderText;
@@ -128,8 +128,8 @@ public class PromoCampaign
 
                 m_conditionRegion = camp.m_conditionRegion;
                 m_regions = new List<Regions>();
-                // As with the image list, the regions list is shared with camp, not copied.
-                m_regions = camp.m_regions;
+                // As with the image list, the regions list is copied, not shared with camp.
+                m_regions = camp.m_regions == null ? null : new List<Regions>(camp.m_regions);
                 m_featuredItem = camp.m_featuredItem;
 
                 m_WhichOfferType = camp.m_WhichOfferType;
