@@ -179,7 +179,7 @@ public class SaleItem : MonoBehaviour {
         {
             CTabValues val = CSalePopupUI.Instance.m_TabValueList.Find(x => x.m_Type == CTabValues.TabType.CardPack);
             // contentCardPack can be null when no tab entry has this CardPackId. The old price is
-            // then left unset, IndexOf returns -1, and the unlock lookup with -1 throws.
+            // then left unset, IndexOf returns -1, and the sprite and unlock setup is skipped.
             contentCardPack = val.m_Contents.Find(x => x.m_Name == offer.CardPackId);
             if (contentCardPack != null)
             {
@@ -190,6 +190,10 @@ public class SaleItem : MonoBehaviour {
             // This local shadows the index field, which still holds the offer's position for
             // UpdateItem.
             int index = val.m_Contents.IndexOf(contentCardPack);
+            if (index < 0)
+            {
+                return;
+            }
             // The tab order and the CardsArray sprite order differ, so each position is mapped by
             // hand. Example: tab 0 uses sprite 4, tab 3 uses sprite 2.
             if (index == 0)
