@@ -131,6 +131,8 @@ internal class NCBGlobalRankForEventScore : IGScoreManagerCallBack
         base.OnException(ex);
         App42Exception exception = (App42Exception)ex;
         int appErrorCode = exception.GetAppErrorCode();
+        Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.Score_EventsScore_Fetching_Completed,
+                                                        m_iRank, new List<Game.Score>());
         ResetScoreData();
     }
 
@@ -374,6 +376,10 @@ public class ScoreManager : Singleton<ScoreManager>, ISingleton, com.shephertz.a
                 if (CGameFSM.Instance.LocalUserLoggedInOrNot())
                 {
                     m_ScoreService.GetScoresByUser(m_strGameName, Singleton<UserManager>.Instance.UserName, this);
+                }
+                else
+                {
+                    CGameFSM.Instance.SaveScoreCompleted();
                 }
             }
             else
@@ -649,7 +655,8 @@ public class ScoreManager : Singleton<ScoreManager>, ISingleton, com.shephertz.a
             CGameFSM.Instance.SaveScoreCompleted();
         }
 
-        Score = 0;
+        if (m_eState != LB_State.LB_GLOBAL && m_eState != LB_State.LB_USER_RANK)
+            Score = 0;
 
     }
 
