@@ -856,7 +856,7 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
                     m_StorageService.FindDocumentByKeyValue(
                                         DbName, m_EventsUserDataCollection, m_userIdKey,
                                         UserManager.Instance.UserName,
-                                        GetCallBack(NetworkCall.LoadUserEventsData));
+                                        GetCallBack(NetworkCall.LoadUserEventsDataOnly));
                     break;
                 }
             
@@ -1652,10 +1652,6 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         {
             fromLocalGameData = new JSON(gameSpecificData);
             DebugUtils.Log("fromLocalGameData - " + fromLocalGameData.ToString());
-            // This returns as soon as a local game file parses, so a call with non-empty local
-            // data always returns an empty result, and none of the field-by-field comparison below
-            // is reached.
-            return result;
         }
 
         DebugUtils.Log("userData - " + userData);
@@ -1664,19 +1660,15 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         {
             fromLocalUserData = new JSON(userData);
             DebugUtils.Log("fromLocalUserData - " + fromLocalUserData.ToString());
-            // The same early return applies to non-empty local user data. The comparison below
-            // only runs when both local strings are null or empty.
-            return result;
         }
 
         JSON fromServerGameData = CGameFSM.Instance.savedJsonResponseFromLoad;
-        DebugUtils.Log("fromServerGameData - " + fromServerGameData.ToString());
+        DebugUtils.Log("fromServerGameData - " + fromServerGameData);
 
         JSON fromServerProfileData = CGameFSM.Instance.savedJsonResponseFromProfile;
-        DebugUtils.Log("fromServerProfileData - " + fromServerProfileData.ToString());
+        DebugUtils.Log("fromServerProfileData - " + fromServerProfileData);
 
-        // Any missing side skips the comparison. If this point is reached, both local JSON objects
-        // are still null, so this branch is always taken.
+        // Any missing side skips the comparison.
         if (fromLocalUserData == null || fromLocalGameData == null || fromServerGameData == null || fromServerProfileData == null)
         {
             DebugUtils.Log("Skiping comparision.....!!!", 5, DebugCategory.ALL);
