@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -158,7 +159,7 @@ public class CStoreUIValues
                         TempContent.m_Name = (string)ContentUiJSON[j]["m_Name"];
                         TempContent.m_Discription = (string)ContentUiJSON[j]["m_Discription"];
                         int.TryParse((string)ContentUiJSON[j]["m_QuantityYouGet"], out TempContent.m_QuantityYouGet);
-                        float.TryParse((string)ContentUiJSON[j]["m_Price"], out TempContent.m_Price);
+                        float.TryParse((string)ContentUiJSON[j]["m_Price"], NumberStyles.Float, CultureInfo.InvariantCulture, out TempContent.m_Price);
                         TempContent.m_Currency = CUtilities.ConvertStringToEnum<CTabContentValue.BuyCurrency>((string)ContentUiJSON[j]["m_Currency"]);
                         TempContent.m_InAppIdAndroid = (string)ContentUiJSON[j]["m_InAppIdAndroid"];
                         TempContent.m_InAppIdIos = (string)ContentUiJSON[j]["m_InAppIdIos"];
@@ -166,7 +167,7 @@ public class CStoreUIValues
                         bool.TryParse((string)ContentUiJSON[j]["m_IsOfferAvailable"], out TempContent.m_IsOfferAvailable);
                         TempContent.m_OfferSticker1Text = (string)ContentUiJSON[j]["m_OfferSticker1Text"];
                         TempContent.m_OfferSticker2Text = (string)ContentUiJSON[j]["m_OfferSticker2Text"];
-                        float.TryParse((string)ContentUiJSON[j]["m_OfferPrice"], out TempContent.m_OfferPrice);
+                        float.TryParse((string)ContentUiJSON[j]["m_OfferPrice"], NumberStyles.Float, CultureInfo.InvariantCulture, out TempContent.m_OfferPrice);
                         int.TryParse((string)ContentUiJSON[j]["m_OfferQuantity"], out TempContent.m_OfferQuantity);
                         TempContent.m_OfferEndTime = (string)ContentUiJSON[j]["m_OfferEndTime"];
                         int.TryParse((string)ContentUiJSON[j]["m_AvailableItems"], out TempContent.m_AvailableItems);
@@ -196,6 +197,11 @@ public class CStoreUIValues
     }
 
 
+    private static string EscapeJsonString(string aValue)
+    {
+        return aValue.Replace("\\", "\\\\").Replace("\"", "\\\"");
+    }
+
     public void WriteToJson()
     {
 
@@ -208,8 +214,7 @@ public class CStoreUIValues
         Dictionary<string, string> aDict = new Dictionary<string, string>();
         Dictionary<string, string> TabContentsDict = new Dictionary<string, string>();
 
-        // The JSON is built by hand, and values are not escaped, so a quote or backslash in a
-        // name, description or sticker text produces invalid JSON.
+        // The JSON is built by hand; item values have quotes and backslashes escaped.
         StoreUIJsonString += "{\"fid\": \"storeTabData-" + StorageManager.NewVersion + "\"," +
                         "\"ver\": \"2\"," +
                         "\"StoreTabs\":["
@@ -242,9 +247,9 @@ public class CStoreUIValues
                     TabContentsJsonString.Add("m_Name", aTabContentData.m_Name.ToString());
                     TabContentsJsonString.Add("m_Discription", aTabContentData.m_Discription.ToString());
                     TabContentsJsonString.Add("m_QuantityYouGet", aTabContentData.m_QuantityYouGet.ToString());
-                    // Floats use the current culture's ToString, so a comma decimal separator is
-                    // written out and read back by float.TryParse under that same culture.
-                    TabContentsJsonString.Add("m_Price", aTabContentData.m_Price.ToString());
+                    // Floats use the invariant culture, so the decimal separator is always a dot
+                    // and is read back by float.TryParse under that same culture.
+                    TabContentsJsonString.Add("m_Price", aTabContentData.m_Price.ToString(CultureInfo.InvariantCulture));
                     TabContentsJsonString.Add("m_Currency", aTabContentData.m_Currency.ToString());
                     TabContentsJsonString.Add("m_InAppIdAndroid", aTabContentData.m_InAppIdAndroid.ToString());
                     TabContentsJsonString.Add("m_InAppIdIos", aTabContentData.m_InAppIdIos.ToString());
@@ -252,7 +257,7 @@ public class CStoreUIValues
                     TabContentsJsonString.Add("m_IsOfferAvailable", aTabContentData.m_IsOfferAvailable.ToString());
                     TabContentsJsonString.Add("m_OfferSticker1Text", aTabContentData.m_OfferSticker1Text.ToString());
                     TabContentsJsonString.Add("m_OfferSticker2Text", aTabContentData.m_OfferSticker2Text.ToString());
-                    TabContentsJsonString.Add("m_OfferPrice", aTabContentData.m_OfferPrice.ToString());
+                    TabContentsJsonString.Add("m_OfferPrice", aTabContentData.m_OfferPrice.ToString(CultureInfo.InvariantCulture));
                     TabContentsJsonString.Add("m_OfferQuantity", aTabContentData.m_OfferQuantity.ToString());
                     TabContentsJsonString.Add("m_OfferEndTime", aTabContentData.m_OfferEndTime.ToString());
                     TabContentsJsonString.Add("m_AvailableItems", aTabContentData.m_AvailableItems.ToString());
@@ -261,7 +266,7 @@ public class CStoreUIValues
                     int withinJsonCount = 0;
                     foreach (KeyValuePair<string, string> aDictkey in TabContentsJsonString)
                     {
-                        m_ContentsData += "\"" + aDictkey.Key + "\":" + "\"" + aDictkey.Value + "\"";
+                        m_ContentsData += "\"" + aDictkey.Key + "\":" + "\"" + EscapeJsonString(aDictkey.Value) + "\"";
                         if (withinJsonCount < TabContentsJsonString.Count - 1)
                         {
                             m_ContentsData += ",";
