@@ -258,13 +258,19 @@ public class UploadManager : MBSingleton<UploadManager>, ISingleton
     public IEnumerator DownloadFromCDN(String a_strURL, String a_strFileNameWithExtension)
     {
 
-        // The master table text is read only after the request ends; an error is not checked, so
-        // failed text is passed on as is.
+        // The master table text is read only after the request ends; a failed request is logged
+        // and its text is not passed on.
         WWW wwwData = new WWW(a_strURL);
  
         while (!wwwData.isDone)
         {
             yield return null;
+        }
+
+        if (!string.IsNullOrEmpty(wwwData.error))
+        {
+            Debug.LogError("error : " + wwwData.error);
+            yield break;
         }
 
         DebugUtils.Log("Data Downloaded");
