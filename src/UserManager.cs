@@ -112,6 +112,8 @@ public class UserManager : Singleton<UserManager>, ISingleton, com.shephertz.app
 		} catch (App42Exception ex) {
 			int appErrorCode = ex.GetAppErrorCode ();
 			Debug.Log (string.Empty + ex.Message + "\tappErrorCode" + appErrorCode);
+			NetworkManager.Instance.NetwokCallToken = NetworkCall.None;
+			EventManager.Instance.TriggerEvent (EventManager.eGameEvents.LoginCompleted, true, appErrorCode);
 		}
 		CGameFSM.Instance.IsComingFromNetworkLoading = true;
     }
@@ -341,6 +343,9 @@ public class UserManager : Singleton<UserManager>, ISingleton, com.shephertz.app
 		case NetworkCall.ChangePassword:
 			NetworkManager.Instance.NetwokCallToken = NetworkCall.None;
 			EventManager.Instance.TriggerEvent (EventManager.eGameEvents.ChangePasswordResponse, true, appErrorCode);
+			break;
+		case NetworkCall.Logout:
+			NetworkManager.Instance.NetwokCallToken = NetworkCall.None;
 			break;
 		}
     }
