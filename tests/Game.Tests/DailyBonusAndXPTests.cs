@@ -33,4 +33,26 @@ public class DailyBonusAndXPTests
 		Assert.Equal(expected, after.Zip(before, (a, b) => a - b));
 		Assert.Contains("event ACTIVITY: Daily_Bonus=Claim", App42Backend.Records);
 	}
+
+	[Fact]
+	public void AFinishedBoardStartsAgainWithItsNormalRewards()
+	{
+		// all 24 cells claimed, one of them upgraded at a milestone
+		GameHost host = TestHost.StartAtMainMenu();
+		System.Collections.Generic.List<BoardConfig> config = DailyBonusGrid.Instance.BoardGrid.Take(24).ToList();
+		BoardConfig upgraded = config.First(x => x.UpgradedRewardValue != x.RewardValue);
+		int normal = upgraded.RewardValue;
+		UnityEngine.PlayerPrefs.SetString("AlreadyCalimedTable", string.Concat(config.Select(x => x.PosX + "_" + x.PosY + ",1;")));
+		UnityEngine.PlayerPrefs.SetString("MileStoneGrids", upgraded.PosX + "_" + upgraded.PosY + ";");
+		TestHost.ClickOnPage(host, CUIPage.EUIPageId.MAIN_MENU_PAGE, "DailyBonus");
+		CDailyBonusGridUI board = (CDailyBonusGridUI)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.DAILY_BONUS_GRID];
+		DailyBonusGridCell cell = board.m_Grid.GetComponentsInChildren<DailyBonusGridCell>().Single(x => x.name == upgraded.PosX + "_" + upgraded.PosY);
+		Assert.Equal(upgraded.UpgradedRewardValue, cell.m_CellData.RewardValue);
+
+		// the finish popup's OK starts a new board, whose cells pay their normal rewards
+		Assert.True(board.FinshPopUp.activeSelf);
+		host.Click("FinishPopUpOK");
+		Assert.Equal(normal, cell.m_CellData.RewardValue);
+		Assert.All(board.m_Grid.GetComponentsInChildren<DailyBonusGridCell>(), x => Assert.Equal(1f, x.GetComponent<UISprite>().alpha));
+	}
 }
