@@ -193,6 +193,29 @@ public class MatchTests
 		}
 	}
 
+	/// <summary>A shot met in the first frame past the perfect window, at the start of the late band, is well timed.</summary>
+	[Fact]
+	public void BattingFirstAShotJustLateOfThePerfectWindowIsWellTimed()
+	{
+		GameHost host = AtToss(2);
+		host.Click("OnClickBatting");
+		host.Click("OnNextButtonPressed");
+		host.Click("onClickButtonSkip_Back");
+		host.Drag("Joystick", 0, 0, 0, -80, 10);
+		// The tap lands a frame after the press, so it is pressed a frame before the ball enters the late band.
+		UnityEngine.Transform ball = CBallModuleHandler.Instance.Ball.transform;
+		float z = ball.position.z, step = 0;
+		while (z + step < CHitRegionInUse.Instance.m_RegionLate.m_ZMin)
+		{
+			host.Frames(1);
+			step = ball.position.z - z;
+			z = ball.position.z;
+		}
+		host.Click("OnLoftShotSelection", 1);
+		Assert.Equal(CGameSettings.EBallHitRegion.Late, CGameSettings.BallHitRegion);
+		Assert.Equal(CGameSettings.ETimingFeedback.Well_Timed_XLateQ, CGameSettings.TimingFeedback);
+	}
+
 	/// <summary>
 	/// Bowling first, each straight delivery is played out: released at the crease, met or missed by the AI batsman,
 	/// fielded, kept or bowled, signalled; the HUD's balls and score move and the next ball waits for the user's drag.
