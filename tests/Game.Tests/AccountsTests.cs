@@ -62,6 +62,9 @@ public class AccountsTests
 		host.TypeText("PasswordInputLabel", "wrong");
 		Assert.Contains("The username or password you entered is incorrect", host.Click("OnOkClicked"));
 		Assert.False(Singleton<UserManager>.Instance.IsLoggedin);
+		// a cleared password asks for one; the earlier attempt's is not sent again
+		host.TypeText("PasswordInputLabel", "");
+		Assert.Contains("m_ErrorEnterPassword: Please Enter Password", host.Click("OnOkClicked"));
 
 		host.TypeText("PasswordInputLabel", "secret1");
 		string screen = host.Click("OnOkClicked");
