@@ -211,6 +211,20 @@ public class ModesTests
 	}
 
 	[Fact]
+	public void BattingStarLadderSkipsTheUsersOwnCountry()
+	{
+		GameHost host = MainMenu();
+		UnityEngine.Purchasing.StandInStore.ApproveNextPurchase = true;
+		host.Click("OnOnlyBattingMatch");
+		host.Click("OnOnlyBattingMatch");
+		// the UAE, the first rung, is the user's own country: the ladder starts at Scotland
+		Assert.Contains("[page ONLY_BATTING_TOURNAMENT_MAP_PAGE]", host.Click("Team13"));
+		host.Click("OnPlayButtonClicked");
+		Assert.Equal(1, CGameFSM.Instance.OnlyBattingOpponentTeamLevel);
+		Assert.Equal(14, CGameFSM.Instance.OppositionTeamID);
+	}
+
+	[Fact]
 	public void BattingStarRepeatWinAtTheEighthRungOpensTheRewardPopup()
 	{
 		GameHost host = MainMenu();
