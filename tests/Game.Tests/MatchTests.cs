@@ -271,6 +271,9 @@ public class MatchTests
 		Assert.Contains("[page OPPONENT_SELECTION_AND_LOCATION_PAGE]", host.Click("OnClickSkip"));
 		Assert.Contains("[page MAIN_MENU_PAGE]", host.Click("OnBackButtonClicked"));
 		Assert.True(CUserProfileRC.Instance.RCProfileData.GameXP > xp);
+		// the top bar's XP bar shows how far the user is into his level
+		float level = Singleton<CMasterTables>.Instance.EconomyValuesInstance.GetPlayerLevel(CUserProfileRC.Instance.RCProfileData.GameXP);
+		Assert.Equal(level - (int)level, CTopBarScript.Instance.m_XPFillBar.value, 2);
 	}
 
 	/// <summary>
