@@ -154,6 +154,11 @@ public class AccountsTests
 		Assert.False(Singleton<UserManager>.Instance.IsLoggedin);
 		Assert.Null(Users(folder).GetProperty("Lions").GetProperty("SessionId").GetString());
 		Assert.Contains(GUIConsole.ConsoleContext.Instance.Items, x => x.Text == "Player Logged Out");
+
+		// a second logout finds the session already ended on the server: it fails and leaves the network free
+		GUIConsole.ConsoleContext.Instance.Commands.First(x => x.Label == "Logout").Method();
+		host.Frames(30);
+		Assert.Equal(NetworkCall.None, Singleton<NetworkManager>.Instance.NetwokCallToken);
 	}
 
 	/// <summary>A reward as the game books it: onto the profile, then saved with the inventory.</summary>
