@@ -4,7 +4,7 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 26-32: daily objectives and achievements, XP and rewards, leaderboard, mailbox, sales, settings, profile.</summary>
+/// <summary>Daily objectives and achievements, XP and rewards, leaderboard, mailbox, sales, settings, profile.</summary>
 public class AroundTests
 {
 	/// <summary>The first start of a new user, as TestHost.StartAtMainMenu, with the backend's documents taken from a copy of the seed that a_Edit changes.</summary>

@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Job 25: the daily bonus board and its claims.</summary>
+/// <summary>The daily bonus board and its claims.</summary>
 public class DailyBonusAndXPTests
 {
 	[Fact]
