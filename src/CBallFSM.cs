@@ -168,7 +168,7 @@ public class CBallFSM : CFSM
         {
             return (STATE_TYPE)isFoundState;
         }
-        return (STATE_TYPE)(null);
+        return null;
     }
     public override void GameUpdate(float a_fDeltaTime)
     {

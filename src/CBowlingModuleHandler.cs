@@ -639,7 +639,7 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
 	
 	internal void ResetBowlerToZero()
 	{
-		(Bowler as CBowler).BowlerPosition = Vector3.zero;
+		Bowler.BowlerPosition = Vector3.zero;
 	}
 
 	protected override void OnStop ()

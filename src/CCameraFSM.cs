@@ -153,7 +153,7 @@ public class CCameraFSM : CFSM
             // different type.
             return (STATE_TYPE)l_state;
         }
-        return (STATE_TYPE)null;
+        return null;
     }
 
     public override void GameUpdate(float a_fDeltaTime)

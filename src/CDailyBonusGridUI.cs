@@ -611,7 +611,7 @@ public class CDailyBonusGridUI : CUIPage
 			// The result depends on enumeration order, so a reshuffle changes which key owns each
 			// slice but not its size.
 			sum = sum + (p.Value/total);
-			if (dbProbability < sum) { returnValue = (string)p.Key; break; }
+			if (dbProbability < sum) { returnValue = p.Key; break; }
 		}
 		return returnValue;
 	}

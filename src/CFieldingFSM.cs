@@ -176,7 +176,7 @@ public class CFieldingFSM : CFSM
 		}
 		// Returns null when the event is unknown. A registered state of another type makes the
 		// cast throw.
-		return (STATE_TYPE)null;
+		return null;
 	}
 
 	// Update is called once per frame

@@ -944,7 +944,7 @@ public class CFieldingModuleHandler : CBaseModuleHandler
     /// </summary>
     internal void AddWicketKeeperToFieldingList()
     {
-        ListOfFielder.Add((CFielder)CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper);
+        ListOfFielder.Add(CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper);
     }
 
     /// <summary>

@@ -455,7 +455,7 @@ public partial class CGameFSM : CFSM
 
         if (Singleton<UserManager>.Instance.IsLoggedin)
         {
-            Singleton<IXVANIAEventPost>.Instance.PostGameActions("player_info", string.Empty, string.Empty + (int)Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel + 
+            Singleton<IXVANIAEventPost>.Instance.PostGameActions("player_info", string.Empty, string.Empty + Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel + 
                 "_" + Singleton<CUserInventory>.Instance.UserProfile.Gold.ToString() + 
                 "_" + Singleton<CUserInventory>.Instance.UserProfile.Dust.ToString(),
                  string.Empty, "0", "0");

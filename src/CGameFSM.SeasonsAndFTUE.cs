@@ -775,7 +775,7 @@ public partial class CGameFSM : CFSM
                 FTUEManager.SetStateStatus(CFTUEManager.eFTUEStateStatus.Complete);
 
                 CurrentGameMode = CGameFSM.EGameMode.WorldTour;
-                (GetStateByTransitionEvent<CWorldTourProgressionResultsState>(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE) as CWorldTourProgressionResultsState).SetUpdateProfileAtWorldTour(false);
+                GetStateByTransitionEvent<CWorldTourProgressionResultsState>(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE).SetUpdateProfileAtWorldTour(false);
                 TransitionTo(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE);
             }
             break;

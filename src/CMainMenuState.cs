@@ -95,7 +95,7 @@ public class CMainMenuState : CGameState
 
         if (CGameFSM.Instance.CompareResult != null)
         {
-            StorageManager.DataCompareResult l_CompareResult = CGameFSM.Instance.CompareResult as StorageManager.DataCompareResult;
+            StorageManager.DataCompareResult l_CompareResult = CGameFSM.Instance.CompareResult;
 
             if (l_CompareResult != null && l_CompareResult.IsChanged == true && CGameFSM.Instance.IsComingFromNetworkLoading == true)
             {

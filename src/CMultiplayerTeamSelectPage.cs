@@ -495,11 +495,11 @@ public class CMultiplayerTeamSelectPage : CUIPage
 				// the same for each opponent card, then the opponent name. Level is sent
 				// one-based, so CurrentLevel 0 becomes "1".
 				for (int i = 0; i < m_ListOfSelectedTeamCards.Count; i++) {
-					CPlayerData p =  ((CCardData)m_ListOfSelectedTeamCards.ElementAt(i)).getPlayerData();
+					CPlayerData p =  m_ListOfSelectedTeamCards.ElementAt(i).getPlayerData();
 					tmpStr = tmpStr  + "_"+ p.m_Id+"_"+(p.CurrentLevel+1);
 				}
 				for (int i = 0; i < CMultiplayerPage.Instance.M_OpponentPlayerCard.Count; i++) {
-					CPlayerData p =  ((CMultiplayerPlayerCards)CMultiplayerPage.Instance.M_OpponentPlayerCard.ElementAt(i)).getPlayerData();
+					CPlayerData p =  CMultiplayerPage.Instance.M_OpponentPlayerCard.ElementAt(i).getPlayerData();
 					tmpStr = tmpStr  + "_"+ p.m_Id+"_"+(p.CurrentLevel+1);
 				}
 				tmpStr =tmpStr + "_"+ CMultiplayerPage.Instance.OpponentName;

@@ -51,7 +51,7 @@ public class CNameYourTeamState : CGameState
 
     private void OnPageCreated(CUIPage a_Page)
     {
-        CNameYourTeamPage l_NameYourTeamPage = ((Component)a_Page).GetComponent<CNameYourTeamPage>();
+        CNameYourTeamPage l_NameYourTeamPage = a_Page.GetComponent<CNameYourTeamPage>();
 
         l_NameYourTeamPage.LoadLogos();
         l_NameYourTeamPage.RegisterForNextButtonClick(OnNextButtonClicked);

@@ -168,7 +168,7 @@ public class CNonStrikerFSM : CFSM {
 		if (m_DictNonStrikerStates.TryGetValue(a_transitionEvent, out tempState)) {
 			return (STATE_TYPE)tempState;
 		}
-		return (STATE_TYPE)null;
+		return null;
 	}
 
 	/// <summary>

@@ -67,8 +67,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 			}
 			catch (App42Exception ex)
 			{
-				App42Exception e = (App42Exception)ex;
-				int errorCode = e.GetAppErrorCode();
+				int errorCode = ex.GetAppErrorCode();
 				
 				Debug.Log(string.Empty + ex.Message + "\tappErrorCode" + errorCode);
 			}
@@ -318,7 +317,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 		// When the FTUE match is complete, the bar in this transition shows 100% from the start.
 		if(data == "GameFromMainMenu" && CUserProfileRC.Instance.GetFTUEStatus() == CFTUEManager.eFTUEStatus.Complete) {
 			progressBar.value = 1.0f;
-			progressBarPer.text = ((int)100)+"%";
+			progressBarPer.text = 100+"%";
 		}
 		else {
 			progressBar.value = (value / steps);
@@ -329,7 +328,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>, App42Call
 				roundValue = roundValue + (5 - (roundValue) % 5);
 			}
 			
-			progressBarPer.text = ((int)roundValue)+"%";
+			progressBarPer.text = roundValue+"%";
 		}
 	}
 

@@ -361,7 +361,7 @@ public class CStorePage_new : CUIPage
         {
             if (m_TabValueList[j].m_Contents.Count > 0)
             {
-                m_TabValueList[j].m_Contents = m_TabValueList[j].m_Contents.OrderBy(x => (int)x.m_ItemOrderNo).ToList();
+                m_TabValueList[j].m_Contents = m_TabValueList[j].m_Contents.OrderBy(x => x.m_ItemOrderNo).ToList();
             }
             if (m_TabValueList[j].m_Type == CTabValues.TabType.HotDeals && j != 0 && !firstTabInserted)
             {

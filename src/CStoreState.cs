@@ -177,7 +177,7 @@ public class CStoreState : CGameState
     {
         CGenericPopupPage lPage = aPage as CGenericPopupPage;
         string message = "You are not connected to Internet. Kindly Check your internet Connection";
-        lPage.ShowPopUp((string)message, CGenericPopupPage.eMessageType.Error, "Network Lost", CGenericPopupPage.EPopupId.Popup3, CGenericPopupPage.EPopupType.Other);
+        lPage.ShowPopUp(message, CGenericPopupPage.eMessageType.Error, "Network Lost", CGenericPopupPage.EPopupId.Popup3, CGenericPopupPage.EPopupType.Other);
     }
 
 }

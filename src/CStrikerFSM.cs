@@ -172,7 +172,7 @@ public class CStrikerFSM : CFSM
         if (m_DictStrikerStates.TryGetValue(a_transitionEvent, out tempState)){
             return (STATE_TYPE)tempState;
         }
-        return (STATE_TYPE)null;
+        return null;
     }
 
 

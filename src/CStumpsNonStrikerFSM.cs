@@ -150,7 +150,7 @@ public class CStumpsNonStrikerFSM : CFSM
         {
             if (kvp.Key == a_stateEvent)
             {
-                CStumpsNonStrikerState state = kvp.Value as CStumpsNonStrikerState;
+                CStumpsNonStrikerState state = kvp.Value;
                 TransitionTo(state);
                 return;
             }

@@ -139,7 +139,7 @@ public class CStumpsStrikerFSM : CFSM
         {
             if (kvp.Key == a_stateEvent)
             {
-                CStumpsStrikerState state = kvp.Value as CStumpsStrikerState;
+                CStumpsStrikerState state = kvp.Value;
                 TransitionTo(state);
                 return;
             }

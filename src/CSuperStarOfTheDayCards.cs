@@ -215,7 +215,7 @@ public class CSuperStarOfTheDayCards : MonoBehaviour
 			
 			// The average divides by 11 although eight stats are summed. For example, eight stats
 			// of 55 sum to 440 and show 40. Integer division drops the remainder.
-			m_BattingSkillAverageLabel.text = ""+(((int)cpData.p_CurrentBattingPower + (int)cpData.p_CurrentBattingAbility + (int)cpData.p_CurrentBattingAccuracy + (int)cpData.p_CurrentBattingElevation + (int)cpData.p_CurrentFieldingRunningSpeed + (int)cpData.p_CurrentFieldingCatching + (int)cpData.p_CurrentFieldingThrowing + (int)cpData.p_CurrentFieldingDexterity) / 11);
+			m_BattingSkillAverageLabel.text = ""+((cpData.p_CurrentBattingPower + cpData.p_CurrentBattingAbility + cpData.p_CurrentBattingAccuracy + cpData.p_CurrentBattingElevation + cpData.p_CurrentFieldingRunningSpeed + cpData.p_CurrentFieldingCatching + cpData.p_CurrentFieldingThrowing + cpData.p_CurrentFieldingDexterity) / 11);
 		}		
 		else if (cpData.m_PlayerType == (int)CIGModelPlayer.EPlayerType.batsman)
 		{
@@ -256,7 +256,7 @@ public class CSuperStarOfTheDayCards : MonoBehaviour
 			
 			// Seven stats are summed here and still divided by 11, so seven stats of 55 give 385 /
 			// 11 = 35.
-			m_BowlingSkillAverageLabel.text = ""+(((int)cpData.p_CurrentBowlingPower + (int)cpData.p_CurrentBowlingAbility + (int)cpData.p_CurrentBowlingAccuracy + (int)cpData.p_CurrentFieldingRunningSpeed + (int)cpData.p_CurrentFieldingCatching + (int)cpData.p_CurrentFieldingThrowing + (int)cpData.p_CurrentFieldingDexterity) / 11);			
+			m_BowlingSkillAverageLabel.text = ""+((cpData.p_CurrentBowlingPower + cpData.p_CurrentBowlingAbility + cpData.p_CurrentBowlingAccuracy + cpData.p_CurrentFieldingRunningSpeed + cpData.p_CurrentFieldingCatching + cpData.p_CurrentFieldingThrowing + cpData.p_CurrentFieldingDexterity) / 11);			
 		}
 		
 		// The label shows the level one-based, so a stored level of 0 shows as 1.

@@ -139,6 +139,6 @@ public class CTeamManagementNewState : CGameState
     {
         CGenericPopupPage lPage = aPage as CGenericPopupPage;
         string message = "You are not connected to Internet. Kindly Check your internet Connection";
-        lPage.ShowPopUp((string)message, CGenericPopupPage.eMessageType.Error, "Network Lost", CGenericPopupPage.EPopupId.Popup3,CGenericPopupPage.EPopupType.Other);
+        lPage.ShowPopUp(message, CGenericPopupPage.eMessageType.Error, "Network Lost", CGenericPopupPage.EPopupId.Popup3,CGenericPopupPage.EPopupType.Other);
     }
 }

@@ -199,7 +199,7 @@ public class CUmpireFSM : CFSM
         {
             return (STATE_TYPE)toRet;
         }
-        return (STATE_TYPE)null;
+        return null;
     }
 
     #endregion

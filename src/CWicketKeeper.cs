@@ -84,8 +84,7 @@ public class CWicketKeeper : CFielder
     private void CreateControllerAndAvatar()
     {
         AvatarController =
-            GameObject.FindGameObjectWithTag("AvatarController").GetComponent<CAvatarController>() as
-                CAvatarController;
+            GameObject.FindGameObjectWithTag("AvatarController").GetComponent<CAvatarController>();
 
         m_RunTimeAnimController =
             Instantiate(Resources.Load("AnimationController/FielderAnimationController")) as RuntimeAnimatorController;

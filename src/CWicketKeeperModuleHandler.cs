@@ -91,7 +91,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
         // is set.
         if(itemXMLFile == null)
         {
-            itemXMLFile = (TextAsset)Resources.Load(CGameSettings.WicketkeeperAnimDataFilePath, typeof(TextAsset)) as TextAsset;
+            itemXMLFile = (TextAsset)Resources.Load(CGameSettings.WicketkeeperAnimDataFilePath, typeof(TextAsset));
         }
 
         System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<CWicketKeeperAnimationData>));

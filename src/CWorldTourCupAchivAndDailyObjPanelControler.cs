@@ -87,7 +87,7 @@ public class CWorldTourCupAchivAndDailyObjPanelControler : CObjectBehaviour
 			{	
 				if (M_TempCombinedList[i] != null)
 				{
-					GameObject tempStripBase = NGUITools.AddChild(m_GridStripsHolder.gameObject, m_Strips) as GameObject;
+					GameObject tempStripBase = NGUITools.AddChild(m_GridStripsHolder.gameObject, m_Strips);
 					tempStripInstances.Add(tempStripBase.GetComponent<CWorldTourCupAchievementsDailyObjStrip>());
 					
 					tempStripInstances[i].UpdateStripData(M_TempCombinedList[i]);

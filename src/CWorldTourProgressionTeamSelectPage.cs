@@ -857,13 +857,13 @@ public class CWorldTourProgressionTeamSelectPage: CUIPage {
 
         if (a_PlayerData.CurrentPlayerType == 1)
         {
-            a_TeamBowlingPower = a_TeamBowlingPower + (int)(a_PlayerData.p_CurrentBowlingPower + a_PlayerData.p_CurrentBowlingAbility + a_PlayerData.p_CurrentBowlingAccuracy);
+            a_TeamBowlingPower = a_TeamBowlingPower + a_PlayerData.p_CurrentBowlingPower + a_PlayerData.p_CurrentBowlingAbility + a_PlayerData.p_CurrentBowlingAccuracy;
         }
         else
         {
-            a_TeamBattingPower = a_TeamBattingPower + (int)(a_PlayerData.p_CurrentBattingPower + a_PlayerData.p_CurrentBattingAbility + a_PlayerData.p_CurrentBattingAccuracy + a_PlayerData.p_CurrentBattingElevation);
+            a_TeamBattingPower = a_TeamBattingPower + a_PlayerData.p_CurrentBattingPower + a_PlayerData.p_CurrentBattingAbility + a_PlayerData.p_CurrentBattingAccuracy + a_PlayerData.p_CurrentBattingElevation;
         }
-        a_TeamFieldingPower = a_TeamFieldingPower + (int)(a_PlayerData.p_CurrentFieldingRunningSpeed + a_PlayerData.p_CurrentFieldingCatching + a_PlayerData.p_CurrentFieldingThrowing + a_PlayerData.p_CurrentFieldingDexterity);
+        a_TeamFieldingPower = a_TeamFieldingPower + a_PlayerData.p_CurrentFieldingRunningSpeed + a_PlayerData.p_CurrentFieldingCatching + a_PlayerData.p_CurrentFieldingThrowing + a_PlayerData.p_CurrentFieldingDexterity;
         
         m_LableBattingProgress.text = a_TeamBattingPower.ToString();
         m_LableBowlingProgress.text = a_TeamBowlingPower.ToString();

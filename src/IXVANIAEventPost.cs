@@ -248,7 +248,7 @@ public class IXVANIAEventPost : Singleton<IXVANIAEventPost>,ISingleton
 		// item_id and item_count are nested under the item key as their own dictionary. They are
 		// not top-level fields.
 		dictionary.Add(eFields_Payment_Action.player_id.ToString(),l_Id);
-		dictionary.Add(eFields_Payment_Action.level.ToString(),(int)Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel);
+		dictionary.Add(eFields_Payment_Action.level.ToString(),Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel);
 		dictionary.Add(eFields_Payment_Action.currency.ToString(),a_currency);
 		dictionary.Add(eFields_Payment_Action.context.ToString(),"in_app");
 		// The amount is the ParsePrice result, which is negative for any parsed price.
@@ -392,7 +392,7 @@ public class IXVANIAEventPost : Singleton<IXVANIAEventPost>,ISingleton
 		
 		dictionary.Add(eFields_Payment_Action.subtype.ToString(),a_Durable);
 		// The level comes from the profile, not from a_lvl.
-		dictionary.Add(eFields_Payment_Action.level.ToString(),(int)Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel);
+		dictionary.Add(eFields_Payment_Action.level.ToString(),Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel);
 		dictionary.Add(eFields_Payment_Action.context.ToString(),a_context);
 		// a_bal must parse as a float, or this throws before anything is sent.
 		dictionary.Add(eFields_Payment_Action.balance.ToString(),float.Parse(a_bal));
