@@ -105,7 +105,7 @@ public class CBallBowlingProjectile : CBallState
             GetBall.m_bBallHitAIDirection = true;
 
             // batsman animation time calculations : START
-            float l_fBatsmanAnimationTime = GameFSM.GetUpdatedBatsmanHitFrameNumber() / 30f; // gets hitframe/30 means animation time
+            float l_fBatsmanAnimationTime = GameFSM.GetUpdatedBatsmanHitFrameNumber() / (float)CGameSettings.ANIMATION_FRAME_PER_SECOND; // gets hitframe/30 means animation time
 
             float l_fFoundZ = CGameSettings.m_ShotWorldContactPoint.z;
             float l_fBallTravelTime = CGameModuleHandler.Instance.GetBallPointInTrajectoryForZ(l_fFoundZ).m_time;

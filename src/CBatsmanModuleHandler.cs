@@ -1123,7 +1123,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
         m_BallTravelTime = a_timeAtWorldContactPoint - a_timeAtBallTapPoint;
 
         // Dividing by 30 turns a frame number into seconds at 30 frames per second.
-        float l_updatedBatsmanHitFrameNumber = CGameFSM.Instance.GetUpdatedBatsmanHitFrameNumber() / 30f;
+        float l_updatedBatsmanHitFrameNumber = CGameFSM.Instance.GetUpdatedBatsmanHitFrameNumber() / (float)CGameSettings.ANIMATION_FRAME_PER_SECOND;
 
         // A travel time of zero or less would make the speed infinite or negative, so normal speed
         // 1 is used instead.

@@ -82,7 +82,7 @@ public class CFielderThrowingState : CFieldingState {
 			float _CatchWaitFrame										=	CGameFSM.ModuleHandler.GetCatchFrame(CAnimationEnums.FielderAnimation.fielder_underarm_throw_pick);
 			// The catch frame is converted to seconds assuming 30 frames per second. For example,
 			// frame 15 gives a 0.5 second wait.
-			float _CatchFrame 											=	_CatchWaitFrame / 30;
+			float _CatchFrame 											=	_CatchWaitFrame / CGameSettings.ANIMATION_FRAME_PER_SECOND;
 			StartCoroutine(PlayAnimationAfterUnderarmPick(_CatchFrame));
 		}
 		// IF ANGLE IS BACK THEN PLAY THROW BACK ANIMATION 

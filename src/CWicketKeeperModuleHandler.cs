@@ -375,7 +375,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
         }
 
         // Frame numbers assume 30 fps, for example frame 15 gives 0.5 s.
-        float CatchingTime = (float)WicketKeeper.m_RunoutCatchAnimation.m_iCatchFrameNumber / 30f;
+        float CatchingTime = (float)WicketKeeper.m_RunoutCatchAnimation.m_iCatchFrameNumber / CGameSettings.ANIMATION_FRAME_PER_SECOND;
         float InvokeTime = m_ThrowTimeToReachWicketKeeper - CatchingTime;
 
         CGameSettings.m_WicketkeeperAnimationTargetSpeed = 1;
@@ -768,7 +768,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
 
         if (m_CatchAnimation != null)
         {
-            CatchingTime = (float)m_CatchAnimation.m_iCatchFrameNumber / 30f;
+            CatchingTime = (float)m_CatchAnimation.m_iCatchFrameNumber / CGameSettings.ANIMATION_FRAME_PER_SECOND;
         }
         Vector3 m_BallHittingPoint = CObjectBehaviourSingleton<CBallModuleHandler>.Instance.Ball.transform.position;
         // This line dereferences m_CatchAnimation even though the null check above allows it to be
@@ -824,7 +824,7 @@ public class CWicketKeeperModuleHandler : CObjectBehaviourSingleton<CWicketKeepe
 
         float BallTravelTime =  m_TimeToCatch - m_TimeOfHitting;
 
-        float m_CatchingTime = (float)m_CatchAnimation.m_iCatchFrameNumber / 30f;
+        float m_CatchingTime = (float)m_CatchAnimation.m_iCatchFrameNumber / CGameSettings.ANIMATION_FRAME_PER_SECOND;
 
         float m_InvokeTime = BallTravelTime - m_CatchingTime;
 
