@@ -331,8 +331,7 @@ private T GetComponentInChildren<T>(string a_strGOName)  where T : Component
 {
     if(gameObject == null)
     {
-        T l_ReturnObject1 = null;
-        return l_ReturnObject1;
+        return null;
     }
 
     T l_ReturnObject = gameObject.GetComponentsInChildren<T>(true).FirstOrDefault(tItem => tItem.gameObject.name == a_strGOName);
