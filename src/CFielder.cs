@@ -356,13 +356,18 @@ public class CFielder : CIGPlayer
         }
     }
 
+    /// <summary>The ball's hit area stored for the end this fielder stumps at.</summary>
+    private CGameSettings.ENonStrikerStumpingBallHitArea StumpingBallHitArea
+    {
+        get { return (m_StumpingPostion == CFieldingModuleHandler.EStumpingPosition.STRIKER_END) ? CGameSettings.m_StrikerStumpingBallHitArea : CGameSettings.m_NonStrikerStumpingBallHitArea; }
+    }
+
     public void StartStumping()
     {
         if (CGameSettings.m_bBatsmanRunningStarted)
         {
             // The area stored for the stumping end picks the back or front stumping clip.
-            CGameSettings.ENonStrikerStumpingBallHitArea a_StumpingHitArea = (m_StumpingPostion == CFieldingModuleHandler.EStumpingPosition.STRIKER_END) ? CGameSettings.m_StrikerStumpingBallHitArea : CGameSettings.m_NonStrikerStumpingBallHitArea;
-            if (a_StumpingHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
+            if (StumpingBallHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
             {
                 PlayAnimation(CAnimationEnums.FielderAnimation.fielder_stumping_back);
             }
@@ -396,8 +401,7 @@ public class CFielder : CIGPlayer
 
         // Back-area stumping puts the ball in the left hand; every other area uses the right-hand
         // transform.
-        CGameSettings.ENonStrikerStumpingBallHitArea a_StumpingHitArea = (m_StumpingPostion == CFieldingModuleHandler.EStumpingPosition.STRIKER_END) ? CGameSettings.m_StrikerStumpingBallHitArea : CGameSettings.m_NonStrikerStumpingBallHitArea;
-        if (a_StumpingHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
+        if (StumpingBallHitArea == CGameSettings.ENonStrikerStumpingBallHitArea.BackArea)
         {
             CBallModuleHandler.Instance.ChangeStateTo(CBallState.StateEvents.FielderInHand, m_FielderLeftHandTransform);
         }
