@@ -100,11 +100,7 @@ public class COnlyBattingTournamentMapPage : CUIPage {
 			int level=PlayerPrefs.GetInt("OnlyBattingLevel");
 			PlayerPrefs.SetInt("OnlyBattingLevel",level+1);
 			EnterMatch(CountryIcons[level+1].transform);
-			GameObject nextlocked=TransformExtenstions.FindInChildren(CountryIcons[level+1],"Disabled");
-			if(nextlocked!=null)
-			{
-				nextlocked.SetActive(false);
-			}
+			CheckforUnlock();
 		}
 	}
 	
