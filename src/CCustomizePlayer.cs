@@ -41,14 +41,14 @@ public class CCustomizePlayer : CObjectBehaviour
     }
 
     /// <summary>
-    /// Each object takes its own m_Active flag, so the a_bActive argument has no effect on the
-    /// result.
+    /// An object is shown when its m_Active flag matches a_bActive: true for the fielder model,
+    /// false for the bowler model.
     /// </summary>
     public void SetActiveObject(bool a_bActive)
     {
         foreach (CActiveObject a in m_lstGameObject)
         {
-            a.m_Object.SetActive(a.m_Active);
+            a.m_Object.SetActive(a.m_Active == a_bActive);
         }
 
     }

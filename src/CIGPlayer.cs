@@ -136,14 +136,14 @@ public class CIGPlayer : CObjectBehaviour
 	}
 
 	/// <summary>
-	/// Each object takes its own stored m_Active flag, so the a_bActive argument has no effect on
-	/// the result.
+	/// An object is shown when its stored m_Active flag matches a_bActive: true for the fielder
+	/// model, false for the bowler model.
 	/// </summary>
 	public void SetActiveObject(bool a_bActive)
 	{
 		foreach(CActiveObject l_ActiveObj in m_lstGameObject)
 		{
-			l_ActiveObj.m_Object.SetActive(l_ActiveObj.m_Active);
+			l_ActiveObj.m_Object.SetActive(l_ActiveObj.m_Active == a_bActive);
 		}
 
 	}
