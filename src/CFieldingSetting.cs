@@ -60,9 +60,8 @@ public class CFieldingSetting : MonoBehaviour
 	/// </summary>
 	public static Vector3 m_FielderNonStrikerEndStumpingPosition = CObjectBehaviourSingleton<CStumpsModuleHandler>.Instance.NonStrikerStumps.transform.position;
 	/// <summary>
-	/// Both stumping positions read the non-striker stumps, so the two values always start out
-	/// equal.
+	/// Each stumping position starts at its own end's stumps.
 	/// </summary>
-	public static Vector3 m_FielderStrikerEndStumpingPosition = CObjectBehaviourSingleton<CStumpsModuleHandler>.Instance.NonStrikerStumps.transform.position;
+	public static Vector3 m_FielderStrikerEndStumpingPosition = CObjectBehaviourSingleton<CStumpsModuleHandler>.Instance.StrikerStumps.transform.position;
 	public static bool m_IsFieldingAiCalculationDone = false;
 }
