@@ -200,6 +200,8 @@ public class CHashId
 		// Only this fielder state carries the "Base Layer." prefix. It must be checked against a
 		// full-path hash, while the other fielder state IDs match short names.
 		FL_sfielder_idle = Animator.StringToHash("Base Layer.fielder_idle");
+		FL_sfielder_forward_walk = Animator.StringToHash("fielder_forward_walk");
+		FL_sfielder_crouch_alert = Animator.StringToHash("fielder_crouch_alert");
         // Fielder IDs with "s" after FL_ are state names and with "t" are trigger names. Several
         // pairs share a suffix, such as the underarm throws, and each must be used with the
         // matching kind of call.

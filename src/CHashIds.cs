@@ -93,10 +93,6 @@ public class CHashIds : CObjectBehaviour
 
     // Normal Animator
     public int FL_sfielder_idle;
-    /// <summary>
-    /// FL_sfielder_forward_walk and FL_sfielder_crouch_alert are never assigned in Awake and remain
-    /// 0.
-    /// </summary>
     public int FL_sfielder_forward_walk;
     public int FL_sfielder_crouch_alert;
     public int FL_sfielder_alert;
@@ -410,6 +406,8 @@ public class CHashIds : CObjectBehaviour
         FL_sfielder_ceremony_07= Animator.StringToHash("ceremony_07");
         // Straight Fielder Animator
         FL_sfielder_idle      = Animator.StringToHash("Base Layer.fielder_idle");
+        FL_sfielder_forward_walk = Animator.StringToHash("fielder_forward_walk");
+        FL_sfielder_crouch_alert = Animator.StringToHash("fielder_crouch_alert");
         FL_sfielder_alert     = Animator.StringToHash("fielder_alert");
         FL_sfielder_run       = Animator.StringToHash("fielder_run");
         // The Catch Attempt names use PascalCase, unlike the neighbouring snake_case names. The
