@@ -62,7 +62,7 @@ public class PushManager : MBSingleton<PushManager>, ISingleton, App42CallBack, 
                 appendMessage = "{'payload':'CHALLENGE_REJECTED;" + Singleton<UserManager>.Instance.UserName + "'}";
                 break;
             case PushType.MULTIPLAYER_CHALLENGE:
-                appendMessage = "{'alert':'" + Singleton<UserManager>.Instance.UserName + " has challenged you to a game in the ICC Pro Cricket 2015.','sound':'default','payload':'CHALLENGE_REJECTED;" + Singleton<UserManager>.Instance.UserName + ";" + MBSingleton<CGameTimer>.Instance.serverTimeAdjusted + "'}";
+                appendMessage = "{'alert':'" + Singleton<UserManager>.Instance.UserName + " has challenged you to a game in the ICC Pro Cricket 2015.','sound':'default','payload':'MULTIPLAYER_CHALLENGE;" + Singleton<UserManager>.Instance.UserName + ";" + MBSingleton<CGameTimer>.Instance.serverTimeAdjusted + "'}";
                 break;
         }
 

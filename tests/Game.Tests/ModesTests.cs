@@ -292,6 +292,8 @@ public class ModesTests
 		Assert.Contains("OpponentTotalScore: 505", result);
 		Assert.Equal(CGameSettings.MultiplayerInitialScore + 1200, CMultiplayerLeaderboard.UserScoreOnLeaderboard);
 		Assert.Equal(1, CMultiplayerLeaderboard.m_UserRank);
+		// the rival is told of the challenge, not of a rejected one
+		Assert.Contains(App42Backend.Records, x => x.StartsWith("push user PaceAttack ") && x.Contains("'payload':'MULTIPLAYER_CHALLENGE;"));
 	}
 
 	[Fact]
