@@ -851,7 +851,7 @@ public class CGameModuleHandler : CObjectBehaviour
 
     void CalculateEdgeProbability()
     {
-        if(CGameSettings.WicketType != CGameSettings.EWicketType.NOT_OUT ||CGameSettings.WicketType != CGameSettings.EWicketType.UMPIRE_NOT_OUT)
+        if(CGameSettings.WicketType != CGameSettings.EWicketType.NOT_OUT && CGameSettings.WicketType != CGameSettings.EWicketType.UMPIRE_NOT_OUT)
         {
             CGameSettings.BallCanBeHit = true;
         }
