@@ -812,9 +812,9 @@ public class CBowlingModuleHandler :  CObjectBehaviourSingleton<CBowlingModuleHa
         {
 
 
-            // For spinners m_maximumSpeed is overwritten with a stat-based value on every call,
-            // and m_minimumSpeed keeps whatever was last assigned, including any value left by a
-            // fast-bowler call.
+            // For spinners m_maximumSpeed is a stat-based value and m_minimumSpeed the 60 floor,
+            // set again on every call so a fast bowler's range does not carry over.
+            m_minimumSpeed = 60.0f;
             m_maximumSpeed = GetBowlingSpeedfromStats(Bowler.IGPlayer.PlayerBowling.Speed);
             float baseSpeed = CUtilities.NormaliseInRange(Bowler.IGPlayer.PlayerBowling.Speed, m_MinAttribute, m_MaxAttribute, m_minimumSpeed, m_maximumSpeed);
             float finalSpeed = CUtilities.NormaliseInRange(value, 0f, 1f, m_minimumSpeed, m_maximumSpeed);
