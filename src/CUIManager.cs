@@ -134,6 +134,10 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
         {
             DebugUtils.Warning("Page is not available in the scene currently, you might have forgotten to to add it to the scene : " + a_pageId);
             page = FallBackByCreatingPage(a_pageId);
+            if (page == null)
+            {
+                return;
+            }
             page.InstantiatePage();
         }
         {

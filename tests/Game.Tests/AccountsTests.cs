@@ -17,6 +17,10 @@ public class AccountsTests
 		Assert.Equal(11, Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.None).Count);
 		Assert.Contains("m_Inventory_Label: 11 /", screen);
 		Assert.Equal(CGameState.StateEvents.MAINMENU_STATE, CGameFSM.Instance.CurrentState.m_stateEvent);
+
+		// a page whose prefab holds no page opens nothing
+		CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.TROPHY_UNLOCK_POPUP);
+		Assert.False(CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary.ContainsKey(CUIPage.EUIPageId.TROPHY_UNLOCK_POPUP));
 	}
 
 	[Fact]
