@@ -221,8 +221,9 @@ public class CWorldTourAndCupResultsPage : CUIPage
 			m_CWorldTourCupExpPointsPanelControllerInstance.UpdateExpPointsPanel(m_DictionaryBattingEvents, m_DictionaryBowlingEvents);
 		}
 
-		// During this tutorial step, the status comes from the first team of the first fixture of
-		// the first season, not from the match just played.
+		// The banner shows the match just played; during this tutorial step, the status comes from
+		// the first team of the first fixture of the first season instead.
+		m_MatchStatus = GameFSM.MatchScoreManager.MatchResult;
 		if (CGameFSM.Instance.FTUEManager.GetStatus() == CFTUEManager.eFTUEStatus.ResultPageDetails)
 		{
 			m_MatchStatus = CGameFSM.Instance.WorldTourData.Tour.m_lstOfSeason[0].m_lstOfFixtures[0].m_lstOfTeam[0].m_MatchStatus;

@@ -339,7 +339,8 @@ public class MatchTests
 		Assert.Contains(page.UserTotalScore.name + ": " + score.m_UserMatchData.m_TotalScore + "/" + score.m_UserMatchData.m_TotalWickets, result);
 		Assert.Contains(page.OpponentTotalScore.name + ": " + score.m_OpponentMatchData.m_TotalScore + "/" + score.m_OpponentMatchData.m_TotalWickets, result);
 		Assert.True(score.m_UserMatchData.m_TotalScore > score.m_OpponentMatchData.m_TotalScore);
-		Assert.Contains("[page WORLD_TOUR_CUP_RESULTS_PAGE]", host.Click("OnClickSkip"));
+		Assert.Contains("m_MatchWinStatusText: YOU WON THE MATCH", host.Click("OnClickSkip"));
+		Assert.Contains("[page WORLD_TOUR_CUP_RESULTS_PAGE]", GameHost.Screen());
 		string map = host.Click("OnNextButtonClick");
 		Assert.Contains("[page WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE]", map);
 		Assert.Contains("m_TrophyPlayed: 1/3", map);
