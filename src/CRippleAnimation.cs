@@ -79,8 +79,8 @@ public class CRippleAnimation : MonoBehaviour
 					
 					if (mIndex < frames.Length)
 					{
-						// Renames the sprite2D asset itself rather than assigning another sprite.
-						sprite.sprite2D.name = frames[mIndex];
+						// Shows the sprite loaded under the frame's name.
+						sprite.sprite2D = Resources.Load<Sprite>(frames[mIndex]);
 						
 						// A loop counts each time the last frame is shown; the second time ends
 						// playback.
@@ -113,7 +113,7 @@ public class CRippleAnimation : MonoBehaviour
 					
 					if (mIndex < incorrectFrames.Length)
 					{
-						sprite.sprite2D.name = incorrectFrames[mIndex];
+						sprite.sprite2D = Resources.Load<Sprite>(incorrectFrames[mIndex]);
 						
 						if(mIndex == incorrectFrames.Length-1)
 						{
