@@ -237,13 +237,13 @@ public class CTossPage : CUIPage
 				NGUITools.SetActive(m_myTeamWTLogo.gameObject,true);
 				NGUITools.SetActive(m_myTeamWCLogo.gameObject,false);
 				
-				// Matches the profile's logo id against the enum values and uses the enum name as
-				// the sprite name; if nothing matches, the sprite keeps its old name.
+				// Matches the profile's logo id against the enum values and shows the team sprite
+				// named after the enum; if nothing matches, the logo keeps its old sprite.
 				foreach (CNameYourTeamState.EnumTeamLogos logoIndex in System.Enum.GetValues(typeof(CNameYourTeamState.EnumTeamLogos)))
 				{
 					if(CUserProfileRC.Instance.RCProfileData.TeamLogoId == (int)logoIndex)
 					{
-						(m_myTeamWTLogo.sprite2D).name = logoIndex.ToString();
+						m_myTeamWTLogo.sprite2D = Resources.Load<Sprite>("Country/" + logoIndex.ToString());
 						break;
 					}
 				}

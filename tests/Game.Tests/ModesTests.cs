@@ -41,7 +41,11 @@ public class ModesTests
 		Assert.Contains("m_SelectedCountryPlayers: 1 / 1", teamSelect);
 		Assert.Contains("m_PlayersSelected: 10 / 10", teamSelect);
 
+		UnityEngine.Random.InitState(2);
 		Assert.Contains("[page TossSelectionPage]", host.Click("WorldTourPlayClick"));
+		// The toss won, the user's side shows the sprite of the saved team logo (id 0, GenericLogo_1).
+		CTossPage toss = (CTossPage)CUIManager.Instance.ActiveUIPageDictionary[CUIPage.EUIPageId.TossSelectionPage];
+		Assert.Same(Resources.Load<Sprite>("Country/GenericLogo_1"), toss.m_myTeamWTLogo.sprite2D);
 		CFixtures fixture = CGameFSM.Instance.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture;
 		CWorldTourTeam opponent = fixture.m_lstOfTeam.First(x => x.m_iMatchID == CGameFSM.Instance.MatchID);
 		Assert.Equal(fixture.m_lstOfTeam[0], opponent);
