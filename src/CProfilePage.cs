@@ -155,13 +155,13 @@ public class CProfilePage : CUIPage
             m_RankGlobal.text = CGameSettings.m_PlayerAllTimeRank.ToString();
         }
 
-        // Finds the logo enum whose value equals the saved id; with no match the sprite name is
-        // left as it was.
+        // Finds the logo enum whose value equals the saved id and shows the team sprite of that
+        // name; with no match the logo keeps its sprite.
         foreach (CNameYourTeamState.EnumTeamLogos logo in System.Enum.GetValues(typeof(CNameYourTeamState.EnumTeamLogos)))
         {
             if (CUserProfileRC.Instance.RCProfileData.TeamLogoId == (int)logo)
             {
-                m_TeamLogo.sprite2D.name = logo.ToString();
+                m_TeamLogo.sprite2D = Resources.Load<Sprite>("Country/" + logo.ToString());
                 break;
             }
         }

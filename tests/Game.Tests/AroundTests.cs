@@ -287,6 +287,9 @@ public class AroundTests
 		Assert.Equal("0", page.m_TrophiesWonCount.text);
 		Assert.Equal("0", page.m_AchievementsCompleted.text);
 		Assert.Equal("HOME", page.m_BackHomeButtonText.text);
+		// the saved team logo's sprite is shown; the page's own sprite asset keeps its name
+		Assert.Same(Resources.Load<Sprite>("Country/GenericLogo_1"), page.m_TeamLogo.sprite2D);
+		Assert.NotEqual("GenericLogo_1", ((GameObject)Resources.Load(CGameSettings.UIAssetPath + "PROFILE_LATEST_NEW_WIREFRAME")).GetComponent<CProfilePage>().m_TeamLogo.sprite2D.name);
 		Assert.False(page.m_LoadingProfileDetails.activeSelf);
 		// the trophy cabinet: the World Cup row and one row per World Tour season, shown on request
 		Assert.Equal(page.m_WorldTourData.m_lstOfSeason.Count + 1, page.m_ListOfTrohpiesPerFixture.Count);
