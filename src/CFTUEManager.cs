@@ -373,9 +373,7 @@ public class CFTUEManager : LORROTEC.CIGGameManager
 	
 	internal bool TestConditions( eFTUEStatus aStatus, eFTUEState aState, eFTUEStateStatus aStateStatus )
 	{
-        // Set just before the check, so this method always returns false.
-        CDebugSettings.Instance.skipFTUE = true;
-
+        // The debug skip setting turns every tutorial step off.
         if (CDebugSettings.Instance.skipFTUE)
 		{
 			return false;

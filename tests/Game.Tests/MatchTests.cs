@@ -287,7 +287,8 @@ public class MatchTests
 		GameHost host = TestHost.Create();
 		host.Start(GameHost.BaseScene);
 		UnityEngine.Random.InitState(2);
-		host.Click("OnHomeBackButtonClicked");
+		// the tutorial's overlay takes the user through the batting
+		Assert.Contains("[page FTUE_OVERLAYS]", host.Click("OnHomeBackButtonClicked"));
 		string result = PlayUntil(host, CUIPage.EUIPageId.RESULT_PAGE);
 		CMatchScoreManager score = CGameFSM.Instance.MatchScoreManager;
 		Assert.Equal(6, score.m_UserMatchData.m_BallsBowled);
