@@ -339,11 +339,11 @@ public class CRewardSystem : Singleton<CRewardSystem>, ISingleton
     }
     public void GetRewardWorldTourSeries()
     {
-        // Unlike the match version, there is no null check here; a missing opposition team throws.
+        // As in the match version, a missing opposition team falls back to Level1 difficulty.
         CIGTeam i_pOppositionTeam = CGameFSM.Instance.TeamData.GetTeamByID(CGameFSM.Instance.OppositionTeamID);
         CProbabilityReward.ERewardType i_eRewardType = CProbabilityReward.ERewardType.SERIES;
 
-        GetRewards(i_pOppositionTeam.m_eTeamLevelDifficulty, CRewardForMatch.ERewardMatch.WorldTour,
+        GetRewards(i_pOppositionTeam == null ? CIGTeam.ETeamLevelDifficulty.Level1 : i_pOppositionTeam.m_eTeamLevelDifficulty, CRewardForMatch.ERewardMatch.WorldTour,
             i_eRewardType);
 
         m_oSeries = new Rewards();

@@ -113,6 +113,12 @@ public class AroundTests
 		Assert.Equal(CAchievementAndObjectiveManager.eObjectiveStatus.Claimed, objectives.m_DailyObjectiveDataToBeSaved[2]);
 		Assert.Equal(CAchievementAndObjectiveManager.eObjectiveStatus.Claimed, objectives.m_DailyObjectiveDataToBeSaved[3]);
 		Assert.Equal(dust + 10, inventory.UserProfile.Dust);
+
+		// the won trophy's series reward, here against a team the team data lacks, is rolled at Level1 as a match's is
+		CGameFSM.Instance.OppositionTeamID = -1;
+		UnityEngine.Random.InitState(8);
+		Singleton<CRewardSystem>.Instance.GetRewardWorldTourSeries();
+		Assert.Equal(CRewardValues.ERewardType.Card, CRewardSystem.Instance.SeriesReward.m_Type);
 	}
 
 	[Fact]
