@@ -205,9 +205,9 @@ public class CRewardSystem : Singleton<CRewardSystem>, ISingleton
                     break;
                 }
 
-                // Each player appears only once. A tier with fewer than five distinct players
-                // never lets the loop end.
-                if (Players.Contains(tiers[randomIndex]) == false)
+                // Each player appears only once until the tier's players are all dealt; a tier with
+                // fewer than five players then deals them again, so the loop always reaches five.
+                if (Players.Contains(tiers[randomIndex]) == false || Players.Count >= tiers.Count)
                 {
 
                     Players.Add(tiers[randomIndex]);
