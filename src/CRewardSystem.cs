@@ -544,8 +544,8 @@ public class CRewardSystem : Singleton<CRewardSystem>, ISingleton
             case CRewardValues.ERewardType.None:
                 break;
         }
-        // Runs after the switch for every type, so the gold amount always ends up as m_iValue,
-        // even for card rewards where that value is a level.
-        m_GoldRewardAmt = iReturnReward.m_iValue;
+        // Only a gold reward, or a card reward that fell back to 30 gold, keeps its gold amount;
+        // every other type carries none, since m_iValue is then a level, silver or slot count.
+        m_GoldRewardAmt = m_CurrentRewardType == CRewardValues.ERewardType.Gold ? m_GoldRewardAmt : 0;
     }
 }

@@ -115,13 +115,18 @@ public class AroundTests
 		Assert.Equal(dust + 10, inventory.UserProfile.Dust);
 
 		// the won trophy's series reward, here against a team the team data lacks, is rolled at Level1 as a match's is:
-		// with three catalogue players in the card's tier it deals them again to fill five cards
+		// with three catalogue players in the card's tier it deals them again to fill five cards, with none it pays 30 gold
 		CGameFSM.Instance.OppositionTeamID = -1;
 		Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer).GroupBy(x => x.m_Tier).SelectMany(x => x.Skip(3)).ToList().ForEach(x => x.IsPartOfCatalog = false);
 		UnityEngine.Random.InitState(8);
 		Singleton<CRewardSystem>.Instance.GetRewardWorldTourSeries();
 		Assert.Equal(CRewardValues.ERewardType.Card, CRewardSystem.Instance.SeriesReward.m_Type);
 		Assert.Equal(5, CRewardSystem.Instance.SeriesReward.m_PlayerDataList.Count);
+		Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer).ForEach(x => x.IsPartOfCatalog = false);
+		UnityEngine.Random.InitState(8);
+		Singleton<CRewardSystem>.Instance.GetRewardWorldTourSeries();
+		Assert.Equal(CRewardValues.ERewardType.Gold, CRewardSystem.Instance.SeriesReward.m_Type);
+		Assert.Equal(30, CRewardSystem.Instance.SeriesReward.m_GoldAmt);
 	}
 
 	[Fact]
