@@ -207,14 +207,14 @@ public class CRewardSystem : Singleton<CRewardSystem>, ISingleton
 
                 // Each player appears only once until the tier's players are all dealt; a tier with
                 // fewer than five players then deals them again, so the loop always reaches five.
-                if (Players.Contains(tiers[randomIndex]) == false || Players.Count >= tiers.Count)
+                if (Players.Exists(aPlayer => aPlayer.m_Id == tiers[randomIndex].m_Id) == false || Players.Count >= tiers.Count)
                 {
 
-                    Players.Add(tiers[randomIndex]);
+                    Players.Add(new CPlayerData(tiers[randomIndex]));
                     int differnceLvl = level - tiers[randomIndex].CurrentLevel;
                     UnityEngine.Debug.Log("======REWARD===== Level : " + level + " tier : " + tier + " Pl Level : " + tiers[randomIndex].CurrentLevel + " Name : " + tiers[randomIndex].m_DisplayName);
-                    // Adds the level difference to the shared master-table entry itself, not to a
-                    // copy, so the table object is changed as well.
+                    // Adds the level difference to the card's own copy, so the master table keeps
+                    // its levels.
                     Players[a_index].m_BattingLevel += differnceLvl;
                     Players[a_index].m_BowlingLevel += differnceLvl;
                     a_index++;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -87,6 +88,8 @@ public class AroundTests
 		score.m_OpponentMatchData.m_TotalScore = 80;
 		score.SetMatchResult();
 		CGameFSM.Instance.GetStateByTransitionEvent<CWorldTourProgressionResultsState>(CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE).SetUpdateProfileAtWorldTour(true);
+		List<CPlayerData> catalogue = Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer);
+		int[] levels = catalogue.SelectMany(x => new[] { x.m_BattingLevel, x.m_BowlingLevel }).ToArray();
 		UnityEngine.Random.InitState(8);
 		// the result state rolls the tour's match reward
 		Singleton<CRewardSystem>.Instance.GetRewardWorldTourMatch(score.MatchResult);
@@ -106,6 +109,8 @@ public class AroundTests
 		Assert.Equal(new[] { picker.m_lstUISelectionCards[1].getPlayerData().m_Id, picker.m_lstUISelectionCards[3].getPlayerData().m_Id }, picked);
 		Assert.All(picked, id => Assert.Contains(inventory.Inventory.m_UserInventoryItems, x => x.m_Player.m_Id == id));
 		Assert.False(picker.thisPopup.activeSelf);
+		// dealing and picking the cards leaves the catalogue's players at their own levels
+		Assert.Equal(levels, catalogue.SelectMany(x => new[] { x.m_BattingLevel, x.m_BowlingLevel }));
 
 		// the results go on to the objectives the match completed (win a match, 30 runs) and pay them
 		CObjectiveAndAchievementSaveData objectives = CUserProfileRC.Instance.UserObjectivesData;
@@ -117,12 +122,12 @@ public class AroundTests
 		// the won trophy's series reward, here against a team the team data lacks, is rolled at Level1 as a match's is:
 		// with three catalogue players in the card's tier it deals them again to fill five cards, with none it pays 30 gold
 		CGameFSM.Instance.OppositionTeamID = -1;
-		Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer).GroupBy(x => x.m_Tier).SelectMany(x => x.Skip(3)).ToList().ForEach(x => x.IsPartOfCatalog = false);
+		catalogue.GroupBy(x => x.m_Tier).SelectMany(x => x.Skip(3)).ToList().ForEach(x => x.IsPartOfCatalog = false);
 		UnityEngine.Random.InitState(8);
 		Singleton<CRewardSystem>.Instance.GetRewardWorldTourSeries();
 		Assert.Equal(CRewardValues.ERewardType.Card, CRewardSystem.Instance.SeriesReward.m_Type);
 		Assert.Equal(5, CRewardSystem.Instance.SeriesReward.m_PlayerDataList.Count);
-		Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer).ForEach(x => x.IsPartOfCatalog = false);
+		catalogue.ForEach(x => x.IsPartOfCatalog = false);
 		UnityEngine.Random.InitState(8);
 		Singleton<CRewardSystem>.Instance.GetRewardWorldTourSeries();
 		Assert.Equal(CRewardValues.ERewardType.Gold, CRewardSystem.Instance.SeriesReward.m_Type);
